@@ -7,11 +7,12 @@ export MONO_IOMAP=all
 dotnet build All.sln -nologo -v q -clp:ErrorsOnly || exit 1
 dotnet build tests/Tests.csproj -nologo -v q -clp:ErrorsOnly || exit 1
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net481/xunit.console.exe)
+log=$(mktemp)
 cd tests/bin
-xvfb-run -a mono "$runner" Tests.dll -noshadow -parallel none -xml ../results.xml "$@" | tee ../run.log
-python3 - <<'PY'
+xvfb-run -a mono "$runner" Tests.dll -noshadow -parallel none "$@" | tee "$log"
+python3 - "$log" <<'PY'
 import re, sys
-text = open("../run.log").read()
+text = open(sys.argv[1]).read()
 m = re.findall(r"Total: (\d+), Errors: (\d+), Failed: (\d+), Skipped: (\d+)", text)
 total, errors, failed, skipped = map(int, m[-1]) if m else (0, 1, 0, 0)
 print(f"{total - failed - skipped} passed, {failed + errors} failed")

@@ -221,7 +221,7 @@ namespace Agilent.TMFramework
 		/// Values are ordered by real part first, with the imaginary part breaking ties. A
 		/// non-Complex argument throws.
 		/// </summary>
-		int IComparable.CompareTo(object obj) 
+		public int CompareTo(object obj)
 		{
 			if(obj is Complex)
 			{
@@ -709,7 +709,7 @@ namespace Agilent.TMFramework
 			if (vector)
 			{
 				// In vector form the real text ends at the list separator or at whitespace.
-				for (;index < s.Length && s.Substring(index, sep.Length) != sep && !Char.IsWhiteSpace(s[index]); index++)
+				for (;index < s.Length && String.CompareOrdinal(s, index, sep, 0, sep.Length) != 0 && !Char.IsWhiteSpace(s[index]); index++)
 				{
 				}
 			}
@@ -759,7 +759,7 @@ namespace Agilent.TMFramework
 			// read separator
 			if(vector)
 			{
-				if(s.Substring(index,sep.Length) != sep)
+				if(String.CompareOrdinal(s, index, sep, 0, sep.Length) != 0)
 				{
 					throw(new FormatException(ResMgr.GetString("CpxFormat_BadComplexString")));
 				}

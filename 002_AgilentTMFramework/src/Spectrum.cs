@@ -247,10 +247,8 @@ namespace Agilent.TMFramework
 		{
 			// The full X array is built on every call, so calling this in a loop over all indices
 			// costs quadratic time.
+			// GetXData already applies the log10 mapping in log mode.
 			double[] data = GetXData();
-			if(m_mapType == MapType.Log)
-				return Math.Log10(data[index]);
-			
 			return data[index];
 		}
 
@@ -262,15 +260,16 @@ namespace Agilent.TMFramework
 			double[] data = new double[Length];
 			// Built by repeated addition of the spacing, so rounding error can build up toward the
 			// last point.
-			data[0] = m_startFrequency;
-			for(int i = 1; i < Length; i++)
+			// In log mode every entry is log10 of the linear frequency at that point.
+			double frequency = m_startFrequency;
+			for(int i = 0; i < Length; i++)
 			{
-				// In log mode each step takes log10 of the previous entry plus the spacing, so
-				// entries after the first build on already-logged values.
+				if(i > 0)
+					frequency += FrequencyBetweenPoints;
 				if(m_mapType == MapType.Log)
-					data[i] = Math.Log10(data[i-1] + FrequencyBetweenPoints);
+					data[i] = Math.Log10(frequency);
 				else
-					data[i] = data[i-1] + FrequencyBetweenPoints;
+					data[i] = frequency;
 			}
 			return data;
 		}

@@ -596,10 +596,10 @@ namespace Agilent.TMFramework.ResultsManagement
         if (! (comparison.Value is ResultsComparison)) return false;
 
         ResultsComparison compared = (ResultsComparison) comparison.Value;
-        // A comparison is accepted only in the range 1 to 8. That index is used directly on the
-        // 8-entry arrays below.
-        int index = (short) compared;
-        if ((index < 1) || (index > 8)) return false;
+        // A comparison is accepted only in the range 1 to 8, which indexes the 8-entry arrays
+        // below from 0.
+        int index = (short) compared - 1;
+        if ((index < 0) || (index > 7)) return false;
         string minimum = s_MinimumCompare[index];
         string maximum = s_MaximumCompare[index];
 

@@ -5,7 +5,11 @@ namespace Agilent.TMFramework.ResultsManagement
 		None = 0,
 		Hexadecimal = 1,
 		Octal = 2,
-		Binary = 3
+		Binary = 3,
+
+		// Names other parts use for the default decimal form.
+		Automatic = None,
+		IntegerDecimal = None
 	}
 
 	/// <summary>
@@ -41,14 +45,25 @@ namespace Agilent.TMFramework.ResultsManagement
 
 		OutsideMinExclusiveMaxInclusive,
 
-		OutsideMinExclusiveMaxExclusive
+		OutsideMinExclusiveMaxExclusive,
+
+		// Names other parts use for the same modes (External is Outside).
+		InclusiveInclusive = InsideMinInclusiveMaxInclusive,
+		InclusiveExclusive = InsideMinInclusiveMaxExclusive,
+		ExclusiveInclusive = InsideMinExclusiveMaxInclusive,
+		ExclusiveExclusive = InsideMinExclusiveMaxExclusive,
+		ExternalInclusiveExclusive = OutsideMinInclusiveMaxExclusive,
+		ExternalExclusiveInclusive = OutsideMinExclusiveMaxInclusive,
+		ExternalExclusiveExclusive = OutsideMinExclusiveMaxExclusive
 	}
 
 	public enum ResultsExecutionStatus : short
 	{
 		Complete = 0,
 		Abort = 1,
-		Error = 2
+		Error = 2,
+		Stopped = 3,
+		Aborted = Abort
 	}
 
 	public enum ResultsJudgment : short
@@ -57,7 +72,10 @@ namespace Agilent.TMFramework.ResultsManagement
 		ProbablyFail = 1,
 		Indeterminate = 2,
 		ProbablyPass = 3,
-		Pass = 4
+		Pass = 4,
+		// No judgment was made (the check did not run).
+		Unavailable = 5,
+		None = Unavailable
 	}
 
 	public enum ResultsStringComparison : short
@@ -67,7 +85,15 @@ namespace Agilent.TMFramework.ResultsManagement
 		LessThan,
 		LessThanOrEqual,
 		GreaterThan,
-		GreaterThanOrEqual
+		GreaterThanOrEqual,
+
+		// Names other parts use for the same comparisons.
+		InclusiveEquality = Equal,
+		EqualityNot = NotEqual,
+		EqualityLessThan = LessThan,
+		EqualityLessThanOrEqual = LessThanOrEqual,
+		EqualityGreaterThan = GreaterThan,
+		EqualityGreaterThanOrEqual = GreaterThanOrEqual
 	}
 
 	/// <summary>
@@ -105,7 +131,12 @@ namespace Agilent.TMFramework.ResultsManagement
 		femto = -15,
 		atto = -18,
 		zepto = -21,
-		yocto = -24
+		yocto = -24,
+
+		// No prefix chosen by the caller.
+		Automatic = none,
+		// A marker for "no prefix given" that differs from none; it is no exponent.
+		Unspecified = short.MinValue
 	}
 
 	/// <summary>
@@ -131,6 +162,10 @@ namespace Agilent.TMFramework.ResultsManagement
 		Numeric = 2,
 		Hexadecimal = 3,
 		Octal = 4,
-		Binary = 5
+		Binary = 5,
+
+		// Names other parts use for the plain character form.
+		Automatic = None,
+		Identifier = None
 	}
 }

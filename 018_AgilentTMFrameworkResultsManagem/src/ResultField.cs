@@ -2,7 +2,6 @@ using System;
 using System.Reflection;
 using System.Data;
 using System.ComponentModel;
-using Agilent.TMFramework.MacroconsoleFramework;
 
 namespace Agilent.TMFramework.ResultsManagement
 {
@@ -506,15 +505,13 @@ namespace Agilent.TMFramework.ResultsManagement
 
                     foreach (PropertyInfo pInfo in propertyInfos)
                     {
-                        // The name used is the getter method's name, not the property name.
                         MethodInfo method = pInfo.GetGetMethod(false);
-                        string name = method.Name;
+                        string name = pInfo.Name;
 
-                        // Every getter that throws, including instance getters called without a
-                        // target, is skipped, and the property is simply left out.
+                        // Every getter that throws is skipped, and the property is simply left out.
                         try
                         {
-                            object propertyValue = method.Invoke(null, propertyParameters);
+                            object propertyValue = method.Invoke(value, propertyParameters);
                             if (propertyValue != null)
                             {
                                 // Create the fields if necessary
@@ -582,7 +579,7 @@ namespace Agilent.TMFramework.ResultsManagement
 
             // When no decoration is given, the double is stored directly and no list is created.
             // The resulting shape is the same as plain assignment.
-            if (prefix == SiPrefix.None && units.Length == 0 && significantDigits == 0)
+            if (prefix == SiPrefix.none && units.Length == 0 && significantDigits == 0)
             {
                 // For efficiency, fold everything into the value.
                 Value = value;
@@ -598,7 +595,7 @@ namespace Agilent.TMFramework.ResultsManagement
             
             fields.Add(RawPerformanceNew("Value", value));
 
-            if (prefix != SiPrefix.None)
+            if (prefix != SiPrefix.none)
             {
                 fields.Add(RawPerformanceNew("Prefix", prefix));
             }
@@ -627,10 +624,10 @@ namespace Agilent.TMFramework.ResultsManagement
                 throw new ArgumentOutOfRangeException("significantDigits", significantDigits, ResMgr.SignificantDigitsOutOfRange);
             }
 
-            // Example: SetValue(5, 0, SiPrefix.None, "", 0) stores the long 5 directly, while
-            // SetValue(5, 3, SiPrefix.None, "", 0) gives a list with Value = 5 and Decade = 3. In
+            // Example: SetValue(5, 0, SiPrefix.none, "", 0) stores the long 5 directly, while
+            // SetValue(5, 3, SiPrefix.none, "", 0) gives a list with Value = 5 and Decade = 3. In
             // the list case the stored value is not scaled.
-            if (decade == 0 && prefix == SiPrefix.None && units.Length == 0 && significantDigits == 0)
+            if (decade == 0 && prefix == SiPrefix.none && units.Length == 0 && significantDigits == 0)
             {
                 // For efficiency, fold everything into the value.
                 Value = value;
@@ -650,7 +647,7 @@ namespace Agilent.TMFramework.ResultsManagement
                 fields.Add(RawPerformanceNew("Decade", decade));
             }
 
-            if (prefix != SiPrefix.None)
+            if (prefix != SiPrefix.none)
             {
                 fields.Add(RawPerformanceNew("Prefix", prefix));
             }
@@ -714,9 +711,9 @@ namespace Agilent.TMFramework.ResultsManagement
                 throw new ArgumentOutOfRangeException("formatChoice", formatChoice, ResMgr.EnummerationIsNotValid(formatChoice.ToString(), "StringFormats"));
             }
 
-            // Only StringFormats.Default is stored bare. Every other format produces a Value and
+            // Only StringFormats.None is stored bare. Every other format produces a Value and
             // StringFormat pair.
-            if (formatChoice == StringFormats.Default)
+            if (formatChoice == StringFormats.None)
             {
                 // For efficiency, fold everything into the value.
                 Value = value;
@@ -1588,7 +1585,7 @@ namespace Agilent.TMFramework.ResultsManagement
 
         /// the ResultFieldList that this ResultField belongs to.
         /// It's null if this ResultField is not in a ResultFieldList.
-        private ModifiableResultFieldList m_owner;
+        internal ModifiableResultFieldList m_owner;
         #endregion // structure
 
         #endregion // private variables

@@ -207,7 +207,7 @@ namespace Agilent.TMFramework.ResultsManagement
 				}
 
 				// collect the options
-				m_reclaim = true;
+				m_reclaim = reclaim;
 
 				// initialize the result status
 				m_currentField = new ResultFieldSelector(m_root, m_separator, m_backup, m_rootField);
@@ -1273,7 +1273,7 @@ namespace Agilent.TMFramework.ResultsManagement
 					normalized.Add(field);
 					field = ResultField.RawPerformanceNew("Maximum", double.MaxValue);
 					normalized.Add(field);
-					field = ResultField.RawPerformanceNew("Comparison", ResultsComparison.InsideMinExclusiveMaxInclusive);
+					field = ResultField.RawPerformanceNew("Comparison", ResultsComparison.Inclusive);
 					normalized.Add(field);
 					break;
 				case ResultsThresholdComparison.GreaterThan:
@@ -1281,7 +1281,7 @@ namespace Agilent.TMFramework.ResultsManagement
 					normalized.Add(field);
 					field = ResultField.RawPerformanceNew("Maximum", double.MaxValue);
 					normalized.Add(field);
-					field = ResultField.RawPerformanceNew("Comparison", ResultsComparison.Inclusive);
+					field = ResultField.RawPerformanceNew("Comparison", ResultsComparison.InsideMinExclusiveMaxInclusive);
 					normalized.Add(field);
 					break;
 			}
@@ -1412,7 +1412,7 @@ namespace Agilent.TMFramework.ResultsManagement
 					normalized.Add(field);
 					field = ResultField.RawPerformanceNew("Maximum", int.MaxValue);
 					normalized.Add(field);
-					field = ResultField.RawPerformanceNew("Comparison", ResultsComparison.InsideMinExclusiveMaxInclusive);
+					field = ResultField.RawPerformanceNew("Comparison", ResultsComparison.Inclusive);
 					normalized.Add(field);
 					break;
 				case ResultsThresholdComparison.GreaterThan:
@@ -1420,7 +1420,7 @@ namespace Agilent.TMFramework.ResultsManagement
 					normalized.Add(field);
 					field = ResultField.RawPerformanceNew("Maximum", int.MaxValue);
 					normalized.Add(field);
-					field = ResultField.RawPerformanceNew("Comparison", ResultsComparison.Inclusive);
+					field = ResultField.RawPerformanceNew("Comparison", ResultsComparison.InsideMinExclusiveMaxInclusive);
 					normalized.Add(field);
 					break;
 			}
@@ -2107,7 +2107,7 @@ namespace Agilent.TMFramework.ResultsManagement
 				{
 					// field had a single non-list value - put it in a list as Value
 					fields = ModifiableResultFieldList.New();
-					ResultField newField = ResultField.New(Agilent.TMFramework.ResultsManagement.Names.Value);
+					ResultField newField = ResultField.New(ResultNames.c_value);
 					newField.m_value = field.m_value;
 					fields.Add(newField);
 					field.SetValue(fields);

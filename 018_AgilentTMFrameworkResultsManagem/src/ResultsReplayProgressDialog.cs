@@ -20,6 +20,14 @@ namespace Agilent.TMFramework.ResultsManagement
 		private Timer m_timer;
 		private IContainer components;
 
+		internal ResultsReplayProgressDialog(int minimum, int maximum)
+		{
+			InitializeComponent();
+			m_progressBar.Minimum = minimum;
+			m_progressBar.Maximum = maximum;
+			m_start = DateTime.Now;
+		}
+
 		protected override void Dispose( bool disposing )
 		{
 			if( disposing )
@@ -243,8 +251,8 @@ namespace Agilent.TMFramework.ResultsManagement
                 if (secondsRemaining > 120.0)
                 {
                     double minutesRemaining = secondsRemaining / 60.0;
-                    secondsRemaining = (minutesRemaining - (long)minutesRemaining) * 60.0;
-                    remaining = ResMgr.Progress((int)minutesRemaining, (int)secondsRemaining);
+                    double leftoverSeconds = (minutesRemaining - (long)minutesRemaining) * 60.0;
+                    remaining = ResMgr.Progress((int)minutesRemaining, (int)leftoverSeconds);
                 }
 
 				m_estimatedTimeLabel.Text = remaining;

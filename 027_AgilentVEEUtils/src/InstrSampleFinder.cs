@@ -279,22 +279,21 @@ namespace Agilent.VEE.Utils {
 					return;
 				}
 				bufStr = ReadWriteLinesUpTo(streamReader, idnSampleFullFileName, "READTERM", null);
-				// The sample's READTERM line is kept. If it was not found, this writes an empty
-				// line before the null check returns.
-				streamWriter.WriteLine(bufStr);
 				if (bufStr == null) {
 					ShowMessageBoxInvalidSample(idnSampleFullFileName, "no (readTerm found");
 					return;
 				}
+				// The sample's READTERM line is kept.
+				streamWriter.WriteLine(bufStr);
 				//  now look for byteOrder and copy all that's up until that
 				bufStr = ReadWriteLinesUpTo(streamReader, idnSampleFullFileName, "BYTEORDER", streamWriter);
-				// The sample's BYTEORDER line is written after the lines that come before it, so
-				// the merged file keeps the sample's settings up to and including byte order.
-				streamWriter.WriteLine(bufStr);
 				if (bufStr == null) {
 					ShowMessageBoxInvalidSample(idnSampleFullFileName, "no (byteOrder found");
 					return;
 				}
+				// The sample's BYTEORDER line is written after the lines that come before it, so
+				// the merged file keeps the sample's settings up to and including byte order.
+				streamWriter.WriteLine(bufStr);
 				// Skips past the configuration's own BYTEORDER line. Everything after it is then
 				// copied in the next steps.
 				bufStr = ReadWriteLinesUpTo(sysConfigStreamReader, tmpVeeioFullFileName, "BYTEORDER", null); 
@@ -363,9 +362,8 @@ namespace Agilent.VEE.Utils {
 					info.SampleFileName = sampleNode.SelectSingleNode("@filename", nsmgr).Value;
 					info.Description = sampleNode.SelectSingleNode("vss:Description", nsmgr).InnerText;
 					info.LogicalInstrName = sampleNode.SelectSingleNode("vss:LogicalInstrument/@name", nsmgr).Value;
-					// The "//" prefix searches the whole document, not only this Sample, so every
-					// Instrument idn in the file is collected.
-					XmlNodeList instrNodesColl = sampleNode.SelectNodes("//vss:Instrument", nsmgr);
+					// Only the Instrument idns inside this Sample are collected.
+					XmlNodeList instrNodesColl = sampleNode.SelectNodes(".//vss:Instrument", nsmgr);
 					int idnCnt = instrNodesColl.Count;
 					info.IdnStringsSupported = new StringCollection();
 					for (int idnIdx = 0; idnIdx < idnCnt; idnIdx++) {

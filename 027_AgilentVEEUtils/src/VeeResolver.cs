@@ -39,12 +39,11 @@ namespace Agilent.VEE.Utils
 
 			Assembly returnAssembly = null;
 			
-			// Only the requested name is lowercased, so the prefix compared against it must
-			// already be lowercase to ever match.
+			// Both names are lowercased, so the match ignores case.
 			string lowercaseAssemblyName = args.Name.ToLower();
 			// Prefix match on the full display name, e.g. "name, Version=...", so any version or
 			// culture of the assembly resolves here.
-			if (lowercaseAssemblyName.IndexOf(m_veeRunNameWithoutExtension) == 0)
+			if (lowercaseAssemblyName.IndexOf(m_veeRunNameWithoutExtension.ToLower()) == 0)
 			{
 				returnAssembly = Assembly.LoadFrom(m_veeRunAssemblyPath);
 			}
