@@ -74,18 +74,21 @@ namespace Agilent.VEE.Utils
 			
 			s_validationFailed = false;
 			XmlTextReader tr = new XmlTextReader(path);
-			// Null resolvers stop external entities and DTDs from being fetched while reading.
-			tr.XmlResolver = null;
+			// No DTD is read, so no external entity is fetched while reading. (Null resolvers
+			// did this before, but on Mono they also hide the schema from the validator.)
+			tr.DtdProcessing = DtdProcessing.Prohibit;
 			XmlValidatingReader vr = new XmlValidatingReader(tr);
-			vr.XmlResolver = null;
 			vr.ValidationType = ValidationType.Schema;
 			vr.ValidationEventHandler += new ValidationEventHandler(ValidationEventHandler);			
 
 			try
 			{				
 				// Adding the schema can itself raise XmlSchemaException, which the catch below
-				// reports as fatal.
-				vr.Schemas.Add(m_schema);
+				// reports as fatal. It goes in through a collection of its own: Mono's reader
+				// ignores a schema added to its collection directly.
+				XmlSchemaCollection schemas = new XmlSchemaCollection();
+				schemas.Add(m_schema);
+				vr.Schemas.Add(schemas);
 	
 				while (vr.Read())
 				{
