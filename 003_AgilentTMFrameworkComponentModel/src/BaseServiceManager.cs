@@ -169,8 +169,8 @@ namespace Agilent.TMFramework.ComponentModel
             if (service == null && m_delayServiceCreation)
             {
                 // CreateService's return value is ignored; the created service is only found
-                // because the ConfigurationDataManager constructor registers itself into this
-                // container, which is why the lookup is repeated.
+                // because it is registered into this container (the ConfigurationDataManager
+                // constructor registers itself), which is why the lookup is repeated.
                 CreateService(serviceType);
                 service = ServiceContainer.GetService(serviceType);
             }
@@ -191,11 +191,12 @@ namespace Agilent.TMFramework.ComponentModel
         /// </summary>
         protected virtual void ConnectServiceComponents()
         {
-            // With delayed creation off, the data manager is built eagerly here; it registers
-            // itself in the container, so later GetService calls find it directly.
+            // With delayed creation off, the data manager and the pause service are built eagerly
+            // here and registered in the container, so later GetService calls find them directly.
             if(m_delayServiceCreation == false)
             {
                 CreateService(typeof(ConfigurationDataManager));
+                CreateService(typeof(IPauseService));
             }
         }
 		#endregion
@@ -316,6 +317,14 @@ namespace Agilent.TMFramework.ComponentModel
 
                     return dataManager;
 				}
+				// Components check their pause points through this service; one provider with no
+				// request pending lets them pass until someone pauses, stops or aborts it.
+				if(type == typeof(IPauseService))
+				{
+					PauseProvider pauseProvider = new PauseProvider(this);
+					AddService(typeof(IPauseService), pauseProvider);
+					return pauseProvider;
+				}
 			}
 
 			catch(Exception ex)
@@ -326,7 +335,7 @@ namespace Agilent.TMFramework.ComponentModel
                 if (ex.InnerException != null)
                     message = ex.InnerException.Message;
             }
-            // Any type other than the two data manager types produces no service.
+            // Any type other than the data manager types and the pause service produces no service.
             return null;
         }
 

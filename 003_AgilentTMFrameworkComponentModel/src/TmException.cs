@@ -66,7 +66,7 @@ namespace Agilent.TMFramework.ComponentModel
 				// order added.
 				foreach (intString cat in m_stackTrace)
 				{
-					 errorString = errorString.Insert(cat.Position, cat.Value);
+					 errorString = (errorString ?? string.Empty).Insert(cat.Position, cat.Value);
 				}
 				return errorString; 
 			}
@@ -82,10 +82,9 @@ namespace Agilent.TMFramework.ComponentModel
 		{
 			// Prefix and suffix are joined with no separator; "A " + "msg" + "!" gives "A msg!".
 			m_message = prefix + this.Message + suffix;
-			// The position is the last ":line" in the trace, or -1 when there is none, in which
-			// case Insert throws when StackTrace is read.
-			int val = StackTrace.LastIndexOf(":line", StackTrace.Length-1, StackTrace.Length);
-			m_stackTrace.Add(new intString(val, " " + additonalStackInfo + " ")); 
+			// The position is the last ":line" in the trace; without one (no line numbers, or
+			// never thrown) the context goes at the end.
+			AddContext(additonalStackInfo);
 		}
         /// <summary>
         /// Adds context information to an exception catch that then gets re-thrown.
@@ -103,8 +102,9 @@ namespace Agilent.TMFramework.ComponentModel
         /// <param name="additonalStackInfo">String used to push context information onto the exception stack for PHOENIX.</param>
         public void AddContext(string additonalStackInfo)
 		{
-			int val = StackTrace.LastIndexOf(":line", StackTrace.Length-1, StackTrace.Length);
-			m_stackTrace.Add(new intString(val, " " + additonalStackInfo + " ")); 
+			string trace = StackTrace ?? string.Empty;
+			int val = trace.LastIndexOf(":line");
+			m_stackTrace.Add(new intString(val < 0 ? trace.Length : val, " " + additonalStackInfo + " ")); 
 		}
 
         /// <summary>

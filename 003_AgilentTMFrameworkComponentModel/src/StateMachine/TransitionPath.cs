@@ -43,13 +43,13 @@ namespace Agilent.TMFramework.ComponentModel.StateMachine
 			m_toState = toState;
 			MethodInfo t_info;
 			
-			// Names are looked up as public instance or static methods only, and each name must
-			// resolve; an unknown or non-public name throws at construction.
+			// Names are looked up as instance or static methods, public or not (PublishResult is
+			// protected internal), and each name must resolve; an unknown name throws at construction.
 			foreach (String transitionFunction in transitionFunctions)
 			{
 				//get function based on function name
 				t_info=type.GetMethod(transitionFunction, 
-					BindingFlags.Public | BindingFlags.Instance|BindingFlags.Static);
+					BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance|BindingFlags.Static);
 				if (t_info == null)
 				{
 					throw new StateMachineException(SR.GetString("CriticalStateMachineError"));
