@@ -2,8 +2,6 @@ using System;
 using System.Security;
 using System.Security.Permissions;
 
-using Agilent.TMFramework.DataAnalysis.Dsp;
-
 namespace Agilent.TMFramework.DataAnalysis
 {
 	/// <summary>

@@ -771,10 +771,7 @@ namespace Agilent.TMFramework.DataAnalysis
 		/// <returns>A <see cref="ComplexMatrix"/> containing the negated resulting matrix.</returns>
 		public ComplexMatrix Negate()
 		{
-			// This copy shares the array with the current matrix. Writing the negated values
-			// through it also changes this instance, and both hold the same negated elements
-			// afterwards.
-			ComplexMatrix negatedMatrix = new ComplexMatrix(m_array);
+			ComplexMatrix negatedMatrix = new ComplexMatrix(m_numRows, m_numColumns);
 			Complex[,] array = negatedMatrix.m_array;
 			for (int i = 0; i < m_numRows; ++i)
 			{
@@ -957,16 +954,9 @@ namespace Agilent.TMFramework.DataAnalysis
 		/// <remarks>
 		/// Two matrices are equal if they are not identical. That is, they do not have the same dimensions and their corresponding elements are not exactly the same.
 		/// </remarks>
-		/// <exception cref="ArgumentNullException"><paramref name="matrixA"/> is null. -or- <paramref name="matrixB"/> is null.</exception>
 		public static bool operator !=(ComplexMatrix matrixA, ComplexMatrix matrixB)
 		{
-			// Here == compares with null through the overloaded operator above, which returns true
-			// only when the argument really is null.
-			if (matrixA == null)
-				throw new ArgumentNullException("matrixA");
-			if (matrixB == null)
-				throw new ArgumentNullException("matrixB");
-			return !matrixA.Equals(matrixB);
+			return !(matrixA == matrixB);
 		}
 
 		#endregion // operator overloads

@@ -1599,7 +1599,8 @@ namespace Agilent.TMFramework.DataAnalysis
                 realResult[i] = compResult[i].Real;
             }
 
-            Waveform resultWaveform = new Waveform(realResult, trStart, trStop);
+            // The inverse spans trStart to trStop over its points, as FFT(Waveform) spans 0 to 1/dt.
+            Waveform resultWaveform = new Waveform(realResult, trStart, (trStop - trStart) / (realResult.Length - 1));
 
             return resultWaveform;
         }

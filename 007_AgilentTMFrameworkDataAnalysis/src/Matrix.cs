@@ -562,6 +562,37 @@ namespace Agilent.TMFramework.DataAnalysis
 			return result;
 		}
 
+		public Matrix Multiply(Matrix matrix)
+		{
+			if(matrix == null)
+			{
+				throw new ArgumentNullException("matrix");
+			}
+
+			string message;
+			if(m_numColumns != matrix.NumRows)
+			{
+				message = String.Format(ResMgr.GetString("ArgEx_InnerMatrixDimensions"));
+				throw new ArgumentException(message);
+			}
+
+			Matrix result = new Matrix(m_numRows, matrix.NumColumns);
+			double[,] X = result.m_array;
+
+			for(int i = 0; i < m_numRows; i++)
+			{
+				for(int j = 0; j < matrix.NumColumns; j++)
+				{
+					for(int k = 0; k < m_numColumns; k++)
+					{
+						X[i, j] += m_array[i, k] * matrix.m_array[k, j];
+					}
+				}
+			}
+
+			return result;
+		}
+
 		/// <summary>
 		/// Dividing by 0 follows IEEE rules and yields infinities or NaN, not an exception.
 		/// </summary>

@@ -23,6 +23,73 @@ namespace Agilent.TMFramework.DataAnalysis
 			*/
 			private int[] pivotVector;
 
+			/** LU factorization with partial pivoting by rows, in the form ComplexMatrix uses:
+			L (unit diagonal implied) below the diagonal, U on and above it.
+			*/
+			public LUFactorization(Matrix matrix)
+			{
+				LU = matrix.Clone();
+				double[,] lu = LU.InternalArray;
+				int m = matrix.NumRows;
+				int n = matrix.NumColumns;
+				pivotVector = new int[m];
+				for (int i = 0; i < m; i++)
+				{
+					pivotVector[i] = i;
+				}
+				pivotSign = 1;
+
+				double[] column = new double[m];
+				for (int j = 0; j < n; j++)
+				{
+					for (int i = 0; i < m; i++)
+					{
+						column[i] = lu[i,j];
+					}
+					for (int i = 0; i < m; i++)
+					{
+						int kmax = Math.Min(i, j);
+						double s = 0.0;
+						for (int k = 0; k < kmax; k++)
+						{
+							s += lu[i,k] * column[k];
+						}
+						column[i] -= s;
+						lu[i,j] = column[i];
+					}
+
+					int p = j;
+					for (int i = j + 1; i < m; i++)
+					{
+						if (Math.Abs(column[i]) > Math.Abs(column[p]))
+						{
+							p = i;
+						}
+					}
+					if (p != j)
+					{
+						for (int k = 0; k < n; k++)
+						{
+							double t = lu[p,k];
+							lu[p,k] = lu[j,k];
+							lu[j,k] = t;
+						}
+						int k2 = pivotVector[p];
+						pivotVector[p] = pivotVector[j];
+						pivotVector[j] = k2;
+						pivotSign = -pivotSign;
+					}
+
+					if (j < m && lu[j,j] != 0.0)
+					{
+						for (int i = j + 1; i < m; i++)
+						{
+							lu[i,j] /= lu[j,j];
+						}
+					}
+				}
+			}
+
 			/** LUFactor Returns Matrix
 			*/
 			public Matrix LUFactor()

@@ -605,7 +605,7 @@ c0=Cn[0];c1=Cn[1];SXsqr=(SumXsqr-MeanX/Row)*(SumYsqr-MeanY/Row);if(SXsqr == Syst
 else{goodness=System.Math.Pow(SumXY -SxyMean/Row,2)/SXsqr;}
 return;}
 [Serializable]
-private class QRDecomposition{
+private partial class QRDecomposition{
 private double [,]QR;private int m;private int n;private double[]Rdiag;
 ///<Summary>Is the matrix full rank?</Summary>
 public virtual bool FullRank{get{for(int j=0;j<n;j++){if(Rdiag[j]==0.000000)
