@@ -102,6 +102,33 @@ namespace Agilent.TMFramework.DataVisualization
         private SizeF m_previousLabelSize;
         #endregion
 
+        /// <summary>
+        /// A linear axis from 0 to 100 with major ticks every 25 data units, 6 pixels long, and
+        /// five 3-pixel minor ticks between them.
+        /// </summary>
+        protected Axis()
+        {
+            m_utility = new Utility();
+            m_caption = new Caption();
+            m_majorTick = new MajorTick(this);
+            m_tickLabels = new TickLabels(this);
+            m_coordStyle = CoordStyle.Linear;
+            m_logCycle = LOGCYCLE;
+            m_minValue = m_initMin = m_zoomStartMin = 0;
+            m_maxValue = m_initMax = m_zoomStartMax = 100;
+            m_logMin = -1;
+            m_logMax = 2;
+            m_initMajorTickSpacing = m_majorTick.Spacing;
+            m_initTicksPerLabel = m_tickLabels.TicksPerLabel;
+            m_savedMaxV = double.MaxValue;
+            m_savedMinV = double.MinValue;
+            m_zoomFactor = 1;
+            m_minorTickLength = 3;
+            m_minorTicksPerMajorTick = 5;
+            m_labelMinSpacing = 4;
+            m_isInitialDraw = true;
+        }
+
         #region public members
         /// <summary>
         /// Spacing between major ticks 

@@ -3,7 +3,6 @@ using System.Drawing ;
 using System.Drawing.Design ;
 using System.Drawing.Drawing2D ;
 using System.ComponentModel ;
-using Agilent.TMFramework.InstrumentIO;
 
 namespace Agilent.TMFramework.DataVisualization
 {
@@ -645,7 +644,7 @@ namespace Agilent.TMFramework.DataVisualization
             // Title and X axis captions sit above or below the plot area. Top row: Y = MarginTop -
             // Height - 4. With MarginTop 40 and Height 14, that gives Y = 22. Bottom row: Y =
             // MarginTop + plot height + Height.
-            if (this.CaptionType == CaptionType.Title || this.CaptionType == CaptionType.XAxis)
+            if (this.CaptionType == CaptionType.MainTitle || this.CaptionType == CaptionType.XAxis)
             {
                 if (location.X == Parent.MarginLeft)
                 {

@@ -1,6 +1,5 @@
 namespace Agilent.TMFramework.DataVisualization
 {
-    using Agilent.TMFramework.Common;
     using System;
     using System.ComponentModel;
     using System.Drawing.Design;
@@ -61,7 +60,8 @@ namespace Agilent.TMFramework.DataVisualization
         SizeNSUp,
         SizeNSDown,
         SizeWELeft,
-        SizeWERight
+        SizeWERight,
+        DrawVector
     }
 
     internal enum GraphType
@@ -73,7 +73,8 @@ namespace Agilent.TMFramework.DataVisualization
         ComplexGraph,
         MagnitudeSpectrumGraph,
         PhaseSpectrumGraph,
-        Base
+        Base,
+        VectorGraph
     }
 
     public enum GridStyle
@@ -101,7 +102,11 @@ namespace Agilent.TMFramework.DataVisualization
         ZoomIn,
         Pan,
         EnableAll,
-        Disabled
+        Disabled,
+        EnableMarker,
+        Zoom = ZoomIn,
+        ZoomRegion = ZoomIn,
+        ZoomButGraticule = ZoomIn
     }
 
     /// <summary>
@@ -127,7 +132,8 @@ namespace Agilent.TMFramework.DataVisualization
         Medium,
         Small,
         Smaller,
-        Smallest
+        Smallest,
+        Regular = Medium
     }
 
     public enum ShapeStyle
@@ -144,6 +150,20 @@ namespace Agilent.TMFramework.DataVisualization
         DownHome,
         Splat,
         Circle,
-        Star
+        Star,
+        None,
+        Dot = Circle,
+        Solid = Box,
+        Triangle = UpTriangle
+    }
+
+    public enum LineDashStyle
+    {
+        Solid = System.Drawing.Drawing2D.DashStyle.Solid
+    }
+
+    public enum FillStyle
+    {
+        TraceColorWithHatchedPattern
     }
 }

@@ -7,7 +7,6 @@ using System.Windows.Forms.Design;
 using System.Security.Permissions;
 using System.Resources;
 using Agilent.TMFramework;
-using TMF_ZedGraph;
 using System.Diagnostics;
 
 namespace Agilent.TMFramework.DataVisualization {

@@ -59,6 +59,13 @@ namespace Agilent.TMFramework.DataVisualization {
 			m_dataPointsPerBar = dataPointsPerBar;
 			m_colorSetByUser = colorSetByUser;
 		}
+
+		/// <summary>
+		/// The fill style has no counterpart here; bars are drawn in their colour.
+		/// </summary>
+		public FillBar(Color color, int width, bool visible, double yBaseLine, FillStyle fillStyle, Line borderStyle)
+			: this(color, width, borderStyle, visible, yBaseLine, 1, true) {
+		}
 		#endregion
 
 

@@ -1314,7 +1314,7 @@ namespace Agilent.TMFramework.DataVisualization
             // the release can compute a zoom box or a pan distance.
             if (MouseMode == MouseMode.ZoomIn || MouseMode == MouseMode.EnableAll || MouseMode == MouseMode.Pan)
             {
-                if (XAxis.CoordStyle == CoordStyle.LinearLinear)
+                if (XAxis.CoordStyle == CoordStyle.Linear)
                 {
                     m_mouseDownX = m_scaler.XPixToData(e.X);
                 }
@@ -1323,7 +1323,7 @@ namespace Agilent.TMFramework.DataVisualization
                     m_mouseDownX = m_scaler.XPixToLogData(e.X);
                 }
 
-                if (YAxis.CoordStyle == CoordStyle.LinearLinear)
+                if (YAxis.CoordStyle == CoordStyle.Linear)
                 {
                     m_mouseDownY = m_scaler.YPixToData(e.Y);
                 }
@@ -1479,7 +1479,7 @@ namespace Agilent.TMFramework.DataVisualization
 
                 if (IsInPlotArea(m_mouseMoveXPixMax, m_mouseMoveYPixMax) == false)
                 {
-                    if (this.XAxis.CoordStyle == CoordStyle.LinearLinear)
+                    if (this.XAxis.CoordStyle == CoordStyle.Linear)
                     {
                         m_mouseMoveXPixMax = this.Scaler.XDataToPix(XAxis.MaxValue);
                     }
@@ -1488,7 +1488,7 @@ namespace Agilent.TMFramework.DataVisualization
                         m_mouseMoveXPixMax = this.Scaler.XLogDataToPix(XAxis.MaxValue);
                     }
 
-                    if (this.YAxis.CoordStyle == CoordStyle.LinearLinear)
+                    if (this.YAxis.CoordStyle == CoordStyle.Linear)
                     {
                         m_mouseMoveYPixMax = this.Scaler.YDataToPix(YAxis.MinValue);
                     }
@@ -1577,7 +1577,7 @@ namespace Agilent.TMFramework.DataVisualization
 
                 if (IsInPlotArea(m_mouseMoveXPixMax, m_mouseMoveYPixMax) == false)
                 {
-                    if (this.XAxis.CoordStyle == CoordStyle.LinearLinear)
+                    if (this.XAxis.CoordStyle == CoordStyle.Linear)
                     {
                         m_mouseMoveXPixMax = this.Scaler.XDataToPix(XAxis.MaxValue);
                     }
@@ -1586,7 +1586,7 @@ namespace Agilent.TMFramework.DataVisualization
                         m_mouseMoveXPixMax = this.Scaler.XLogDataToPix(XAxis.MaxValue);
                     }
 
-                    if (this.YAxis.CoordStyle == CoordStyle.LinearLinear)
+                    if (this.YAxis.CoordStyle == CoordStyle.Linear)
                     {
                         m_mouseMoveYPixMax = this.Scaler.YDataToPix(YAxis.MinValue);
                     }
@@ -1679,7 +1679,7 @@ namespace Agilent.TMFramework.DataVisualization
             }
             else
             {
-                if (XAxis.CoordStyle == CoordStyle.LinearLinear)
+                if (XAxis.CoordStyle == CoordStyle.Linear)
                 {
                     m_mouseUpX = m_scaler.XPixToData(e.X);
                 }
@@ -1688,7 +1688,7 @@ namespace Agilent.TMFramework.DataVisualization
                     // use alog in log()
                     m_mouseUpX = m_scaler.XPixToLogData(e.X);
                 }
-               if (YAxis.CoordStyle == CoordStyle.LinearLinear)
+               if (YAxis.CoordStyle == CoordStyle.Linear)
                 {
                     m_mouseUpY = m_scaler.YPixToData(e.Y);
                 }

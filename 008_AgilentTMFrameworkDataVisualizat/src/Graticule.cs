@@ -306,7 +306,7 @@ namespace Agilent.TMFramework.DataVisualization
 		private void DrawVertGrid(Graphics g, GraphBase parent, Pen pen)
 		{
 			//We need to know whether the X axis and y Axis are in log or linear coordinate system
-			if (parent.XAxis.CoordStyle == CoordinateStyle.Linear)
+			if (parent.XAxis.CoordStyle == CoordStyle.Linear)
 			{
 				DrawVertGridLinear(g, parent, pen);
 			}
@@ -319,7 +319,7 @@ namespace Agilent.TMFramework.DataVisualization
 		private void DrawHorzGrid(Graphics g, GraphBase parent, Pen pen)
 		{
 			//We need to know whether the X axis and y Axis are in log or linear coordinate system
-			if (this.Parent.YAxis.CoordStyle == CoordinateStyle.Linear)
+			if (this.Parent.YAxis.CoordStyle == CoordStyle.Linear)
 			{
 				DrawHorzGridLinear(g, parent, pen);
 			}
@@ -332,7 +332,7 @@ namespace Agilent.TMFramework.DataVisualization
 		//Border
 		private void DrawTopHorzEdge(Graphics g, GraphBase parent, Pen pen)
 		{
-			if (parent.XAxis.CoordStyle == CoordinateStyle.Linear)
+			if (parent.XAxis.CoordStyle == CoordStyle.Linear)
 				DrawXGridTopMajorTicksLinear(g, parent, pen);
 			else
 				DrawXGridTopMajorTicksLog(g,parent,pen);
@@ -340,7 +340,7 @@ namespace Agilent.TMFramework.DataVisualization
 
 		private void DrawBottomHorzEdge(Graphics g, GraphBase parent, Pen pen)
 		{
-			if (parent.XAxis.CoordStyle == CoordinateStyle.Linear)
+			if (parent.XAxis.CoordStyle == CoordStyle.Linear)
 				DrawXGridBottomMajorTicksLinear(g, parent, pen);
 			else
 				DrawXGridBottomMajorTicksLog(g, parent, pen);	
@@ -349,7 +349,7 @@ namespace Agilent.TMFramework.DataVisualization
 		//Border
 		private void DrawLeftVertEdge(Graphics g, GraphBase parent, Pen pen)
 		{
-			if (parent.YAxis.CoordStyle == CoordinateStyle.Linear)
+			if (parent.YAxis.CoordStyle == CoordStyle.Linear)
 				DrawYGridLeftMajorTicksLinear(g, parent, pen);
 			else
 				DrawYGridLeftMajorTicksLog(g, parent, pen);
@@ -357,7 +357,7 @@ namespace Agilent.TMFramework.DataVisualization
 
 		private void DrawRightVertEdge(Graphics g, GraphBase parent, Pen pen)
 		{
-			if (parent.YAxis.CoordStyle == CoordinateStyle.Linear)
+			if (parent.YAxis.CoordStyle == CoordStyle.Linear)
 				DrawYGridRightMajorTicksLinear(g, parent, pen);
 			else
 				DrawYGridRightMajorTicksLog(g,parent, pen);
@@ -396,7 +396,7 @@ namespace Agilent.TMFramework.DataVisualization
 			{
 				this.m_utility.DrawTick(g, pen, x2, y2, y1, x1);	
 				gridLineData += Parent.XAxis.MajorTick.Spacing;
-				if (Parent.XAxis.CoordStyle == CoordinateStyle.Linear)
+				if (Parent.XAxis.CoordStyle == CoordStyle.Linear)
 				{
 					x2 = Parent.Scaler.XDataToPix(gridLineData);
 				}
@@ -463,7 +463,7 @@ namespace Agilent.TMFramework.DataVisualization
 					// runs.
 					minorGridLineData = minorGridLineData + (Parent.XAxis.MajorTick.Spacing / Parent.XAxis.MinorTicksPerMajorTick) * (j+1);
 
-					if (Parent.XAxis.CoordStyle == CoordinateStyle.Linear)
+					if (Parent.XAxis.CoordStyle == CoordStyle.Linear)
 					{
 						minorx2 = Parent.Scaler.XDataToPix(minorGridLineData);
 					}
@@ -477,7 +477,7 @@ namespace Agilent.TMFramework.DataVisualization
 				
 				//go to next tick position
 				gridLineData += Parent.XAxis.MajorTick.Spacing;
-				if (Parent.XAxis.CoordStyle == CoordinateStyle.Linear)
+				if (Parent.XAxis.CoordStyle == CoordStyle.Linear)
 				{
 					x2 = Parent.Scaler.XDataToPix(gridLineData);
 				}
@@ -533,7 +533,7 @@ namespace Agilent.TMFramework.DataVisualization
 					double minorGridLineData = gridLineData;
 					minorGridLineData = minorGridLineData + (Parent.XAxis.MajorTick.Spacing / Parent.XAxis.MinorTicksPerMajorTick) * (j+1);
 
-					if (Parent.XAxis.CoordStyle == CoordinateStyle.Linear)
+					if (Parent.XAxis.CoordStyle == CoordStyle.Linear)
 					{
 						minorx2 = Parent.Scaler.XDataToPix(minorGridLineData);
 					}
@@ -547,7 +547,7 @@ namespace Agilent.TMFramework.DataVisualization
 				
 				//go to next tick position
 				gridLineData += Parent.XAxis.MajorTick.Spacing;
-				if (Parent.XAxis.CoordStyle == CoordinateStyle.Linear)
+				if (Parent.XAxis.CoordStyle == CoordStyle.Linear)
 				{
 					x2 = Parent.Scaler.XDataToPix(gridLineData);
 				}
@@ -584,7 +584,7 @@ namespace Agilent.TMFramework.DataVisualization
 			{
                 this.m_utility.DrawTick(g, pen, left, x1, right, y1);	
 				gridLineData += Parent.YAxis.MajorTick.Spacing;
-				if (Parent.YAxis.CoordStyle == CoordinateStyle.Linear)
+				if (Parent.YAxis.CoordStyle == CoordStyle.Linear)
 				{
 					x1 = Parent.Scaler.YDataToPix(gridLineData);
 				}
@@ -643,7 +643,7 @@ namespace Agilent.TMFramework.DataVisualization
 					double minorGridLineData = gridLineData;
 					minorGridLineData = minorGridLineData + (Parent.YAxis.MajorTick.Spacing / Parent.YAxis.MinorTicksPerMajorTick) * (j+1);
 
-					if (Parent.YAxis.CoordStyle == CoordinateStyle.Linear)
+					if (Parent.YAxis.CoordStyle == CoordStyle.Linear)
 					{
 						minory2 = Parent.Scaler.YDataToPix(minorGridLineData);
 					}
@@ -657,7 +657,7 @@ namespace Agilent.TMFramework.DataVisualization
 
 				//go to next tick position
 				gridLineData += Parent.YAxis.MajorTick.Spacing;
-				if (Parent.YAxis.CoordStyle == CoordinateStyle.Linear)
+				if (Parent.YAxis.CoordStyle == CoordStyle.Linear)
 				{
 					x1 = Parent.Scaler.YDataToPix(gridLineData);
 				}
@@ -714,7 +714,7 @@ namespace Agilent.TMFramework.DataVisualization
 					double minorGridLineData = gridLineData;
 					minorGridLineData = minorGridLineData + (Parent.YAxis.MajorTick.Spacing / Parent.YAxis.MinorTicksPerMajorTick) * (j+1);
 
-					if (Parent.YAxis.CoordStyle == CoordinateStyle.Linear)
+					if (Parent.YAxis.CoordStyle == CoordStyle.Linear)
 					{
 						minory2 = Parent.Scaler.YDataToPix(minorGridLineData);
 					}
@@ -728,7 +728,7 @@ namespace Agilent.TMFramework.DataVisualization
 
 				//go to next tick position
 				gridLineData += Parent.YAxis.MajorTick.Spacing;
-				if (Parent.YAxis.CoordStyle == CoordinateStyle.Linear)
+				if (Parent.YAxis.CoordStyle == CoordStyle.Linear)
 				{
 					x1 = Parent.Scaler.YDataToPix(gridLineData);
 				}

@@ -89,12 +89,24 @@ namespace Agilent.TMFramework.DataVisualization {
 
 		public Size Size {
 			get{ return m_size;}
+			set {
+				m_size = value;
+				m_infoAreaBound = new Rectangle(m_location, m_size);
+				if (Parent != null)
+					Parent.Invalidate();
+			}
 		} 
 
 		public Point Location{
 			get {
 				return m_location; 
 			} 
+			set {
+				m_location = value;
+				m_infoAreaBound = new Rectangle(m_location, m_size);
+				if (Parent != null)
+					Parent.Invalidate();
+			}
 		} 
  
 		

@@ -52,6 +52,15 @@ namespace Agilent.TMFramework.DataVisualization
 			m_visible = visible;
 			m_colorSetByUser = colorSetByUser;
 		}
+
+		public Line( Color color ) : this( color, 1f, DashStyle.Solid, true, true )
+		{
+		}
+
+		public Line( Color color, float thickness, LineDashStyle dashStyle, bool visible, bool colorSetByUser )
+			: this( color, thickness, (DashStyle)dashStyle, visible, colorSetByUser )
+		{
+		}
 		#endregion	// Constructors
 
 		#region Public properties

@@ -176,7 +176,7 @@ namespace Agilent.TMFramework.DataVisualization {
 
 				SpectrumTrace spectrumTrace = Traces[i];
 
-				if (spectrumTrace.DataSetType == XYDataType.Single) { //using single data
+				if (spectrumTrace.DataSetType == DataSetType.Float) { //using single data
 
 					if (spectrumTrace.XMinFloat < XMin) { XMin = spectrumTrace.XMinFloat; }
 					if (spectrumTrace.XMaxFloat > XMax) { XMax = spectrumTrace.XMaxFloat; }
@@ -184,7 +184,7 @@ namespace Agilent.TMFramework.DataVisualization {
 					if (spectrumTrace.YMaxFloat > YMax) { YMax = spectrumTrace.YMaxFloat; }
 
 				} 
-				else if (spectrumTrace.DataSetType != XYDataType.Single) { //using double data
+				else if (spectrumTrace.DataSetType != DataSetType.Float) { //using double data
 
 					if (spectrumTrace.XMinDouble < XMin) { XMin = spectrumTrace.XMinDouble; }
 					if (spectrumTrace.XMaxDouble > XMax) { XMax = spectrumTrace.XMaxDouble; }

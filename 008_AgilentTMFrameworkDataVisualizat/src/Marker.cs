@@ -529,9 +529,9 @@ namespace Agilent.TMFramework.DataVisualization
 						m_pointIndex = ParentTrace.PointCount - 1;
 					}
 
-					// The XDataF/YDataF arrays are read when the type is Double and XDataD/YDataD
+					// The XDataF/YDataF arrays are read when the type is Float and XDataD/YDataD
 					// otherwise; when the chosen arrays are null, X and Y keep their old values.
-					if (ParentTrace.DataSetType == DataType.Double)
+					if (ParentTrace.DataSetType == DataSetType.Float)
 					{
 						if ((ParentTrace.XDataF != null) && (ParentTrace.YDataF != null))
 						{

@@ -26,6 +26,20 @@ namespace Agilent.TMFramework.DataVisualization
         private double m_longestMkrHeader;
 
         /// <summary>
+        /// Constructs a new MarkerDisplay object with default property settings; it is hidden
+        /// and sits above the plot area.
+        /// </summary>
+        public MarkerDisplay()
+        {
+            Font = new Font("Microsoft Sans Serif", 8f, FontStyle.Regular);
+            FontColor = Color.Black;
+            BackColor = SystemColors.ControlLight;
+            SideOfPlotArea = AnchorStyles.Top;
+            Border = new Line();
+            m_longestMkrHeader = 0.0;
+        }
+
+        /// <summary>
         /// Constructor of MarkerDisplay class. Initializes all properties of the class.
         /// </summary>
         /// <param name="color">The Color of the background.</param>

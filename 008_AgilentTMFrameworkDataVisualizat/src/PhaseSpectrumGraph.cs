@@ -3,7 +3,6 @@ using System.Drawing.Drawing2D;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms.Design;
-using Agilent.TMFramework.DataUtilities.DataTypes;
 
 namespace Agilent.TMFramework.DataVisualization
 {
@@ -110,7 +109,7 @@ namespace Agilent.TMFramework.DataVisualization
 			base.PlotAll();
 		}
 
-		public void PlotDefaultTrace(Agilent.TMFramework.DataUtilities.DataTypes.Spectrum spectrum)
+		public void PlotDefaultTrace(Agilent.TMFramework.Spectrum spectrum)
 		{
 			PlotDefaultTrace(spectrum.GetYData(), spectrum.StartFrequency, spectrum.StopFrequency);
 		}

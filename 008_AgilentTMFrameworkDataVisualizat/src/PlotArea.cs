@@ -44,6 +44,12 @@ namespace Agilent.TMFramework.DataVisualization
 		private bool m_isInitYTickSpaceChangeByOut;
 		#endregion
 
+		public PlotArea()
+		{
+			m_plotAreaColor = Color.Black;
+			m_border = new Line();
+		}
+
 		#region Properties
 
 		#region BackColor
@@ -225,6 +231,11 @@ namespace Agilent.TMFramework.DataVisualization
 			{
 				return m_size;
 			}
+			set
+			{
+				m_size = value;
+				UpdateBounds();
+			}
 		}
 
 		internal Point LocationD
@@ -233,7 +244,23 @@ namespace Agilent.TMFramework.DataVisualization
 			{
 				return m_location;
             }
+			set
+			{
+				m_location = value;
+				UpdateBounds();
+			}
         }
+
+		/// <summary>
+		/// Bound is the whole plot area; ScalingBound is the part inside the graticule, where the
+		/// scaler maps data and traces are clipped.
+		/// </summary>
+		private void UpdateBounds()
+		{
+			int t = (m_parent != null && m_parent.Graticule != null) ? (int)m_parent.Graticule.Thickness : 1;
+			m_plotAreaBound = new Rectangle(m_location, m_size);
+			m_scalingBound = new Rectangle(m_location.X + t, m_location.Y + t, m_size.Width - 2 * t, m_size.Height - 2 * t);
+		}
 
 		#endregion
 

@@ -209,7 +209,7 @@ namespace Agilent.TMFramework.DataVisualization
 			double pixP = ( m_parent.YAxis.MaxValue - userUnit ) * ( m_parent.PlotArea.Size.Height - ( 2 * m_parent.Graticule.Thickness ) - 1 ) / ( m_parent.YAxis.MaxValue - m_parent.YAxis.MinValue );
 			pixP = CheckYValueTruncated( pixP );
 			pix = (int)( pixP ) + m_parent.MarginTop + (int)m_parent.Graticule.Thickness;
-			if ( Math.Abs( m_parent.XAxis.MaxValue - m_parent.XAxis.MinValue ) < Double.Epsilon || pix > Double.MaxValue )
+			if ( Math.Abs( m_parent.YAxis.MaxValue - m_parent.YAxis.MinValue ) < Double.Epsilon || pix > Double.MaxValue )
 			{
 				throw new ArgumentOutOfRangeException( string.Format("{0}{1}", ResMgr.GetString("WarningMinMaxDiff"), 
 											Double.Epsilon.ToString() ) );

@@ -20,6 +20,17 @@ namespace Agilent.TMFramework.DataVisualization
 		private int m_parentHeight; 
 		#endregion;
 
+		internal ScrollBarStyle(StripChart parent)
+		{
+			m_parent = parent;
+			m_location = parent.HScrollBar.Location;
+			m_size = parent.HScrollBar.Size;
+			m_smallChange = 10;
+			m_largeChange = 10;
+			m_parentWidth = parent.Size.Width;
+			m_parentHeight = parent.Size.Height;
+		}
+
 		#region Properties
 		[Category("Graph")]
 		[Description(" HScrollBar's location.")]

@@ -70,6 +70,9 @@ namespace Agilent.TMFramework.DataVisualization {
 			m_colorSetByUser = colorSetByUser;
 		}
 
+		public Shape(Color color, ShapeStyle shape, ShapeSize shapeSize) : this(color, shape, shapeSize, 1.0f, true, true, true) {
+		}
+
 		#endregion
 
 

@@ -175,7 +175,7 @@ namespace Agilent.TMFramework.DataVisualization
 			{
 				// Single-precision data reports the float step and every other data type reports
 				// the double step, so each SetData path has to keep its own field current.
-				if(DataSetType.Single == this.DataSetType)
+				if(DataSetType.Float == this.DataSetType)
 				{
 					return m_autoDeltaF;
 				}

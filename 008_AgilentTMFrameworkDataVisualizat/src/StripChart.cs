@@ -82,6 +82,25 @@ namespace Agilent.TMFramework.DataVisualization
 		/// </summary>
 		private const int c_smallChangeDivisor = 20;
 
+		/// <summary>
+		/// Creates a strip chart with an empty trace collection, a 2000-point buffer and a
+		/// horizontal scroll bar under the plot area.
+		/// </summary>
+		public StripChart()
+		{
+			InitializeComponent();
+			this.GraphType = GraphType.StripChart;
+			m_stripTraceCollection = new StripChartTraceCollection(this);
+			TracesInternal = m_stripTraceCollection;
+			m_buffSize = DEFAULTBUFFERSIZE;
+			m_timeBetweenPoints = 1.0;
+			this.Title.Text = "StripChart";
+			this.m_hScrollBar.Size = new Size(this.PlotArea.Size.Width, this.m_hScrollBar.Size.Height);
+			this.MarginBottom = INITMARGINBTM;
+			m_scrollBarStyle = new ScrollBarStyle(this);
+			m_afterInit = true;
+		}
+
 		protected override void Dispose( bool disposing )
 		{
 			if( disposing )

@@ -356,7 +356,7 @@ namespace Agilent.TMFramework.DataVisualization
 			private Point ScalePoint(int index)
 			{
 				int newX;
-				if (m_parentTrace.Parent.XAxis.CoordStyle == CoordinateStyle.Linear)
+				if (m_parentTrace.Parent.XAxis.CoordStyle == CoordStyle.Linear)
 				{
 					// Linear and logarithmic axes use separate scaler calls; the axis coordinate
 					// style picks one per coordinate.
@@ -370,7 +370,7 @@ namespace Agilent.TMFramework.DataVisualization
 				}
 
 				int newY;
-				if (m_parentTrace.Parent.YAxis.CoordStyle == CoordinateStyle.Linear)
+				if (m_parentTrace.Parent.YAxis.CoordStyle == CoordStyle.Linear)
 				{
 					newY = m_parentTrace.Parent.Scaler.YDataToPix(m_parentTrace.YDataD[index]);
 				}

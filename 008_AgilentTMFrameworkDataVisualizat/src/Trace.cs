@@ -867,7 +867,7 @@ namespace Agilent.TMFramework.DataVisualization
 			int YCord = point.Y;
 
 			int lenPerSign = 20;
-			if (shapeSize == ShapeSize.Larger)
+			if (shapeSize == ShapeSize.Large)
 				lenPerSign = 20;
 			if (shapeSize == ShapeSize.Medium)
 				lenPerSign = 18;

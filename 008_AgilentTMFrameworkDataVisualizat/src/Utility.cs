@@ -26,6 +26,70 @@ namespace Agilent.TMFramework.DataVisualization
         }
 
         /// <summary>
+        /// Draws a shape outline centred on p. Its half size is 6, 5, 4, 3 or 2 pixels from Large
+        /// to Smallest, as the marker cursor gap; None draws nothing.
+        /// </summary>
+        internal void DrawShape(Graphics g, Pen pen, Point p, ShapeStyle shape, ShapeSize size)
+        {
+            int r = 6 - (int)size;
+            int x = p.X, y = p.Y;
+            switch (shape)
+            {
+                case ShapeStyle.Diamond:
+                    g.DrawPolygon(pen, new Point[] { new Point(x, y - r), new Point(x + r, y), new Point(x, y + r), new Point(x - r, y) });
+                    break;
+                case ShapeStyle.Box:
+                    g.DrawRectangle(pen, x - r, y - r, 2 * r, 2 * r);
+                    break;
+                case ShapeStyle.Cross:
+                    g.DrawLine(pen, x - r, y - r, x + r, y + r);
+                    g.DrawLine(pen, x - r, y + r, x + r, y - r);
+                    break;
+                case ShapeStyle.Plus:
+                    g.DrawLine(pen, x - r, y, x + r, y);
+                    g.DrawLine(pen, x, y - r, x, y + r);
+                    break;
+                case ShapeStyle.UpTriangle:
+                    g.DrawPolygon(pen, new Point[] { new Point(x, y - r), new Point(x + r, y + r), new Point(x - r, y + r) });
+                    break;
+                case ShapeStyle.DownTriangle:
+                    g.DrawPolygon(pen, new Point[] { new Point(x, y + r), new Point(x + r, y - r), new Point(x - r, y - r) });
+                    break;
+                case ShapeStyle.RightTriangle:
+                    g.DrawPolygon(pen, new Point[] { new Point(x + r, y), new Point(x - r, y - r), new Point(x - r, y + r) });
+                    break;
+                case ShapeStyle.LeftTriangle:
+                    g.DrawPolygon(pen, new Point[] { new Point(x - r, y), new Point(x + r, y - r), new Point(x + r, y + r) });
+                    break;
+                case ShapeStyle.UpHome:
+                    g.DrawPolygon(pen, new Point[] { new Point(x, y - r), new Point(x + r, y), new Point(x + r, y + r), new Point(x - r, y + r), new Point(x - r, y) });
+                    break;
+                case ShapeStyle.DownHome:
+                    g.DrawPolygon(pen, new Point[] { new Point(x, y + r), new Point(x + r, y), new Point(x + r, y - r), new Point(x - r, y - r), new Point(x - r, y) });
+                    break;
+                case ShapeStyle.Splat:
+                    g.DrawLine(pen, x - r, y - r, x + r, y + r);
+                    g.DrawLine(pen, x - r, y + r, x + r, y - r);
+                    g.DrawLine(pen, x - r, y, x + r, y);
+                    g.DrawLine(pen, x, y - r, x, y + r);
+                    break;
+                case ShapeStyle.Circle:
+                    g.DrawEllipse(pen, x - r, y - r, 2 * r, 2 * r);
+                    break;
+                case ShapeStyle.Star:
+                    Point[] star = new Point[10];
+                    for (int i = 0; i < 10; i++)
+                    {
+                        double a = Math.PI * i / 5 - Math.PI / 2;
+                        double len = (i % 2 == 0) ? r : r / 2.0;
+                        star[i] = new Point(x + (int)Math.Round(len * Math.Cos(a)), y + (int)Math.Round(len * Math.Sin(a)));
+                    }
+                    g.DrawPolygon(pen, star);
+                    break;
+            }
+        }
+
+        /// <summary>
         /// Cycles through 13 marker shapes, so indices 0 and 13 both give Diamond. Math.Abs throws
         /// OverflowException for Int32.MinValue.
         /// </summary>

@@ -28,7 +28,40 @@ namespace Agilent.TMFramework.DataVisualization
 
 		#endregion
 
+		/// <summary>
+		/// Creates an x axis; its caption is centred below the plot area.
+		/// </summary>
+		public XAxis()
+		{
+			IsAxisX = true;
+			Caption.Text = "X Axis";
+			Caption.Position = ContentAlignment.BottomCenter;
+		}
+
 		#region Internal Methods
+
+		/// <summary>
+		/// Draws the MinValue and MaxValue labels under the two ends of the axis and keeps their
+		/// sizes and locations, which the tick labels are kept clear of.
+		/// </summary>
+		internal void DrawXMinMaxLabels(Graphics g, GraphBase parent)
+		{
+			if (!TickLabels.Visible)
+				return;
+			string minText = GetTickLabelStringForDataValue(MinValue);
+			string maxText = GetTickLabelStringForDataValue(MaxValue);
+			m_minValueTextSize = g.MeasureString(minText, TickLabels.Font);
+			m_maxValueTextSize = g.MeasureString(maxText, TickLabels.Font);
+			int y = parent.MarginTop + parent.PlotArea.Size.Height + TickLabels.Offset;
+			m_minValueTextLctn = new Point(Math.Max(0, parent.MarginLeft - (int)(m_minValueTextSize.Width / 2)), y);
+			m_maxValueTextLctn = new Point(Math.Min(parent.Width - (int)m_maxValueTextSize.Width, parent.MarginLeft + parent.PlotArea.Size.Width - (int)(m_maxValueTextSize.Width / 2)), y);
+			parent.XTickLabelssBound = new Rectangle(m_minValueTextLctn.X, y, m_maxValueTextLctn.X + (int)m_maxValueTextSize.Width - m_minValueTextLctn.X, (int)m_maxValueTextSize.Height);
+			using (SolidBrush brush = new SolidBrush(TickLabels.Color))
+			{
+				g.DrawString(minText, TickLabels.Font, brush, m_minValueTextLctn);
+				g.DrawString(maxText, TickLabels.Font, brush, m_maxValueTextLctn);
+			}
+		}
 
 		/// <summary>
 		/// Draws the x axis.

@@ -10,7 +10,6 @@ using System.Windows.Forms.Design;
 using System.Diagnostics;
 using System.Resources;
 
-using Agilent.TMFramework.Common;
 using System.Runtime.CompilerServices;
 using System.Security.Permissions;
 

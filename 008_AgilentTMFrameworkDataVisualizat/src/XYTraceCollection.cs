@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.ComponentModel.Design;
-using Agilent.TMFramework.Common;
 
 namespace Agilent.TMFramework.DataVisualization
 {

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Reflection;
 using System.ComponentModel.Design.Serialization;
 
-using Agilent.TMFramework.Common;
 
 namespace Agilent.TMFramework.DataVisualization
 {

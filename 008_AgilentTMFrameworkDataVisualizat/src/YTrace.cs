@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 
-using Agilent.TMFramework.Common;
 
 namespace Agilent.TMFramework.DataVisualization
 {

@@ -1,6 +1,5 @@
 namespace Agilent.TMFramework.DataVisualization
 {
-    using Agilent.TMFramework.Common;
     using System;
     using System.ComponentModel;
     using System.ComponentModel.Design.Serialization;
