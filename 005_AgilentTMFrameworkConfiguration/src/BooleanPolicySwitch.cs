@@ -1,5 +1,4 @@
 using System;
-using Agilent.TMFramework.Utilities;
 
 namespace Agilent.TMFramework.Configuration
 {

@@ -1,5 +1,4 @@
 using System.Resources;
-using Agilent.TMFramework.Utilities;
 
 namespace Agilent.TMFramework.Configuration
 {

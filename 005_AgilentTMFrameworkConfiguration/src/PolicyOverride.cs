@@ -1,6 +1,5 @@
 using System;
 using System.Resources;
-using Agilent.TMFramework.Utilities;
 
 namespace Agilent.TMFramework.Configuration
 {

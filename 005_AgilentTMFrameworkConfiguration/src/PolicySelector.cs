@@ -214,10 +214,12 @@ namespace Agilent.TMFramework.Configuration
 				if(value.Length == 0)
 				{
 					m_policyCombo.SelectedIndex = 0;
+					return;
 				}
 				if(value == c_default)
 				{
 					m_policyCombo.SelectedIndex = 0;
+					return;
 				}
 				int index = 1;
 				foreach(string policy in m_policies)

@@ -282,9 +282,9 @@ namespace Agilent.TMFramework.Configuration
 				// applied to.
 				int overrideValue = (int)m_boundValue;
 
-				// Exact sets any differing setting; Minimum raises a lower one and Maximum lowers
+				// Override sets any differing setting; Minimum raises a lower one and Maximum lowers
 				// a higher one. With 3 as Minimum, 1 becomes 3 and 5 stays 5.
-				if ((m_overridePolicy == OverridePolicies.Exact && origSetting != overrideValue) ||
+				if ((m_overridePolicy == OverridePolicies.Override && origSetting != overrideValue) ||
 					(m_overridePolicy == OverridePolicies.Minimum && origSetting < overrideValue) ||
 					(m_overridePolicy == OverridePolicies.Maximum && origSetting > overrideValue))
 					aSwitch.SwitchSetting = overrideValue;

@@ -8,7 +8,7 @@ using System.Reflection;
 namespace Agilent.TMFramework.Configuration
 {
 	[Serializable]
-	internal class ConfigDictionary : HybridDictionary
+	internal class ConfigDictionary : HybridDictionary, IDictionary
 	{
 		private bool m_readOnly = false;
 
@@ -132,9 +132,9 @@ namespace Agilent.TMFramework.Configuration
 						{
 							XmlNode names = childNode.Attributes.GetNamedItem("name");
 							if (names == null)
-								return;
+								continue;
 							if (!settings.Contains(names.Value))
-								return;
+								continue;
 							settings.Remove(names.Value);
 						}
 						else if (string.Compare(key, "clear", true) == 0)
@@ -206,7 +206,7 @@ namespace Agilent.TMFramework.Configuration
 			try
 			{
 				initSettings = (IDictionary) settingsProvider.InvokeMember("InitialConfigurationSettings", 
-					BindingFlags.Static | BindingFlags.Public | BindingFlags.DeclaredOnly
+					BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly
 					| BindingFlags.FlattenHierarchy | BindingFlags.GetProperty, null, null, new object[0]);
 			}
 			catch
