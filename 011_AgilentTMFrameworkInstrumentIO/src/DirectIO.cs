@@ -280,7 +280,7 @@ namespace Agilent.TMFramework.InstrumentIO
                     // ReleaseComObject returns the remaining reference count, so the loop runs
                     // until the runtime wrapper holds no references and the COM object is freed
                     // immediately rather than at finalization.
-                    while (Marshal.ReleaseComObject(im16) > 0)
+                    while (Marshal.IsComObject(im16) && Marshal.ReleaseComObject(im16) > 0)
                     {
                     }
                 }
@@ -346,7 +346,7 @@ namespace Agilent.TMFramework.InstrumentIO
                     // Detaching IO first means the formatted I/O object no longer holds the
                     // session when its own references are released.
                     m_iFormattedIO.IO = null;
-                    while (Marshal.ReleaseComObject(m_iFormattedIO) > 0)
+                    while (Marshal.IsComObject(m_iFormattedIO) && Marshal.ReleaseComObject(m_iFormattedIO) > 0)
                     {
                     }
                     m_iFormattedIO = null;
@@ -357,7 +357,7 @@ namespace Agilent.TMFramework.InstrumentIO
                 if (m_iMessage != null)
                 {
                     m_iMessage.Close();
-                    while (Marshal.ReleaseComObject(m_iMessage) > 0)
+                    while (Marshal.IsComObject(m_iMessage) && Marshal.ReleaseComObject(m_iMessage) > 0)
                     {
                     }
                     m_iMessage = null;
@@ -3441,7 +3441,7 @@ namespace Agilent.TMFramework.InstrumentIO
                     IGpib specMsg = (IGpib) m_parent.m_iMessage;
                     try
                     {
-                        return specMsg.RENState;
+                        return (VisaLineState) specMsg.RENState;
                     }
                     catch (COMException ex)
                     {
@@ -3559,7 +3559,7 @@ namespace Agilent.TMFramework.InstrumentIO
                 {
                     // The mode is passed to VISA unchanged, so VisaRenControl values must match
                     // the VISA REN control constants.
-                    specMsg.ControlREN(mode);
+                    specMsg.ControlREN((RENControlConst) mode);
                 }
                 catch (COMException ex)
                 {
@@ -3706,7 +3706,7 @@ namespace Agilent.TMFramework.InstrumentIO
                     ISerial specMsg = (ISerial) m_parent.m_iMessage;
                     try
                     {
-                        return specMsg.ClearToSendState;
+                        return (VisaLineState) specMsg.ClearToSendState;
                     }
                     catch (COMException ex)
                     {
@@ -3730,7 +3730,7 @@ namespace Agilent.TMFramework.InstrumentIO
                     ISerial specMsg = (ISerial) m_parent.m_iMessage;
                     try
                     {
-                        return specMsg.DataCarrierDetectState;
+                        return (VisaLineState) specMsg.DataCarrierDetectState;
                     }
                     catch (COMException ex)
                     {
@@ -3754,7 +3754,7 @@ namespace Agilent.TMFramework.InstrumentIO
                     ISerial specMsg = (ISerial) m_parent.m_iMessage;
                     try
                     {
-                        return specMsg.DataSetReadyState;
+                        return (VisaLineState) specMsg.DataSetReadyState;
                     }
                     catch (COMException ex)
                     {
@@ -3778,7 +3778,7 @@ namespace Agilent.TMFramework.InstrumentIO
                     ISerial specMsg = (ISerial) m_parent.m_iMessage;
                     try
                     {
-                        return specMsg.DataTerminalReadyState;
+                        return (VisaLineState) specMsg.DataTerminalReadyState;
                     }
                     catch (COMException ex)
                     {
@@ -3795,7 +3795,7 @@ namespace Agilent.TMFramework.InstrumentIO
                     ISerial specMsg = (ISerial) m_parent.m_iMessage;
                     try
                     {
-                        specMsg.DataTerminalReadyState = value;
+                        specMsg.DataTerminalReadyState = (LineState) value;
                     }
                     catch (COMException ex)
                     {
@@ -3819,7 +3819,7 @@ namespace Agilent.TMFramework.InstrumentIO
                     ISerial specMsg = (ISerial) m_parent.m_iMessage;
                     try
                     {
-                        return specMsg.EndIn;
+                        return (VisaSerialEnd) specMsg.EndIn;
                     }
                     catch (COMException ex)
                     {
@@ -3836,7 +3836,7 @@ namespace Agilent.TMFramework.InstrumentIO
                     ISerial specMsg = (ISerial) m_parent.m_iMessage;
                     try
                     {
-                        specMsg.EndIn = value;
+                        specMsg.EndIn = (SerialEndConst) value;
                     }
                     catch (COMException ex)
                     {
@@ -3860,7 +3860,7 @@ namespace Agilent.TMFramework.InstrumentIO
                     ISerial specMsg = (ISerial) m_parent.m_iMessage;
                     try
                     {
-                        return specMsg.EndOut;
+                        return (VisaSerialEnd) specMsg.EndOut;
                     }
                     catch (COMException ex)
                     {
@@ -3877,7 +3877,7 @@ namespace Agilent.TMFramework.InstrumentIO
                     ISerial specMsg = (ISerial) m_parent.m_iMessage;
                     try
                     {
-                        specMsg.EndOut = value;
+                        specMsg.EndOut = (SerialEndConst) value;
                     }
                     catch (COMException ex)
                     {
@@ -3901,7 +3901,7 @@ namespace Agilent.TMFramework.InstrumentIO
                     ISerial specMsg = (ISerial) m_parent.m_iMessage;
                     try
                     {
-                        return specMsg.FlowControl;
+                        return (VisaSerialFlowControlModes) specMsg.FlowControl;
                     }
                     catch (COMException ex)
                     {
@@ -3918,7 +3918,7 @@ namespace Agilent.TMFramework.InstrumentIO
                     ISerial specMsg = (ISerial) m_parent.m_iMessage;
                     try
                     {
-                        specMsg.FlowControl = value;
+                        specMsg.FlowControl = (SerialFlowControl) value;
                     }
                     catch (COMException ex)
                     {
@@ -3942,7 +3942,7 @@ namespace Agilent.TMFramework.InstrumentIO
                     ISerial specMsg = (ISerial) m_parent.m_iMessage;
                     try
                     {
-                        return specMsg.Parity;
+                        return (VisaSerialParity) specMsg.Parity;
                     }
                     catch (COMException ex)
                     {
@@ -3959,7 +3959,7 @@ namespace Agilent.TMFramework.InstrumentIO
                     ISerial specMsg = (ISerial) m_parent.m_iMessage;
                     try
                     {
-                        specMsg.Parity = value;
+                        specMsg.Parity = (SerialParity) value;
                     }
                     catch (COMException ex)
                     {
@@ -3983,7 +3983,7 @@ namespace Agilent.TMFramework.InstrumentIO
                     ISerial specMsg = (ISerial) m_parent.m_iMessage;
                     try
                     {
-                        return specMsg.RingIndicatorState;
+                        return (VisaLineState) specMsg.RingIndicatorState;
                     }
                     catch (COMException ex)
                     {
@@ -4007,7 +4007,7 @@ namespace Agilent.TMFramework.InstrumentIO
                     ISerial specMsg = (ISerial) m_parent.m_iMessage;
                     try
                     {
-                        return specMsg.RequestToSendState;
+                        return (VisaLineState) specMsg.RequestToSendState;
                     }
                     catch (COMException ex)
                     {
@@ -4024,7 +4024,7 @@ namespace Agilent.TMFramework.InstrumentIO
                     ISerial specMsg = (ISerial) m_parent.m_iMessage;
                     try
                     {
-                        specMsg.RequestToSendState = value;
+                        specMsg.RequestToSendState = (LineState) value;
                     }
                     catch (COMException ex)
                     {
@@ -4048,7 +4048,7 @@ namespace Agilent.TMFramework.InstrumentIO
                     ISerial specMsg = (ISerial) m_parent.m_iMessage;
                     try
                     {
-                        return specMsg.StopBits;
+                        return (VisaSerialStopBits) specMsg.StopBits;
                     }
                     catch (COMException ex)
                     {
@@ -4065,7 +4065,7 @@ namespace Agilent.TMFramework.InstrumentIO
                     ISerial specMsg = (ISerial) m_parent.m_iMessage;
                     try
                     {
-                        specMsg.StopBits = value;
+                        specMsg.StopBits = (SerialStopBits) value;
                     }
                     catch (COMException ex)
                     {
@@ -4223,7 +4223,7 @@ namespace Agilent.TMFramework.InstrumentIO
                 {
                     // These are the driver's buffers, separate from the formatted buffers set by
                     // SetReadBufferSize and SetWriteBufferSize.
-                    specMsg.SetBufferSize(buffers, size);
+                    specMsg.SetBufferSize((BufferMask) buffers, size);
                 }
                 catch (COMException ex)
                 {
@@ -4269,7 +4269,7 @@ namespace Agilent.TMFramework.InstrumentIO
                 {
                     // With discard true, buffered data is thrown away instead of being sent or
                     // delivered.
-                    specMsg.Flush(buffers, discard);
+                    specMsg.Flush((BufferMask) buffers, discard);
                 }
                 catch (COMException ex)
                 {
@@ -4568,7 +4568,7 @@ namespace Agilent.TMFramework.InstrumentIO
                 ITcpipSocket specMsg = (ITcpipSocket) m_parent.m_iMessage;
                 try
                 {
-                    specMsg.SetBufferSize(buffers, size);
+                    specMsg.SetBufferSize((BufferMask) buffers, size);
                 }
                 catch (COMException ex)
                 {
@@ -4611,7 +4611,7 @@ namespace Agilent.TMFramework.InstrumentIO
                 ITcpipSocket specMsg = (ITcpipSocket) m_parent.m_iMessage;
                 try
                 {
-                    specMsg.Flush(buffers, discard);
+                    specMsg.Flush((BufferMask) buffers, discard);
                 }
                 catch (COMException ex)
                 {
@@ -4694,7 +4694,7 @@ namespace Agilent.TMFramework.InstrumentIO
                 IUsb specMsg = (IUsb) m_parent.m_iMessage;
                 try
                 {
-                    specMsg.ControlREN(mode);
+                    specMsg.ControlREN((RENControlConst) mode);
                 }
                 catch (COMException ex)
                 {

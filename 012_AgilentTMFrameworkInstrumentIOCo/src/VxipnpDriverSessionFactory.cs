@@ -148,7 +148,7 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
 			finally
 			{
 				// Release our RCW
-				if(store != null )
+				if(store != null && Marshal.IsComObject(store))
 					Marshal.ReleaseComObject(store);
 
 			}

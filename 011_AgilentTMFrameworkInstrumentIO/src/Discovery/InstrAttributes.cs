@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 
-using Agilent.TMFramework.InstrumentIO.VisaInterop;
 
 namespace Agilent.TMFramework.InstrumentIO.Discovery
 {

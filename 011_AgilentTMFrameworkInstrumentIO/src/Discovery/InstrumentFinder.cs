@@ -894,7 +894,7 @@ namespace Agilent.TMFramework.InstrumentIO.Discovery
 
 				}
 
-				else if (status != (int)VisaStatus.ResourceNotFound)
+				else if (status != (int)VisaStatus.ErrorResourceNotFound)
 
 				{
 
@@ -1320,6 +1320,17 @@ namespace Agilent.TMFramework.InstrumentIO.Discovery
 
 						Trace.WriteLine(traceMsg);
 
+					}
+
+					catch (ArgumentException argEx)
+					{
+						// A name that does not parse, or is not an INSTR resource, is skipped
+						// like a failed instrument, so the later names are still identified.
+						Trace.WriteLine(argEx.Message);
+					}
+					catch (VisaResourceNameFormatException fmtEx)
+					{
+						Trace.WriteLine(fmtEx.Message);
 					}
 
 					currPromillePos+=increment;
@@ -2370,7 +2381,7 @@ namespace Agilent.TMFramework.InstrumentIO.Discovery
 
 			{
 
-				gpib.PrimaryAddress = (int)devInfoShort;
+				gpib.PrimaryAddress = devInfoShort;
 
 			}
 
@@ -2384,7 +2395,7 @@ namespace Agilent.TMFramework.InstrumentIO.Discovery
 
 			{
 
-				gpib.SecondaryAddress = (int)devInfoShort;
+				gpib.SecondaryAddress = devInfoShort;
 
 			}
 
@@ -2422,7 +2433,7 @@ namespace Agilent.TMFramework.InstrumentIO.Discovery
 
 			{
 
-				vxi.MainframeLogicalAddress = (int)devInfoShort;
+				vxi.MainframeLogicalAddress = devInfoShort;
 
 			}
 
@@ -2438,7 +2449,7 @@ namespace Agilent.TMFramework.InstrumentIO.Discovery
 
 			{
 
-				vxi.LogicalAddress = (int)devInfoShort;
+				vxi.LogicalAddress = devInfoShort;
 
 			}
 
@@ -2454,7 +2465,7 @@ namespace Agilent.TMFramework.InstrumentIO.Discovery
 
 			{
 
-				vxi.SlotNumber = (int)devInfoShort;
+				vxi.SlotNumber = devInfoShort;
 
 			}
 
@@ -2828,7 +2839,7 @@ namespace Agilent.TMFramework.InstrumentIO.Discovery
 
 			{
 
-				usb.UsbInterfaceNumber = (int)usbShort;
+				usb.UsbInterfaceNumber = usbShort;
 
 			}
 

@@ -5,8 +5,8 @@ namespace Agilent.TMFramework.InstrumentIO.Discovery
 	/// </summary>
 	internal class VxiDeviceInfo
 	{
-		// m_modelId - a unique id for the device.  Its a hex number with no 0x
-		//    preceding it.
+		// m_modelId - a unique id for the device.  Its a decimal number, as
+		//    VxiDatabase.xml holds it.
 		private string m_modelId;
 		private int m_modelIdNum;
 

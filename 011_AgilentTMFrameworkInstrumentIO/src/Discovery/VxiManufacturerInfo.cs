@@ -6,8 +6,8 @@ namespace Agilent.TMFramework.InstrumentIO.Discovery
 	internal class VxiManufacturerInfo
 	{
 
-		// m_id - the ID for the manufacturer.  It should be a hex number
-		//    expressed as a string without the 0x prefix.
+		// m_id - the ID for the manufacturer.  It is a decimal number
+		//    expressed as a string, as VxiDatabase.xml holds it.
 		private string m_id;
 		private int m_idNum;
 

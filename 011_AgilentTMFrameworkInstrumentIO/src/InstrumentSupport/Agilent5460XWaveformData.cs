@@ -133,7 +133,7 @@ namespace Agilent.TMFramework.InstrumentIO.InstrumentSupport
 				throw new ArgumentException(SR.GetString("ArgEx_NumberOfPoints"));
 
 			if (YData.Length > 1)
-				m_timeBetweenPoints = (endTime - m_startTime) / (m_yData.Length-1);
+				m_timeBetweenPoints = (endTime - m_startTime) / m_yData.Length;
 	
 		}
 

@@ -1,10 +1,10 @@
 using System;
 using System.Collections;
 
-namespace Agilent.TMFramework.InstrumentIO.Configuration
+namespace Agilent.TMFramework.InstrumentIO.Discovery
 {
 	[Serializable]
-	public class VxiManufacturerInfoCollection : CollectionBase
+	internal class VxiManufacturerInfoCollection : CollectionBase
 	{
 		public VxiManufacturerInfoCollection()
 		{

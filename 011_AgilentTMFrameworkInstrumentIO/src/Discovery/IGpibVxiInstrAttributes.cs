@@ -1,0 +1,11 @@
+namespace Agilent.TMFramework.InstrumentIO.Discovery
+{
+	public interface IGpibVxiInstrAttributes : IVxiInstrAttributes, IGpibInstrAttributes
+	{
+        short ParentInterfaceNumber
+        {
+            get;
+            set;
+        }
+	}
+}
