@@ -3,6 +3,7 @@ using System.ComponentModel;
 using Agilent.TMFramework.ComponentModel.Exceptions;
 using Agilent.TMFramework.ResultsManagement;
 using Agilent.TMFramework.Configuration;
+using Agilent.TMFramework.ComponentModel.StateMachine;
 
 namespace Agilent.TMFramework.ComponentModel.LimitCheckers
 {
@@ -39,6 +40,43 @@ namespace Agilent.TMFramework.ComponentModel.LimitCheckers
 
 
 	/// <summary>
+	/// The state a limit checker rests in while and after it checks; it may check again, be
+	/// assembled, cleared, disposed or go to Error.
+	/// </summary>
+	public class CheckingState : State
+	{
+		public const int Value = (int)TmComponentState.Checking;
+		public const string Name = "Checking";
+
+		public CheckingState()
+			: base()
+		{
+			m_value = Value;
+			m_name = Name;
+			AddDirectTransition(Value);
+			AddDirectTransition(AssemblingState.Value);
+			AddDirectTransition(ClearingState.Value);
+			AddDirectTransition(DisposingState.Value);
+			AddDirectTransition(ErrorState.Value);
+		}
+
+		public override bool IsTransitionedState
+		{
+			get { return true; }
+		}
+
+		public override bool IsTransitioningState
+		{
+			get { return false; }
+		}
+
+		public override int TransitionedState
+		{
+			get { return Value; }
+		}
+	}
+
+	/// <summary>
 	/// Base for limit checkers: subclasses override UserCheck to set Outcome and UserPublishResults
 	/// to write records; Check drives both.
 	/// </summary>
@@ -66,6 +104,35 @@ namespace Agilent.TMFramework.ComponentModel.LimitCheckers
 
         private void Initialize() {
         }
+
+		/// <summary>
+		/// Shared by every limit checker: the component states plus Checking.
+		/// </summary>
+		private static StateTable s_limitCheckerStates = null;
+
+		public override StateTable ImplementedStates
+		{
+			get
+			{
+				if (s_limitCheckerStates == null)
+				{
+					CreateAndAddStates(ref s_limitCheckerStates);
+				}
+				return s_limitCheckerStates;
+			}
+		}
+
+		/// <summary>
+		/// Adds Checking, reached from UnAssembled and Assembled, to the component states.
+		/// </summary>
+		protected override void CreateAndAddStates(ref StateTable states)
+		{
+			base.CreateAndAddStates(ref states);
+			states.Add(CheckingState.Value, new CheckingState());
+			states[CheckingState.Value].SetEnumValue(typeof(TmComponentState), TmComponentState.Checking);
+			states[UnAssembledState.Value].AddDirectTransition(CheckingState.Value);
+			states[AssembledState.Value].AddDirectTransition(CheckingState.Value);
+		}
 
         [Browsable(false)]
         public virtual Outcome Outcome
@@ -139,7 +206,7 @@ namespace Agilent.TMFramework.ComponentModel.LimitCheckers
 			{
 				if(compareValues.Length != 1 && compareValues.Length != (m_measuredValue as Array).Length)
 				{
-					throw new ArgumentException(Agilent.TMFramework.ComponentModel.SR.GetString("InvalidArraySize", new object[]{"MeasuredValue","Limit"}));
+					throw new ArgumentException(SR.GetString("InvalidArraySize", new object[]{"MeasuredValue","Limit"}));
 				}
 			}
 			else
@@ -150,7 +217,7 @@ namespace Agilent.TMFramework.ComponentModel.LimitCheckers
 				if(compareValues.Rank != (m_measuredValue as Array).Rank || 
 					(compareValues.Length != (m_measuredValue as Array).Length && compareValues.Length != 1))
 				{
-					throw new ArgumentException(Agilent.TMFramework.ComponentModel.SR.GetString("InvalidArraySize", new object[]{"MeasuredValue","Limit"}));
+					throw new ArgumentException(SR.GetString("InvalidArraySize", new object[]{"MeasuredValue","Limit"}));
 				}
 			}
 		}
@@ -187,7 +254,7 @@ namespace Agilent.TMFramework.ComponentModel.LimitCheckers
 			// array.
 			if( obj == null || ConvertObject(compareType, obj) == null)
 			{
-				throw new ArgumentException(Agilent.TMFramework.ComponentModel.SR.GetString("ExpectedArrayType",new object[]{compareType.FullName}), arrayName);
+				throw new ArgumentException(SR.GetString("ExpectedArrayType",new object[]{compareType.FullName}), arrayName);
 			}
 		}
         #endregion
@@ -649,7 +716,7 @@ namespace Agilent.TMFramework.ComponentModel.LimitCheckers
 				// PublishOnly, and any unlisted value, has no results mapping and throws; callers
 				// must filter PublishOnly before calling.
 				default:
-					throw new ArgumentException(Agilent.TMFramework.ComponentModel.SR.GetString("ComparisonResultsMapError", new object[]{comparison.ToString()}));
+					throw new ArgumentException(SR.GetString("ComparisonResultsMapError", new object[]{comparison.ToString()}));
 			}
 		}
 
@@ -765,7 +832,7 @@ namespace Agilent.TMFramework.ComponentModel.LimitCheckers
 					return ResultsThresholdComparison.LessThanOrEqual;
 	
 				default:
-					throw new ArgumentException(Agilent.TMFramework.ComponentModel.SR.GetString("ComparisonResultsMapError", new object[]{comparison.ToString()}));
+					throw new ArgumentException(SR.GetString("ComparisonResultsMapError", new object[]{comparison.ToString()}));
 			}
 		}
 
@@ -792,7 +859,7 @@ namespace Agilent.TMFramework.ComponentModel.LimitCheckers
 					return ResultsStringComparison.EqualityLessThanOrEqual;
 	
 				default:
-					throw new ArgumentException(Agilent.TMFramework.ComponentModel.SR.GetString("ComparisonResultsMapError", new object[]{comparison.ToString()}));
+					throw new ArgumentException(SR.GetString("ComparisonResultsMapError", new object[]{comparison.ToString()}));
 			}
 		}
 
@@ -888,15 +955,15 @@ namespace Agilent.TMFramework.ComponentModel.LimitCheckers
                 // reject. GetValue(0) throws on multi-dimensional or empty arrays.
                 if (m_isArray) {
                     if (!(measuredValue is System.Array)) {
-                        throw new ArgumentException(Agilent.TMFramework.ComponentModel.SR.GetString("ExpectedArrayType", new object[]{m_compareType.FullName}), "Result");
+                        throw new ArgumentException(SR.GetString("ExpectedArrayType", new object[]{m_compareType.FullName}), "Result");
                     }
                     // A null CompareType makes ConvertObject return null, so every value is
                     // rejected and the message build then throws on FullName.
                     if (ConvertObject(m_compareType, ((System.Array)measuredValue).GetValue(0)) == null) {
-                        throw new ArgumentException(Agilent.TMFramework.ComponentModel.SR.GetString("ExpectedArrayType", new object[]{m_compareType.FullName}), "Result");
+                        throw new ArgumentException(SR.GetString("ExpectedArrayType", new object[]{m_compareType.FullName}), "Result");
                     }
                 } else if (ConvertObject(m_compareType, measuredValue) == null) {
-                    throw new InvalidOperationException(Agilent.TMFramework.ComponentModel.SR.GetString("ExpectedArrayType", new object[]{m_compareType.FullName}));
+                    throw new InvalidOperationException(SR.GetString("ExpectedArrayType", new object[]{m_compareType.FullName}));
                 }
 
                 // Assigns the field directly, which skips the MeasuredValue setter; m_isArray was

@@ -169,17 +169,19 @@ namespace Agilent.TMFramework.ComponentModel.LimitCheckers
                 if (m_comparisonType != SingleSidedComparisonType.PublishOnly)
                 {
                     // The limit enumerator advances in step with the measured array, so element i
-                    // is reported against limit element i.
+                    // is reported against limit element i; a one-element limit stays for all.
                     IEnumerator lE = ((Array) m_limit).GetEnumerator();
                     int i = 0;
-                    object limitValue;
+                    object limitValue = null;
 
                     // Each element publishes its own record and recomputes its comparison rather
                     // than reusing the aggregate outcome from UserCheck.
                     foreach (object measuredValue in ((Array) m_measuredValue))
                     {
-                        lE.MoveNext();
-                        limitValue = lE.Current;
+                        if (lE.MoveNext())
+                        {
+                            limitValue = lE.Current;
+                        }
                         AddScalarMeasurementSingleSidedCheckRecord(ReportingName, Locator, limitValue,
                                                                    measuredValue,
                                                                    m_comparisonType,
@@ -302,15 +304,15 @@ namespace Agilent.TMFramework.ComponentModel.LimitCheckers
                     object limitValue = limitIE.Current;
 
                     results = DoSingleValueComparison(m_comparisonType, measuredValue, limitValue);
-                    // Once any element yields Error the aggregate stays Error; otherwise the last
-                    // element's outcome wins, so an earlier Fail can be replaced by a later Pass.
-                    if ((results != Outcome.Error) && (outcome != Outcome.Error))
-                    {
-                        outcome = results;
-                    }
-                    else
+                    // Once any element yields Error the aggregate stays Error; otherwise one
+                    // failing element fails the whole array.
+                    if ((results == Outcome.Error) || (outcome == Outcome.Error))
                     {
                         outcome = Outcome.Error;
+                    }
+                    else if (outcome != Outcome.Failed)
+                    {
+                        outcome = results;
                     }
                 }
             }
@@ -324,8 +326,8 @@ namespace Agilent.TMFramework.ComponentModel.LimitCheckers
         /// of the <see cref="MeasuredValue"/>.</param>
         protected void EvaluateSingleComparison(object compareValue)
         {
-            // Same aggregation rule as the element-wise case: Error is sticky, otherwise the last
-            // element decides, and an empty array gives NotRun.
+            // Same aggregation rule as the element-wise case: Error is sticky, otherwise any
+            // failing element fails the array, and an empty array gives NotRun.
             Outcome results = Outcome.NotRun;
             Outcome outcome = Outcome.NotRun;
 
@@ -338,13 +340,13 @@ namespace Agilent.TMFramework.ComponentModel.LimitCheckers
                 foreach (object measuredValue in ((Array) m_measuredValue))
                 {
                     results = DoSingleValueComparison(m_comparisonType, measuredValue, compareValue);
-                    if ((results != Outcome.Error) && (outcome != Outcome.Error))
-                    {
-                        outcome = results;
-                    }
-                    else
+                    if ((results == Outcome.Error) || (outcome == Outcome.Error))
                     {
                         outcome = Outcome.Error;
+                    }
+                    else if (outcome != Outcome.Failed)
+                    {
+                        outcome = results;
                     }
                 }
             }

@@ -162,20 +162,20 @@ namespace Agilent.TMFramework.ComponentModel.LimitCheckers
                 if(m_comparisonType != TwoSidedComparisonType.PublishOnly)
                 {
                     // Both limit enumerators advance with each measured element, so element i is
-                    // checked against lower[i] and upper[i].
+                    // checked against lower[i] and upper[i]; one-element limits stay for all.
                     IEnumerator lowerLimitIE = ((Array)m_lowerLimit).GetEnumerator();
                     IEnumerator upperLimitIE = ((Array)m_upperLimit).GetEnumerator();
                     int i = 0;
                     object result;
-                    object lowerLimit, upperLimit;
+                    object lowerLimit = null, upperLimit = null;
 
                     foreach(object measuredValue in (Array)m_measuredValue)
                     {
-                        lowerLimitIE.MoveNext();
-                        upperLimitIE.MoveNext();
-
-                        lowerLimit = lowerLimitIE.Current;
-                        upperLimit = upperLimitIE.Current;
+                        if (lowerLimitIE.MoveNext() && upperLimitIE.MoveNext())
+                        {
+                            lowerLimit = lowerLimitIE.Current;
+                            upperLimit = upperLimitIE.Current;
+                        }
                         result = DoMinMaxComparison(m_comparisonType,
                             measuredValue,
                             lowerLimit,
@@ -335,15 +335,15 @@ namespace Agilent.TMFramework.ComponentModel.LimitCheckers
                         measuredValue,
                         lowerLimit,
                         upperLimit);
-                    // Error is sticky across elements; otherwise the last element's outcome
-                    // becomes the aggregate.
-                    if((results != Outcome.Error) && (outcome != Outcome.Error))
-                    {
-                        outcome = results;
-                    }
-                    else
+                    // Error is sticky across elements; otherwise any failing element fails
+                    // the aggregate.
+                    if ((results == Outcome.Error) || (outcome == Outcome.Error))
                     {
                         outcome = Outcome.Error;
+                    }
+                    else if (outcome != Outcome.Failed)
+                    {
+                        outcome = results;
                     }
                 }
             }
@@ -376,13 +376,13 @@ namespace Agilent.TMFramework.ComponentModel.LimitCheckers
                         measuredValue,
                         min,
                         max);
-                    if((results != Outcome.Error) && (outcome != Outcome.Error))
-                    {
-                        outcome = results;
-                    }
-                    else
+                    if ((results == Outcome.Error) || (outcome == Outcome.Error))
                     {
                         outcome = Outcome.Error;
+                    }
+                    else if (outcome != Outcome.Failed)
+                    {
+                        outcome = results;
                     }
                 }
             }

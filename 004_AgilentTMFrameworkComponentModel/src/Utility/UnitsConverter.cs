@@ -68,15 +68,14 @@ namespace Agilent.TMFramework.ComponentModel.Utility
 			// Two slots per unit: the abbreviation at an even index and the full name at the next
 			// odd one.
 			string[] unitValues = new string[Results.Units.Count() * 2];
-			// The loop steps by two, so the index passed to GetAbbreviated and GetFullName is the
-			// slot index, not a plain unit ordinal.
+			// The loop steps by two over the slots; the unit ordinal is half the slot index.
 			for(int i=0; i< (Results.Units.Count()*2); i+=2)
 			{
 				// add the abbreviated version first 
-				unitValues[i] = Results.Units.GetAbbreviated(i);
+				unitValues[i] = Results.Units.GetAbbreviated(i/2);
 				m_sortedStandardUnits[unitValues[i]] = unitValues[i];
 				//then the full name
-				unitValues[i+1] = Results.Units.GetFullName(i);
+				unitValues[i+1] = Results.Units.GetFullName(i/2);
 				m_sortedStandardUnits[unitValues[i+1]] = unitValues[i+1];
 			}
             // Assigned last, so the null check in callers skips rebuilding only after the lookup
