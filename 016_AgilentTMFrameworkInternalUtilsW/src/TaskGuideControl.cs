@@ -1948,7 +1948,9 @@ namespace Agilent.TMFramework.InternalUtils.WinForms
                 XmlTextReader xmlReader = new XmlTextReader(dataStream);
                 xmlReader.XmlResolver = null;
                 reader = new XmlValidatingReader(xmlReader);
-                reader.XmlResolver = null;
+                // A null resolver would make the validator skip the schema collection too, so a
+                // resolver that fetches nothing from outside is used instead.
+                reader.XmlResolver = new System.Xml.Resolvers.XmlPreloadedResolver(System.Xml.Resolvers.XmlKnownDtds.None);
                 reader.ValidationEventHandler += new ValidationEventHandler(this.ReaderValidationEventHandler);
                 reader.ValidationType = System.Xml.ValidationType.Schema;
                 reader.Schemas.Add(m_schemaCollection);

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using TestExecSchemReqL4;
 
 namespace Agilent.TMFramework.InternalUtils.WinForms {
 	/// <summary>

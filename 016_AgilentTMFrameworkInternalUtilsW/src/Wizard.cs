@@ -745,6 +745,15 @@ namespace Agilent.TMFramework.InternalUtils.WinForms
 					break ;
 			}
 		}
+		/// <summary>
+		/// The interface declares the owner handle as IntPtr; callers that use the int form
+		/// (such as Execute(null, 0, ...)) reach the same method.
+		/// </summary>
+		void IDTWizard.Execute (object application, IntPtr hwndOwner, ref object[] contextParams,
+			ref object[] customParams, ref EnvDTE.wizardResult retval)
+		{
+			Execute (application, hwndOwner.ToInt32 (), ref contextParams, ref customParams, ref retval) ;
+		}
         [CLSCompliant(false)]
 		public EnvDTE.DTE DTE
 		{
@@ -776,6 +785,11 @@ namespace Agilent.TMFramework.InternalUtils.WinForms
             // The handle must not be zero.  It must be a proper window handle
             // otherwise there will be problems with dialog sequencing
             IntPtr m_windowHandle;
+
+            public Win32WindowImpl(int handle)
+            {
+                m_windowHandle = new IntPtr(handle);
+            }
 
             #region IWin32Window interface implementation
             /// <summary>
