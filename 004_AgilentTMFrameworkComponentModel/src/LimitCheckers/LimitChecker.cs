@@ -41,7 +41,7 @@ namespace Agilent.TMFramework.ComponentModel.LimitCheckers
 
 	/// <summary>
 	/// The state a limit checker rests in while and after it checks; it may check again, be
-	/// assembled, cleared, disposed or go to Error.
+	/// assembled, set up, cleaned up, cleared, disposed or go to Error.
 	/// </summary>
 	public class CheckingState : State
 	{
@@ -55,6 +55,8 @@ namespace Agilent.TMFramework.ComponentModel.LimitCheckers
 			m_name = Name;
 			AddDirectTransition(Value);
 			AddDirectTransition(AssemblingState.Value);
+			AddDirectTransition(SettingupState.Value);
+			AddDirectTransition(CleaningupState.Value);
 			AddDirectTransition(ClearingState.Value);
 			AddDirectTransition(DisposingState.Value);
 			AddDirectTransition(ErrorState.Value);

@@ -559,8 +559,8 @@ namespace Agilent.TMFramework.Sequencing
 				SequenceItem si = Sequence[i];
 				tmComponent = si.RunObject as ITmComponent;
 				
-				// only want to cleanup items that were executed
-				if ((tmComponent != null) && tmComponent.State != TmExecutableState.Unassembled)
+				// only want to cleanup items that were executed and are not cleaned up yet
+				if ((tmComponent != null) && tmComponent.State != TmComponentState.UnAssembled && tmComponent.State != TmComponentState.Cleanedup)
 				{
 					allComponents.Push(tmComponent);
 				}
@@ -571,7 +571,7 @@ namespace Agilent.TMFramework.Sequencing
 				tmComponent = (ITmComponent)allComponents.Pop();
 				// State is checked again at pop time, because cleaning up a later item may change
 				// an earlier item's state.
-				if (tmComponent.State != TmExecutableState.Unassembled)
+				if (tmComponent.State != TmComponentState.UnAssembled && tmComponent.State != TmComponentState.Cleanedup)
 				{
 					tmComponent.Cleanup();
 				}
@@ -600,20 +600,25 @@ namespace Agilent.TMFramework.Sequencing
 
 		virtual protected Outcome ItemOutcomeImpact(Outcome itemOutcome, Outcome currentSeqOutcome)
 		{
-			// Item outcomes later than Pass within the enum order keep the greater of item and
-			// sequence outcome. Pass, Fail and Indeterminate leave the sequence outcome as it was.
-			// Stopped resets the outcome to Indeterminate, which PublishedOutcome then reports as
-			// Fail. Anything unknown counts as Aborted.
+			// Pass, Fail and the outcomes between them keep the greater (worse) of item and
+			// sequence outcome within the enum order. Indeterminate, an item that did not run
+			// (unselected or disabled), and one that ran without settling an outcome (reported as
+			// Canceled, e.g. a method call), leave the sequence outcome as it was. Stopped resets the
+			// outcome to Indeterminate, which PublishedOutcome then reports as Fail. Anything
+			// unknown counts as Aborted.
 			switch (itemOutcome) 
 			{
+				case (Outcome.Pass):
 				case (Outcome.PassWithCals):
 				case (Outcome.PassWithSelfCorr):
 				case (Outcome.ConditionalPass):
+				case (Outcome.Fail):
 					return(itemOutcome > currentSeqOutcome ? itemOutcome : currentSeqOutcome);
 
 				case (Outcome.Indeterminate):
-				case (Outcome.Pass):
-				case (Outcome.Fail):
+				case (Outcome.None):
+				case (Outcome.NotRun):
+				case (Outcome.Canceled):
 					return (currentSeqOutcome);
 
 				case (Outcome.Stopped):

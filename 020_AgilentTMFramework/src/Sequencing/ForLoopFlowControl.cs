@@ -226,9 +226,9 @@ namespace Agilent.TMFramework.Sequencing
 			{
 				// The item flow control does not clean itself up (AutoCleanup is off), 
 				// so do it here.
-				if (m_itemFlowControl.State == SeState.Assembled || 
-					m_itemFlowControl.State == SeState.Running || 
-					m_itemFlowControl.State == SeState.Stopped)
+				if (m_itemFlowControl.State == TmExecutableState.Assembled || 
+					m_itemFlowControl.State == TmExecutableState.Running || 
+					m_itemFlowControl.State == TmExecutableState.Stopped)
 					m_itemFlowControl.Cleanup();
 			}
 		}

@@ -204,7 +204,7 @@ namespace Agilent.TMFramework.Sequencing
 				m_childStateChanged(this, new TmExecutableChildStateChangeEventArgs((ITmExecutable)sender, e.PreviousState, e.State));
 
 			// is a pause requested?
-			if(( e.State == SeState.Pausing ) && ( this.State != SeState.Pausing ))
+			if(( e.State == TmExecutableState.Pausing ) && ( this.State != TmExecutableState.Pausing ))
 			{
 				Pause();
 				return;
@@ -224,7 +224,7 @@ namespace Agilent.TMFramework.Sequencing
 		{
 			// Statistics are counted only when a child finishes, as Stopped or Completed, so items
 			// that are still running are never counted.
-			if( e.State == SeState.Stopped || e.State == SeState.Completed )
+			if( e.State == TmExecutableState.Stopped || e.State == TmExecutableState.Completed )
 			{
 				GatherStatistics(sender);
 			}
@@ -233,7 +233,7 @@ namespace Agilent.TMFramework.Sequencing
 
 			// are we asking to be paused from within the sequence (which is
 			// when we get this event)
-			if(( e.State == SeState.Pausing ) && ( this.State != SeState.Pausing ))
+			if(( e.State == TmExecutableState.Pausing ) && ( this.State != TmExecutableState.Pausing ))
 			{
 				Pause();
 				return;
@@ -358,8 +358,8 @@ namespace Agilent.TMFramework.Sequencing
 			{
 				// The main flow control is cleared only when it is Basic or Completed, so one that
 				// is running or paused is not reset from under itself.
-				if (m_mainFlowControl.State == SeState.Basic ||
-					m_mainFlowControl.State == SeState.Completed )
+				if (m_mainFlowControl.State == TmExecutableState.Basic ||
+					m_mainFlowControl.State == TmExecutableState.Completed )
 					m_mainFlowControl.Clear();
 			}
 			ClearStatistics();
@@ -453,9 +453,9 @@ namespace Agilent.TMFramework.Sequencing
 				// The stop is passed down only in states where the child can still act on it, so a
 				// child that is already stopped or completed is not told again.
 				if (m_mainFlowControl != null)
-					if(m_mainFlowControl.State == SeState.Running ||
-						m_mainFlowControl.State == SeState.Pausing ||
-						m_mainFlowControl.State == SeState.Paused)
+					if(m_mainFlowControl.State == TmExecutableState.Running ||
+						m_mainFlowControl.State == TmExecutableState.Pausing ||
+						m_mainFlowControl.State == TmExecutableState.Paused)
 					{
 						m_mainFlowControl.Stop();
 					}
@@ -482,9 +482,9 @@ namespace Agilent.TMFramework.Sequencing
 					PauseService.Check(this);
 	
 					if (m_mainFlowControl != null)
-						if(m_mainFlowControl.State == SeState.Running ||
-							m_mainFlowControl.State == SeState.Pausing ||
-							m_mainFlowControl.State == SeState.Paused)
+						if(m_mainFlowControl.State == TmExecutableState.Running ||
+							m_mainFlowControl.State == TmExecutableState.Pausing ||
+							m_mainFlowControl.State == TmExecutableState.Paused)
 						{
 							m_mainFlowControl.Abort();
 						}
@@ -492,7 +492,7 @@ namespace Agilent.TMFramework.Sequencing
 				catch( AbortedException )
 				{
 					SetOutcome( Outcome.Aborted );
-					TransitionTo( SeState.Stopped, true );
+					TransitionTo( (int)TmExecutableState.Stopped, true );
 				}
 				catch ( Exception )
 				{
@@ -512,7 +512,7 @@ namespace Agilent.TMFramework.Sequencing
 			lock (m_synchLock)
 			{
 				base.Resume();
-				if( m_mainFlowControl != null && m_mainFlowControl.State == SeState.Paused)
+				if( m_mainFlowControl != null && m_mainFlowControl.State == TmExecutableState.Paused)
 				{
 					// Reset the step request flag from possibly before that we need to do one item:
 					m_mainFlowControl.StepRequested = StepRequested;

@@ -36,6 +36,8 @@ namespace Agilent.TMFramework.Sequencing
 
         protected override void RunFromItem(string sequenceName, int itemIndex)
         {
+            // The items leave their cleanup to this flow (CleanupFromItem, UserCleanup).
+            SetDelayedItemCleanup();
             SetStartPoint(sequenceName, itemIndex);
             SequenceItem item = GetNextSequenceItem();
             SequenceItem nextItem = item;

@@ -120,8 +120,7 @@ namespace Agilent.TMFramework.Sequencing
 			}
 			set
 			{
-				// The value passed in is ignored; any assignment sets the flag to true.
-				m_ignoreException = true;
+				m_ignoreException = value;
 			}
 		}
 
