@@ -91,6 +91,8 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design
 			{
 				throw(new ArgumentNullException("keyFile"));
 			}
+			m_keyFileName = keyFile;
+			m_delaySign = delaySign;
 			// This runs after the chained constructor, which has already set the wrapper
 			// namespace.
 			VppLibrary.DriverType = VppDriverType.IviC;
@@ -1002,8 +1004,8 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design
 						  "GetAttributeViInt32", 
 						  transResultLog, 
 						  VppParameterType.ViSession, 
+						  VppParameterType.ViConstString, 
 						  VppParameterType.ViAttr, 
-						  VppParameterType.ViInt32, 
 						  VppParameterType.ViPInt32);
 		}
 
@@ -1023,8 +1025,8 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design
 						  "GetAttributeViReal64", 
 						  transResultLog, 
 						  VppParameterType.ViSession, 
+						  VppParameterType.ViConstString, 
 						  VppParameterType.ViAttr, 
-						  VppParameterType.ViInt32, 
 						  VppParameterType.ViPReal64);
 		}
 
@@ -1044,8 +1046,8 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design
 						  "GetAttributeViBoolean", 
 						  transResultLog, 
 						  VppParameterType.ViSession, 
+						  VppParameterType.ViConstString, 
 						  VppParameterType.ViAttr, 
-						  VppParameterType.ViInt32, 
 						  VppParameterType.ViPBoolean);
 		}
 
@@ -1065,8 +1067,8 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design
 						  "GetAttributeViSession", 
 						  transResultLog, 
 						  VppParameterType.ViSession, 
+						  VppParameterType.ViConstString, 
 						  VppParameterType.ViAttr, 
-						  VppParameterType.ViInt32, 
 						  VppParameterType.ViPSession);
 		}
 
@@ -1086,8 +1088,8 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design
 						  "GetAttributeViString", 
 						  transResultLog, 
 						  VppParameterType.ViSession, 
+						  VppParameterType.ViConstString, 
 						  VppParameterType.ViAttr, 
-						  VppParameterType.ViInt32, 
 						  VppParameterType.ViInt32, 
 						  VppParameterType.ViPString);
 		}
@@ -1280,8 +1282,8 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design
 						  "SetAttributeViInt32", 
 						  transResultLog, 
 						  VppParameterType.ViSession, 
+						  VppParameterType.ViConstString, 
 						  VppParameterType.ViAttr, 
-						  VppParameterType.ViInt32, 
 						  VppParameterType.ViInt32);
 		}
 
@@ -1301,8 +1303,8 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design
 						  "SetAttributeViReal64", 
 						  transResultLog, 
 						  VppParameterType.ViSession, 
+						  VppParameterType.ViConstString, 
 						  VppParameterType.ViAttr, 
-						  VppParameterType.ViInt32, 
 						  VppParameterType.ViReal64);
 		}
 
@@ -1322,8 +1324,8 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design
 						  "SetAttributeViBoolean", 
 						  transResultLog, 
 						  VppParameterType.ViSession, 
+						  VppParameterType.ViConstString, 
 						  VppParameterType.ViAttr, 
-						  VppParameterType.ViInt32, 
 						  VppParameterType.ViBoolean);
 		}
 
@@ -1343,8 +1345,8 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design
 						  "SetAttributeViSession", 
 						  transResultLog, 
 						  VppParameterType.ViSession, 
+						  VppParameterType.ViConstString, 
 						  VppParameterType.ViAttr, 
-						  VppParameterType.ViInt32, 
 						  VppParameterType.ViSession);
 		}
 
@@ -1364,9 +1366,9 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design
 						  "SetAttributeViString", 
 						  transResultLog, 
 						  VppParameterType.ViSession, 
+						  VppParameterType.ViConstString, 
 						  VppParameterType.ViAttr, 
-						  VppParameterType.ViInt32, 
-						  VppParameterType.ViAttr);
+						  VppParameterType.ViConstString);
 		}
 
 		/// <summary>

@@ -276,7 +276,7 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design
 			string libDllFileName = m_vppLibrary.DllFileName;
 			// A case-sensitive check. A name that does not follow the convention only logs a
 			// warning.
-			if (libDllFileName.IndexOf("_32.dll") < 0) // (-1 if not found)
+			if (null != libDllFileName && libDllFileName.IndexOf("_32.dll") < 0) // (-1 if not found); a missing name is reported by CreateDllImportAttribute
 			{
 				string name=Path.GetFileName(libDllFileName);
 				string expected=m_vppLibrary.FileNamePrefix + "_32.dll";
@@ -507,7 +507,7 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design
 				FieldDirection fd = VppParameter.FieldDirectionForVppParameterType(type); 
 
 				// A "ref string" is written out as a .NET StringBuilder.
-                if ((fd == FieldDirection.InOut) && (cr.BaseType == typeof(string).ToString()))
+                if ((fd == FieldDirection.Ref) && (cr.BaseType == typeof(string).ToString()))
 				{
 					fd = FieldDirection.In;
 					typeName = "StringBuilder";
@@ -662,7 +662,7 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design
 			mInit.Parameters.Add(new CodeVariableReferenceExpression("ResourceName"));
 			mInit.Parameters.Add(new CodeVariableReferenceExpression("IdQueryOnInit"));
 			mInit.Parameters.Add(new CodeVariableReferenceExpression("ResetOnInit"));
-			mInit.Parameters.Add(new CodeDirectionExpression(FieldDirection.Out, new CodeVariableReferenceExpression(newVarName1)));
+			mInit.Parameters.Add(new CodeDirectionExpression(FieldDirection.Ref, new CodeVariableReferenceExpression(newVarName1)));
 
 			// Store it in a local variable
 			string newVarName2 = "status";
@@ -1071,7 +1071,7 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design
 						CodeTypeReference ctRef = VppParameter.CodeTypeReferenceForVppParameterType(typeType);
 
 						// ... except for "ref string" for required funcs....
-                        if (!isRequiredFunction && (typeFieldDir == FieldDirection.InOut) && (ctRef.BaseType == typeof(string).ToString()))
+                        if (!isRequiredFunction && (typeFieldDir == FieldDirection.Ref) && (ctRef.BaseType == typeof(string).ToString()))
 						{
 							typeFieldDir = FieldDirection.In;
 						}
@@ -1159,7 +1159,7 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design
 				// the original status is the one the caller sees.
 				resourceString1.Method = new CodeMethodReferenceExpression(new CodeThisReferenceExpression(), "RawErrorMessage");
 				resourceString1.Parameters.Add(new CodePropertyReferenceExpression(new CodeBaseReferenceExpression(), "LastStatusCode"));
-				resourceString1.Parameters.Add(new CodeDirectionExpression(FieldDirection.Out, new CodeVariableReferenceExpression(extraInfoVarName)));	
+				resourceString1.Parameters.Add(new CodeDirectionExpression(FieldDirection.Ref, new CodeVariableReferenceExpression(extraInfoVarName)));	
 				tryCatch.TryStatements.Add(resourceString1);
 
 				// catch...
@@ -1272,7 +1272,7 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design
 					// A required function keeps a "ref string" parameter and uses a local
 					// StringBuilder for the native call. Other functions take a StringBuilder
 					// directly from the caller.
-					if (fieldDir == FieldDirection.InOut && ctRef.BaseType == typeof(string).ToString())
+					if (fieldDir == FieldDirection.Ref && ctRef.BaseType == typeof(string).ToString())
 					{
 						if (isRequiredFunction)
 						{
@@ -1352,7 +1352,7 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design
 					CodeTypeReference ctRef = VppParameter.CodeTypeReferenceForVppParameterType(rawTypeType);
 
 					// "ref string" parameters are passed as StringBuilders
-					if (rawTypeFieldDir == FieldDirection.InOut && ctRef.BaseType == typeof(string).ToString())
+					if (rawTypeFieldDir == FieldDirection.Ref && ctRef.BaseType == typeof(string).ToString())
 					{
 						rawTypeFieldDir = FieldDirection.In;
 						// Counts only parameters the caller passes as StringBuilder. Required
@@ -1920,7 +1920,7 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design
 			}
 		}
 
-		protected internal void VerifyVppFunc(VppFunction vppFunc, string origFuncName, string transFuncName, TextWriter transResultsLog, VppParameterType[] origParmTypes)
+		protected internal void VerifyVppFunc(VppFunction vppFunc, string origFuncName, string transFuncName, TextWriter transResultsLog, params VppParameterType[] origParmTypes)
 		{
 			VerifyVppFunc(vppFunc, origFuncName, transFuncName, transResultsLog, origParmTypes, false, null);
 		}
@@ -2310,7 +2310,7 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design
 			FieldDirection fieldDir = VppParameter.FieldDirectionForVppParameterType(parmType);						
 
 			// Ref-strings of non-required functions are changed to StringBuilder
-			if (!isRequiredFunction && fieldDir == FieldDirection.InOut && ctRef.BaseType == typeof(string).ToString())
+			if (!isRequiredFunction && fieldDir == FieldDirection.Ref && ctRef.BaseType == typeof(string).ToString())
 			{
 				return true;
 			}

@@ -57,7 +57,11 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design.InternalUtils
 		ViASession,
 		ViStatus,
 		ViConstString,
-		ViEnum
+		ViEnum,
+		/// "ViRsrc": a VISA resource name, passed in as a string
+		ViRsrc,
+		/// "ViAttr": an IVI attribute ID, an Int32
+		ViAttr
 	}
 
 	public enum VppFpNodeType

@@ -1301,7 +1301,7 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design.InternalUtils
 			if (starCount != 0 || bracketCount != 0)
 			{
 				string errorMessage = null;
-				type = VppParameter.TranslateTypeStarBracketToVppParameterType(starCount, bracketCount, vppType, out errorMessage);
+				type = VppParameter.TranslateTypeStarBracketToVppParameterType(starCount, bracketCount, vppType, ref errorMessage);
 			}
 			return type;
 		}

@@ -802,7 +802,7 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design.InternalUtils
                             "GetAttributeViInt32", "GetAttributeViReal64", 
                             "GetAttributeViBoolean", "GetAttributeViSession", 
                             "GetAttributeViString", "GetError", 
-                            "GetNextCoersionRecord", "GetNextInterchangeWarning", 
+                            "GetNextCoercionRecord", "GetNextInterchangeWarning", 
                             "GetSpecificDriverCHandle", "GetSpecificDriverIUnknownPtr", 
                             "InvalidateAllAttributes", "LockSession", 
                             "ResetInterchangeCheck", "ResetWithDefaults", 
@@ -1021,14 +1021,14 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design.InternalUtils
             }
 
             //before adding the new one, we try and look UP to see if we need to abbreviate.
-            if (m_vppDefines.ContainsKey(parsedValue))
+            if (parsedValue.StringValue != null && m_vppDefines.ContainsKey(parsedValue.StringValue))
             {
-                parsedValue = (VppDefineValue)m_vppDefines[parsedValue];
+                parsedValue = (VppDefineValue)m_vppDefines[parsedValue.StringValue];
             }
             //before adding the new one, we try and look DOWN to see if we need to abbreviate
-            if (m_vppBuiltinDefines.ContainsKey(parsedValue))
+            if (parsedValue.StringValue != null && m_vppBuiltinDefines.ContainsKey(parsedValue.StringValue))
             {
-                parsedValue = (VppDefineValue)m_vppBuiltinDefines[parsedValue];
+                parsedValue = (VppDefineValue)m_vppBuiltinDefines[parsedValue.StringValue];
             }
             m_vppDefines.Add(key, parsedValue);
         }

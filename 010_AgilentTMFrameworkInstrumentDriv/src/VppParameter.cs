@@ -3,7 +3,6 @@ using System.Text;
 using System.Resources;
 using System.CodeDom;
 using System.Collections;
-using Agilent.TMFramework.InstrumentDriverInterop.Design.Generator;
 using Agilent.TMFramework.InstrumentDriverInterop.Design;
 
 namespace Agilent.TMFramework.InstrumentDriverInterop.Design.InternalUtils
@@ -537,6 +536,10 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design.InternalUtils
 					return "ViASession";
 				case VppParameterType.ViEnum:
 					return "ViEnum";
+				case VppParameterType.ViRsrc:
+					return "ViRsrc";
+				case VppParameterType.ViAttr:
+					return "ViAttr";
 				default:
 					throw new System.Exception("unknown value for VppParameter type");
 			}
@@ -565,6 +568,8 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design.InternalUtils
 				case VppParameterType.ViSession:
 				case VppParameterType.ViStatus:
 				case VppParameterType.ViEnum:
+				case VppParameterType.ViRsrc:
+				case VppParameterType.ViAttr:
 					return false;
 				
 				case VppParameterType.ViPBoolean:
@@ -592,8 +597,9 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design.InternalUtils
 
 		public static FieldDirection FieldDirectionForVppParameterType(VppParameterType aType)
 		{
-			// Scalars and arrays are passed in; pointer types and ViAChar are written by the
-			// callee, so they are out. Char is not listed and throws.
+			// Scalars, constant strings and arrays are passed in; pointer types and the writable
+			// string buffers (ViString, ViAChar) are passed by reference, as in VxipnpDriver's and
+			// IviCDriver's virtual methods. Char is not listed and throws.
 			switch (aType)
 			{
 				case VppParameterType.ViBoolean:
@@ -601,12 +607,14 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design.InternalUtils
 				case VppParameterType.ViInt32:
 				case VppParameterType.ViReal32:
 				case VppParameterType.ViReal64:
-				case VppParameterType.ViString:
 				case VppParameterType.ViSession:
 				case VppParameterType.ViStatus:
 				case VppParameterType.ViConstString:
 				case VppParameterType.ViEnum:
+				case VppParameterType.ViRsrc:
+				case VppParameterType.ViAttr:
 					return FieldDirection.In;
+				case VppParameterType.ViString:
 				case VppParameterType.ViPBoolean:
 				case VppParameterType.ViPInt16:
 				case VppParameterType.ViPInt32:
@@ -614,7 +622,7 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design.InternalUtils
 				case VppParameterType.ViPReal64:
 				case VppParameterType.ViPString:
 				case VppParameterType.ViPSession:
-					return FieldDirection.Out;
+					return FieldDirection.Ref;
 				case VppParameterType.ViABoolean:
 				case VppParameterType.ViAInt16:
 				case VppParameterType.ViAInt32:
@@ -622,7 +630,7 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design.InternalUtils
 				case VppParameterType.ViAReal64:
 					return FieldDirection.In;
 				case VppParameterType.ViAChar:
-					return FieldDirection.Out;
+					return FieldDirection.Ref;
 				case VppParameterType.ViASession:
 					return FieldDirection.In;
 				default:
@@ -671,7 +679,10 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design.InternalUtils
 				case VppParameterType.ViStatus:
 					return typeof(Int32);
 				case VppParameterType.ViConstString:
+				case VppParameterType.ViRsrc:
 					return typeof(string);
+				case VppParameterType.ViAttr:
+					return typeof(Int32);
 				default:
 					throw new VxipnpTranslateException("NoGen_InternalError_Translate");
 			}
@@ -705,7 +716,10 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design.InternalUtils
 				case VppParameterType.ViStatus:
 					return new CodeTypeReference(typeof(Int32));
 				case VppParameterType.ViConstString:
+				case VppParameterType.ViRsrc:
 					return new CodeTypeReference(typeof(string));
+				case VppParameterType.ViAttr:
+					return new CodeTypeReference(typeof(Int32));
 				// Pointer types map to their element type; the direction carries the by-reference
 				// part, see FieldDirectionForVppParameterType.
 				case VppParameterType.ViPBoolean:
@@ -972,10 +986,8 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design.InternalUtils
 			}
 
 			// Add additional stuff -- weird little mutations (that are not even documented).
-			result.Add("ViRsrc", VppParameterType.ViString);
 			result.Add("ViPRsrc", VppParameterType.ViPString);
 			result.Add("ViChar", VppParameterType.Char);
-			result.Add("ViAttr", VppParameterType.ViInt32);
 			result.Add("ViChar255", VppParameterType.ViConstString);
 			result.Add("ViPChar", VppParameterType.ViAChar);
 			result.Add("ViPUInt16", VppParameterType.ViPInt16);
@@ -1009,10 +1021,10 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design.InternalUtils
 			{
 				// String enumerations accept any value. Their values are always mapped, as decided
 				// in MakeEnum.
-				case VppParameterType.ViString: case VppParameterType.ViConstString:
+				case VppParameterType.ViString: case VppParameterType.ViConstString: case VppParameterType.ViRsrc:
 					return true;
 
-				case VppParameterType.ViInt16: case VppParameterType.ViInt32:
+				case VppParameterType.ViInt16: case VppParameterType.ViInt32: case VppParameterType.ViAttr:
 					try
 					{
 						int.Parse(trialValue);

@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using System.Diagnostics.CodeAnalysis;
 using Agilent.TMFramework.InternalUtils;
 using Agilent.TMFramework.InstrumentDriverInterop.Design;
-using Agilent.TMFramework.InstrumentDriverInterop.Design.Generator;
 
 
 namespace Agilent.TMFramework.InstrumentDriverInterop.Design.InternalUtils
