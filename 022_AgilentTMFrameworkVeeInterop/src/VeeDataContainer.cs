@@ -171,7 +171,7 @@ namespace Agilent.TMFramework.VeeInterop
 					// wrapper, so this loop drops it to zero. Any other managed reference to the
 					// same COM object, including one obtained through VDC, becomes unusable
 					// afterwards.
-					while (Marshal.ReleaseComObject(m_vdc) > 0)
+					while (Marshal.IsComObject(m_vdc) && Marshal.ReleaseComObject(m_vdc) > 0)
 					{
 					}
 					m_vdc = null;
@@ -579,14 +579,14 @@ namespace Agilent.TMFramework.VeeInterop
 			}
 
 			int size = data.GetLength(0);
-			// The COM side takes complex data as an N x 2 array. Column 0 holds the real part and
-			// column 1 the imaginary part. For example, 3 values give a 3 x 2 array.
+			// The COM side takes spectrum data as an N x 2 array. Column 0 holds the magnitude and
+			// column 1 the phase, as in VeeLibrary.ConvertToVeeType. For example, 3 values give a 3 x 2 array.
 			double[,] internalData = new double[size, 2];
 
 			for (int i = 0; i < size; i++)
 			{
-				internalData[i, 0] = data[i].Real;
-				internalData[i, 1] = data[i].Imaginary;
+				internalData[i, 0] = data[i].GetMagnitude();
+				internalData[i, 1] = data[i].GetPhase();
 			}
 
 			try
@@ -648,12 +648,10 @@ namespace Agilent.TMFramework.VeeInterop
 			int size = this.NumElements;
 
 			Complex[] returnData = new Complex[size];
-			// Rebuilds the Complex values from the N x 2 layout. Row i column 0 becomes Real and
-			// column 1 becomes Imaginary.
+			// Rebuilds the Complex values from the N x 2 layout. Row i holds magnitude and phase.
 			for (int i = 0; i < size; i++)
 			{
-				returnData[i].Real = internalData[i, 0];
-				returnData[i].Imaginary = internalData[i, 1];
+				returnData[i] = Complex.FromPolarComplex(internalData[i, 0], internalData[i, 1]);
 			}
 
 			from = (double)retrievedFrom;

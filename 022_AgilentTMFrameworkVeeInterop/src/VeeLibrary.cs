@@ -285,7 +285,7 @@ namespace Agilent.TMFramework.VeeInterop
 			{
 				// Drops every runtime-callable-wrapper reference, so any other managed holder of
 				// the same object loses it too.
-				while (Marshal.ReleaseComObject( obj ) > 0) { /* loop around til reaches 0 */ }
+				while (Marshal.IsComObject(obj) && Marshal.ReleaseComObject( obj ) > 0) { /* loop around til reaches 0 */ }
 			}
 		}
 		/// <summary>
