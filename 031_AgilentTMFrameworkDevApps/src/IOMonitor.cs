@@ -1738,6 +1738,12 @@ namespace Agilent.TMFramework.DevApps
 				attr = doc.CreateAttribute ("ContinueAfterEventBufferFull");
 				attr.Value = m_continueAfterEventBufferFull.ToString ();
 				traceSettingsNode.Attributes.Append (attr);
+				attr = doc.CreateAttribute ("SaveFilePath");
+				attr.Value = m_saveFilePath;
+				traceSettingsNode.Attributes.Append (attr);
+				attr = doc.CreateAttribute ("LogFilePath");
+				attr.Value = m_logFilePath;
+				traceSettingsNode.Attributes.Append (attr);
 				root.AppendChild (traceSettingsNode);
 				
 				// Save Trace Layer settings

@@ -103,7 +103,7 @@ namespace Agilent.TMFramework.DevApps
             set
             {
                 m_paramBufferSize = value;
-                // The accepted values are the BufferSizeCategory numbers 64, 128, 1024 and 65536.
+                // The accepted values are the BufferSizeCategory numbers 64, 256, 1024 and 65536.
                 // Anything else selects the 64-byte button.
                 switch ((BufferSizeCategory)m_paramBufferSize)
                 {
@@ -1392,7 +1392,7 @@ namespace Agilent.TMFramework.DevApps
         private enum BufferSizeCategory
         {
             small = 64,
-            medium = 128,
+            medium = 256,
             mediumlarge = 1024,
             large = 65536
         }

@@ -144,8 +144,6 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
                 string description = "";
                 int index = 0;
 
-                // Returning here still runs finally and ReleaseComObject on null, which throws, so
-                // the gate is left unsignalled.
                 if (iee == null)
                     return;
 
@@ -192,12 +190,12 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
             }
             finally
             {
-                // Releases the COM event on every path, including after a caught exception.
-                Marshal.ReleaseComObject(iee);
+                // Releases the COM event on every path, including after a caught exception, and
+                // opens the gate for the next callback.
+                if (iee != null && Marshal.IsComObject(iee))
+                    Marshal.ReleaseComObject(iee);
+                m_goaheadEvent.Set();
             }
-
-            // Placed after finally, so it is skipped if the finally itself throws.
-            m_goaheadEvent.Set();
         }
 
         public int SetSinkLocation(string subSystemName, string roleName, string viewName)

@@ -135,7 +135,7 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
                     case EventType.StartEvent:
                         if (fConnected)
                         {
-                            int enabledLayerBits = m_ioMonitorControl.m_enabledLayerInfo.GlobalTraceEnable;
+                            bool enabledLayerBits = m_ioMonitorControl.m_enabledLayerInfo.GlobalTraceEnable;
                             m_ioMonitorControl.m_shareMem.GloballyEnableTrace(m_ioMonitorControl.m_enabledLayerInfo.GlobalTraceEnable, true);
                             m_startEvent.Reset();
                         }
@@ -144,7 +144,7 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
                     case EventType.StopEvent:
                         if (fConnected)
                         {
-                            int enabledLayerBits = m_ioMonitorControl.m_enabledLayerInfo.GlobalTraceEnable;
+                            bool enabledLayerBits = m_ioMonitorControl.m_enabledLayerInfo.GlobalTraceEnable;
                             m_ioMonitorControl.m_shareMem.GloballyDisableTrace();
                             m_stopEvent.Reset();
                         }

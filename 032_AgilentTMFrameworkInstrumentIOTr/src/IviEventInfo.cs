@@ -17,6 +17,18 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
         public int m_processID = 0;
         public int m_nanoseconds = 0;
 
+        /// <summary>
+        /// Event codes of the trace events: a method's begin, its end, and the error end that
+        /// also merges into the begin event's row. They equal the AgilentTraceEvent codes that
+        /// VisaSiclData unpacks them as.
+        /// </summary>
+        public enum IviEventCodes
+        {
+            eiEmBeginEvent = AgilentTraceEvent.MethodEntry,
+            eiEmEndEvent = AgilentTraceEvent.MethodExit,
+            eiXtraDataArrived = AgilentTraceEvent.MethodError
+        }
+
         public IviEventInfo()
         {
         }

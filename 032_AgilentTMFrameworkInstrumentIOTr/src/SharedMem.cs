@@ -146,7 +146,7 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 
 			[DllImport("kernel32.dll",EntryPoint="CreateFileMapping",CharSet=CharSet.Ansi)]
             [SuppressUnmanagedCodeSecurity]
-			internal static extern int CreateFileMapping(int hFile, int pvoid, 
+			internal static extern IntPtr CreateFileMapping(IntPtr hFile, IntPtr pvoid, 
 				uint flProtect, uint dwMaximumSizeHigh, uint dwMaximumSizeLow, string lpName);
 
 			[DllImport("kernel32.dll",EntryPoint="OpenFileMapping",CharSet=CharSet.Ansi)]
@@ -156,13 +156,13 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 
 			[DllImport("kernel32.dll",EntryPoint="MapViewOfFile",CharSet=CharSet.Ansi)]
             [SuppressUnmanagedCodeSecurity]
-			internal static extern int MapViewOfFile(int hFileMappingObject, uint dwDesiredAccess, 
+			internal static extern IntPtr MapViewOfFile(IntPtr hFileMappingObject, uint dwDesiredAccess, 
 				                                   uint dwFileOffsetHigh, uint dwFileOffsetLow,
 				                                   int dwNumberOfBytesToMap);
 
 			[DllImport("kernel32.dll",EntryPoint="UnmapViewOfFile",CharSet=CharSet.Ansi)]
             [SuppressUnmanagedCodeSecurity]
-			internal static extern int UnmapViewOfFile(int lpBaseAddress);
+			internal static extern int UnmapViewOfFile(IntPtr lpBaseAddress);
 
 			[DllImport("kernel32.dll",EntryPoint="FlushViewOfFile",CharSet=CharSet.Ansi)]
             [SuppressUnmanagedCodeSecurity]
@@ -191,7 +191,7 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 
 			[DllImport("kernel32.dll",EntryPoint="CloseHandle",CharSet=CharSet.Ansi)]
             [SuppressUnmanagedCodeSecurity]
-			internal static extern int CloseHandle(int hObject);
+			internal static extern int CloseHandle(IntPtr hObject);
 		}
 
 		#endregion
@@ -199,11 +199,11 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 		/// <summary>
 		/// Memory handle.
 		/// </summary>
-		private static int m_memHandle = 0;
+		private static IntPtr m_memHandle = IntPtr.Zero;
 		/// <summary>
 		/// Memory pointer.
 		/// </summary>
-		private static int m_memPointer = 0;
+		private static IntPtr m_memPointer = IntPtr.Zero;
 		/// <summary>
 		/// global shared memory mutex.
 		/// </summary>
@@ -228,18 +228,18 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 
 					// A mapping made by an earlier instance is reused; only its view is mapped
 					// again.
-					if(m_memHandle == 0)
+					if(m_memHandle == IntPtr.Zero)
 					{
 						m_memHandle = SharedMem.WIN32API.CreateFileMapping(
-							ShareMemConst.InvalidHandleValue, 
-							0, 
+							new IntPtr(ShareMemConst.InvalidHandleValue), 
+							IntPtr.Zero, 
 							ShareMemConst.PageReadWrite, 
 							0,
 							ShareMemConst.ShareMemSize, 
 							ShareMemConst.GloballySharedName);
 					}
 
-					if (m_memHandle != 0)
+					if (m_memHandle != IntPtr.Zero)
 					{
 						// Zero bytes to map means the whole section.
 						m_memPointer = SharedMem.WIN32API.MapViewOfFile(m_memHandle, 
@@ -248,7 +248,7 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 				}
 			}
 
-			if ( (m_memPointer == 0) || (m_memHandle == 0))
+			if ( (m_memPointer == IntPtr.Zero) || (m_memHandle == IntPtr.Zero))
 			{
 				throw new IOMonitorException("Unable to create shared memory. Make sure your operating system is supported.");
 			}
@@ -266,16 +266,16 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 		/// </summary>
 		~SharedMem()
 		{
-			if (m_memPointer != 0)
+			if (m_memPointer != IntPtr.Zero)
 			{
 				SharedMem.WIN32API.UnmapViewOfFile(m_memPointer);
-				m_memPointer = 0;
+				m_memPointer = IntPtr.Zero;
 			}
 
-			if(m_memHandle != 0)
+			if(m_memHandle != IntPtr.Zero)
 			{
 				SharedMem.WIN32API.CloseHandle(m_memHandle);
-				m_memHandle = 0;
+				m_memHandle = IntPtr.Zero;
 			}
 		}
 		
@@ -285,7 +285,7 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 		/// </summary>
 		public void GloballyEnableTrace(bool globallyenabled, bool newLayerEnabled)
 		{
-			if (m_memPointer != 0) 
+			if (m_memPointer != IntPtr.Zero) 
 			{
 				// Wait for ownership
 				if (m_memLock.WaitOne(4000, true))
@@ -319,7 +319,7 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 		/// </summary>
 		public void GloballyDisableTrace()
 		{
-			if (m_memPointer != 0) 
+			if (m_memPointer != IntPtr.Zero) 
 			{
 				// Wait for ownership
 				if (m_memLock.WaitOne(4000, true))

@@ -1,0 +1,186 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using Agilent.TMFramework.InstrumentIO.Tracing;
+using Ivi.EventServer.Interop;
+using Xunit;
+
+namespace Tests.P032
+{
+	[Collection("IOMonitor")]
+	public class LiveTracingTests
+	{
+		[Fact]
+		public void EventsSentWhileTracingBecomeRowsWithDetails()
+		{
+			using (Monitor m = new Monitor())
+			using (TracedLibrary visa = new TracedLibrary("Agilent VISA"))
+			{
+				visa.ViWrite(1000);                      // not tracing yet
+				m.Control.RunButtonClicked();
+				visa.ViWrite(2000000000);
+				Assert.Single(m.Rows.Items);
+				string row = Monitor.Texts(m.Rows.Items[0]);
+				Assert.EndsWith("|demo.exe|GPIB0::22::INSTR|Agilent VISA|viWrite|*IDN?.|VI_SUCCESS|2.500", row);
+
+				m.Rows.Items[0].Focused = true;
+				m.Rows.Items[0].Selected = true;
+				Assert.Equal(4, m.Parameters.Items.Count);
+				Assert.Equal("retCount|out: ViUInt32|6", Monitor.Texts(m.Parameters.Items[2]));
+
+				m.Control.StopButtonClicked();
+				visa.ViWrite(3000000000);
+				Assert.Single(m.Rows.Items);
+				Assert.False(m.NotConnected);
+			}
+		}
+
+		[Fact]
+		public void StartAndStopSetTheTraceFlagInTheSharedTraceMemory()
+		{
+			string shm = "/dev/shm/Agilent_Shared_Trace_Memory_{924EF5BF-0D81-4b68-8814-362239404D5C}";
+			using (Monitor m = new Monitor())
+			{
+				m.Control.RunButtonClicked();
+				Thread.Sleep(300);
+				byte[] mem = File.ReadAllBytes(shm);
+				Assert.Equal(20020226, BitConverter.ToInt32(mem, 0));
+				Assert.Equal(1, mem[4]);
+				m.Control.StopButtonClicked();
+				Thread.Sleep(300);
+				Assert.Equal(0, File.ReadAllBytes(shm)[4]);
+			}
+		}
+
+		[Fact]
+		public void OnlyEnabledLayersAndKnownDriverCommandsAreShown()
+		{
+			using (Monitor m = new Monitor())
+			using (TracedLibrary visaCom = new TracedLibrary("VisaCom"))
+			using (TracedLibrary sicl = new TracedLibrary("Agilent SICL Top"))
+			{
+				m.Control.RunButtonClicked();
+				visaCom.ViWrite(100);                    // VisaCom is not traced by default
+				string cmd = TracedLibrary.Param("cmd", "int", true, false, TracedLibrary.Value("999"));
+				sicl.Send(20, TracedLibrary.Method("Method_Enter", "sicl:x:tulip_docmd", 200), cmd);
+				cmd = TracedLibrary.Param("cmd", "int", true, false, TracedLibrary.Value("1"));
+				sicl.Send(20, TracedLibrary.Method("Method_Enter", "sicl:x:tulip_docmd", 300), cmd);
+				Assert.Single(m.Rows.Items);
+				Assert.Contains("|SICL|sicl:x:tulip_docmd|", Monitor.Texts(m.Rows.Items[0]));
+			}
+		}
+
+		[Fact]
+		public void AnEmptyCallbackDoesNotBlockTheEventsAfterIt()
+		{
+			EventSink sink = new EventSink();
+			int arrived = 0;
+			sink.OnEventArrive += delegate { arrived++; };
+			sink.ConnectSink();
+			try
+			{
+				sink.EventCallback(null);
+				Thread t = new Thread(() =>
+				{
+					using (TracedLibrary visa = new TracedLibrary("Agilent VISA"))
+						visa.ViWrite(500);
+				});
+				t.Start();
+				Assert.True(t.Join(5000), "the second callback blocked");
+				Assert.Equal(2, arrived);
+			}
+			finally
+			{
+				sink.DisconnectSink();
+			}
+		}
+	}
+
+	[Collection("IOMonitor")]
+	public class TraceFileTests : IDisposable
+	{
+		readonly string m_dir = Path.Combine(Path.GetTempPath(), "p032-" + Guid.NewGuid().ToString("N"));
+
+		public TraceFileTests() { Directory.CreateDirectory(m_dir); }
+		public void Dispose() { Directory.Delete(m_dir, true); }
+
+		const string Trace = @"<?xml version=""1.0""?>
+<TraceSessionDump><TraceApp>IOMonitor</TraceApp><Date>today</Date><TraceList>
+<Method_Enter TraceSource=""Agilent VISA"" MethodName=""viRead"" Timestamp=""10:00:00.100"" AppName=""app.exe"" ThreadID=""1"" ProcessID=""9"" Address=""TCPIP0::dmm::INSTR"" ParamCount=""3"">
+  <Parameter Name=""vi"" RetVal=""False"" InParam=""True"" OutParam=""False"" ParamType=""ViSession""><Element Value=""5""/></Parameter>
+  <Parameter Name=""status"" RetVal=""True"" InParam=""False"" OutParam=""True"" ParamType=""ViStatus""></Parameter>
+  <Parameter Name=""buf"" RetVal=""False"" InParam=""False"" OutParam=""True"" ParamType=""array_byte""></Parameter>
+</Method_Enter>
+<Method_Exit TraceSource=""Agilent VISA"" MethodName=""viRead"" Timestamp=""10:00:00.100"" AppName=""app.exe"" ThreadID=""1"" ProcessID=""9"" Address=""TCPIP0::dmm::INSTR"" ParamCount=""3"" ElapsedNS=""1500000"" HRESULT=""0"">
+  <Parameter Name=""status"" RetVal=""True"" InParam=""False"" OutParam=""True"" ParamType=""ViStatus""><Element Value=""-1073807339""/></Parameter>
+  <Parameter Name=""buf"" RetVal=""False"" InParam=""False"" OutParam=""True"" ParamType=""array_byte""><Element BinHexValue=""2B312E3233450A""/></Parameter>
+</Method_Exit>
+<Method_Complete TraceSource=""Agilent SICL Bottom"" MethodName=""iwrite"" Timestamp=""10:00:01.000"" AppName=""app.exe"" ThreadID=""1"" ProcessID=""9"" Address=""gpib0,7"" ParamCount=""1"" ElapsedNS=""2000000"">
+  <Parameter Name=""id"" RetVal=""False"" InParam=""True"" OutParam=""False"" ParamType=""INST""><Element Value=""3""/></Parameter>
+</Method_Complete>
+</TraceList></TraceSessionDump>";
+
+		[Fact]
+		public void ASavedTraceLoadsWithItsRowsAndDetails()
+		{
+			string file = Path.Combine(m_dir, "trace.xml");
+			File.WriteAllText(file, Trace);
+			using (Monitor m = new Monitor())
+			{
+				m.Control.LoadFromFile(file);
+				Assert.Equal(2, m.Rows.Items.Count);
+				Assert.Equal("10:00:00.100|app.exe|TCPIP0::dmm::INSTR|Agilent VISA|viRead|+1.23E.|VI_ERROR_TMO|1.500", Monitor.Texts(m.Rows.Items[0]));
+				Assert.Equal("10:00:01.000|app.exe|gpib0,7|SICL Detail|iwrite||0|2.000", Monitor.Texts(m.Rows.Items[1]));
+				m.Rows.Items[0].Focused = true;
+				m.Rows.Items[0].Selected = true;
+				Assert.Equal("vi|in: ViSession|5", Monitor.Texts(m.Parameters.Items[0]));
+			}
+		}
+
+		[Fact]
+		public void SavingWritesAFileThatLoadsBackTheSameRows()
+		{
+			string file = Path.Combine(m_dir, "trace.xml"), saved = Path.Combine(m_dir, "saved.xml");
+			File.WriteAllText(file, Trace);
+			using (Monitor m = new Monitor())
+			{
+				m.Control.LoadFromFile(file);
+				string[] before = { Monitor.Texts(m.Rows.Items[0]), Monitor.Texts(m.Rows.Items[1]) };
+				m.Control.SaveToFile(saved);
+				m.Control.ClearDisplayMenuItemClicked();
+				Assert.True(m.Control.MainListViewBlank);
+				m.Control.LoadFromFile(saved);
+				Assert.Equal(before, new[] { Monitor.Texts(m.Rows.Items[0]), Monitor.Texts(m.Rows.Items[1]) });
+			}
+		}
+
+		[Fact]
+		public void TheLogStopsGrowingAtItsSizeLimitAndLoadsBack()
+		{
+			string log = Path.Combine(m_dir, "log.xml");
+			using (Monitor m = new Monitor())
+			using (TracedLibrary visa = new TracedLibrary("Agilent VISA"))
+			{
+				string[] names = new string[0];
+				bool[] flags = new bool[0];
+				m.Control.TraceLayerState(ref names, ref flags);
+				m.Control.TraceOptionsChanged((bool[])flags.Clone(), names, 100, 2, false, true, 64);
+				m.Control.SaveLogToFile(true, log);
+				m.Control.RunButtonClicked();
+				for (int i = 1; i <= 20; i++)
+					visa.ViWrite(i * 1000000000L);
+				Assert.Equal(20, m.Rows.Items.Count);
+				m.Control.ExitMenuItemClicked();
+			}
+			long size = new FileInfo(log).Length;
+			Assert.InRange(size, 2000, 4000);
+			using (Monitor m = new Monitor())
+			{
+				m.Control.LoadFromFile(log);
+				Assert.InRange(m.Rows.Items.Count, 2, 10);
+				Assert.EndsWith("|viWrite|*IDN?.|VI_SUCCESS|2.500", Monitor.Texts(m.Rows.Items[0]));
+			}
+		}
+	}
+}
