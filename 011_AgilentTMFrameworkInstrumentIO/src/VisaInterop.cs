@@ -6,7 +6,7 @@ namespace Agilent.TMFramework.InstrumentIO
 {
 	/// <summary>
 	/// Declarations of the VISA library (visa32) functions and constants called directly, without
-	/// VISA COM. Part 013 compiles this same file.
+	/// VISA COM. Part 013 (InteractiveIO) uses it through InternalsVisibleTo.
 	/// </summary>
 	internal sealed class VisaInterop
 	{

@@ -741,7 +741,8 @@ namespace Agilent.TMFramework.InstrumentIO
 			finally
 			{
 				// optionsDlg is null when the OptionsDlg constructor throws.
-				optionsDlg.Dispose();
+				if (optionsDlg != null)
+					optionsDlg.Dispose();
 			}
 		}
 
@@ -1059,8 +1060,11 @@ namespace Agilent.TMFramework.InstrumentIO
 				m_progressBar.Visible = false;
 				// timerTimeout is null when ConfigureForIoOperation throws before the timer is
 				// created.
-				timerTimeout.Stop();
-				timerTimeout.Dispose();
+				if (timerTimeout != null)
+				{
+					timerTimeout.Stop();
+					timerTimeout.Dispose();
+				}
 			}
 		}
 
