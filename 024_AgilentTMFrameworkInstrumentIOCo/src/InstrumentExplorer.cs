@@ -140,7 +140,7 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
 								instrAttributes as GpibInstrAttributes;
 							if(gpibInstrAtrs != null && 
 								gpibInstrAtrs.InterfaceProtocol == 
-									TulipInterfaceProtocol.Default)
+									AgVisaInterfaceProtocol.Unknown)
 								if(instrAttributes is GpibVxiInstrAttributes)
 									imageIndex = ConnectedVxiInstrument;
 								else
@@ -464,7 +464,7 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
 			// Release the COM object, regardless of whether or not the
 			// disposing flag is set (i.e. from a call to Dispose or a call
 			// to Finalize).
-			if(m_configStore != null)
+			if(m_configStore != null && Marshal.IsComObject(m_configStore))
 				Marshal.ReleaseComObject(m_configStore);
 
 			base.Dispose( disposing );
@@ -814,7 +814,7 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
 							rsrcDescBuilder.AppendFormat("GPIB-VXI{0}::8::INSTR", 
 								intfNode.InterfaceNumber);
 							break;
-						case VisaInterfaceType.Tcpip:
+						case VisaInterfaceType.TcpIp:
 							rsrcDescBuilder.AppendFormat(
 								"TCPIP{0}::192.168.1.100::hpib,22::INSTR", 
 								intfNode.InterfaceNumber);
@@ -982,15 +982,11 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
 						dialog = new VxipnpLogicalNameSessionDialog(
 							m_configStore, logicalName);
 						break;
-					case SessionDriverType.UIDriver32:
+					case SessionDriverType.IviC:
 						dialog = new IviCLogicalNameSessionDialog(
 							m_configStore, logicalName);
 						break;
-					case SessionDriverType.UIDriver64:
-						dialog = new IviCLogicalNameSessionDialog(
-							m_configStore, logicalName);
-						break;
-					case SessionDriverType.IVI:
+					case SessionDriverType.IviCom:
 						dialog = new IviLogicalNameEditorDialog(
 							m_configStore, logicalName);
 						break;
@@ -1025,6 +1021,91 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
 				m_threadWorker.Cancel();
 		}
 		
+		/// <summary>
+		/// Finds the instruments on the VISA interfaces, reads their attributes and merges them
+		/// into the tree: known hardware assets get their connection status, unknown resources
+		/// become new hardware assets. Progress is reported through ProgressUpdate, and
+		/// CancelOperation stops the search. VISA exceptions reach the caller.
+		/// </summary>
+		/// <returns>
+		/// true if the search ran to its end and found instruments, which can then be identified
+		/// with IdentifyDetectedInstruments.
+		/// </returns>
+		public bool DiscoverInstruments()
+		{
+			using(InstrumentFinder finder = new InstrumentFinder())
+			{
+				finder.FindResourcesProgress += new ProgressUpdateEventHandler(
+					this.VisaDiscoveryProgressEventHandler);
+				finder.GetInstrAttributesProgress += new ProgressUpdateEventHandler(
+					this.VisaDiscoveryProgressEventHandler);
+
+				FindResourcesThreadWorker findWorker = 
+					new FindResourcesThreadWorker(finder, "?*INSTR");
+				if(!RunThreadWorker(findWorker))
+					return false;
+				string[] resources = findWorker.InstrResourcesFound;
+
+				GetInstrAttributesThreadWorker attrWorker = 
+					new GetInstrAttributesThreadWorker(finder, resources);
+				if(!RunThreadWorker(attrWorker))
+					return false;
+				InstrAttributes[] instrAttributes = attrWorker.InstrAttributes;
+
+				m_discoveredInstruments = new InstrumentInfo[instrAttributes.Length];
+				for(int i = 0; i < instrAttributes.Length; i++)
+					m_discoveredInstruments[i] = new InstrumentInfo(instrAttributes[i]);
+				MergeDetectedInstruments(m_discoveredInstruments, m_rootNode);
+				return m_discoveredInstruments.Length > 0;
+			}
+		}
+
+		/// <summary>
+		/// Lets the user choose among the instruments found by the last DiscoverInstruments,
+		/// sends *IDN? to the chosen ones and shows the replies in the tree; new hardware assets
+		/// are named after their reply.
+		/// </summary>
+		/// <param name="owner">The window that owns the selection dialog.</param>
+		public void IdentifyDetectedInstruments(IWin32Window owner)
+		{
+			if(m_discoveredInstruments.Length == 0)
+				return;
+
+			string[] addresses = new string[m_discoveredInstruments.Length];
+			bool[] selected = new bool[addresses.Length];
+			for(int i = 0; i < addresses.Length; i++)
+			{
+				addresses[i] = m_discoveredInstruments[i].InstrAttributes.ResourceName;
+				selected[i] = true;
+			}
+
+			ArrayList chosen = new ArrayList(addresses.Length);
+			using(SelectAddressesToIdnDialog dialog = 
+					  new SelectAddressesToIdnDialog(addresses, selected))
+			{
+				if(dialog.ShowDialog(owner) != DialogResult.OK)
+					return;
+				selected = dialog.SelectedAddresses;
+			}
+			for(int i = 0; i < addresses.Length; i++)
+				if(selected[i])
+					chosen.Add(addresses[i]);
+			if(chosen.Count == 0)
+				return;
+
+			string[] resourceNames = (string[]) chosen.ToArray(typeof(string));
+			using(InstrumentFinder finder = new InstrumentFinder())
+			{
+				finder.IdentifyInstrResourcesProgress += new ProgressUpdateEventHandler(
+					this.VisaDiscoveryProgressEventHandler);
+				IdentifyInstrumentsThreadWorker idnWorker = 
+					new IdentifyInstrumentsThreadWorker(finder, resourceNames);
+				if(!RunThreadWorker(idnWorker))
+					return;
+				MergeIdnResponses(resourceNames, idnWorker.IdnResponses);
+			}
+		}
+
 		/// <summary>
 		/// Returns a string indicating make and model of the instrument 
 		/// represented by the specified hardware asset tree node.
@@ -1172,6 +1253,33 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
 				MessageBoxIcon.Warning);
 		}
 
+		/// <summary>
+		/// Runs the worker on its own thread while this thread keeps pumping messages, so that
+		/// progress updates are shown and CancelOperation can reach the worker. The context menu
+		/// is disabled meanwhile.
+		/// </summary>
+		/// <returns>false if the operation was cancelled.</returns>
+		private bool RunThreadWorker(ThreadWorker worker)
+		{
+			Thread thread = new Thread(new ThreadStart(worker.ThreadProc));
+			thread.IsBackground = true;
+			m_threadWorker = worker;
+			m_uiEnabled = false;
+			try
+			{
+				thread.Start();
+				while(!thread.Join(50))
+					Application.DoEvents();
+				Application.DoEvents();
+			}
+			finally
+			{
+				m_threadWorker = null;
+				m_uiEnabled = true;
+			}
+			return !(worker.Cancelled || worker.Aborted);
+		}
+
 		private void ViewByConnection(TreeNode rootNode)
 		{
 			m_hardwareAssetNodes.Clear();
@@ -1209,7 +1317,7 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
 
 			m_discoveredInstruments = new InstrumentInfo[0] ;
 			
-			if(m_configStore != null)
+			if(m_configStore != null && Marshal.IsComObject(m_configStore))
 			{
 				// Release every reference the runtime callable wrapper holds, not just one, so the
 				// previous store is fully freed before a fresh store object replaces it. The loop
@@ -1737,8 +1845,7 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
 						case SessionDriverType.Vxipnp:
 							imageIndex = ImageIndex.UIDSession;
 							break;
-						case SessionDriverType.UIDriver32:
-						case SessionDriverType.UIDriver64:
+						case SessionDriverType.IviC:
 							imageIndex = ImageIndex.IviSession;
 							break;
 						default:
@@ -1967,7 +2074,7 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
 								"(::{0})", rsrcName.VxiLogicalAddress); 
 						break;
 
-					case VisaInterfaceType.Tcpip: 
+					case VisaInterfaceType.TcpIp: 
 						if(rsrcName.TcpipHostAddressPresent)
 						{
 							rsrcDescFragment.AppendFormat(
@@ -2024,7 +2131,7 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
 				case VisaInterfaceType.Vxi:
 					imageIndex = ImageIndex.VxiInterface;
 					break;
-				case VisaInterfaceType.Tcpip:
+				case VisaInterfaceType.TcpIp:
 					imageIndex = ImageIndex.TcpipInterface;
 					break;
 				case VisaInterfaceType.Usb:
@@ -2074,7 +2181,7 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
 				case VisaInterfaceType.Vxi:
 					name = "VXI" + intfNum;
 					break;
-				case VisaInterfaceType.Tcpip:
+				case VisaInterfaceType.TcpIp:
 					name = "TCPIP" + intfNum;
 					break;
 				case VisaInterfaceType.Usb:
@@ -2108,7 +2215,7 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
 						ImageIndex.GpibUsbInterface;
 				}
 				else if(gpibAtrs.InterfaceProtocol == 
-					TulipInterfaceProtocol.Default)
+					AgVisaInterfaceProtocol.Unknown)
 				{
 					// A local GPIB interface carries no LAN info.
 					interfaceTreeNode.ImageIndex = ImageIndex.GpibInterface;

@@ -316,7 +316,7 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
 			if (name.Length == 0)
 			{
 				valid = false;
-				message = Agilent.TMFramework.InstrumentIO.Configuration.SR.GetString("HwAssetEditor_NameEmpty");
+				message = Agilent.TMFramework.InstrumentIO.Configuration.SR.GetString("LogicalNameEditor_NameEmpty");
 			}
 			else if (NameExists(name))
 			{
@@ -325,7 +325,7 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
 				{
 					valid = false;
 					message = String.Format(
-                        SR.GetString("HwAssetEditor_NameExists"),
+                        SR.GetString("LogicalNameEditor_NameExists"),
                         name);
 				}
 			}

@@ -585,21 +585,26 @@ public class DirectIOLogicalNameSessionEditor : System.Windows.Forms.UserControl
     // helper function to determine if a logicalname (session name) already exists
     private bool NameExists(string name)     
     {
-        bool nameExists = true;
+        // A name counts as taken if a session or a logical name of that name can be looked up,
+        // because Accept gives both the same name.
         try
         {
-            // A name counts as taken only if both a session and a logical name of that name can be
-            // looked up; if either lookup throws, the name is treated as free.
             IviSession existingSession = m_configStore.Sessions[name];
-            IviLogicalName existingLogicalName = m_configStore.LogicalNames[name];
+            return true;
         }
         catch
         {
             // not found when we looked it up
-            nameExists = false;
         }
-    
-        return nameExists;
+        try
+        {
+            IviLogicalName existingLogicalName = m_configStore.LogicalNames[name];
+            return true;
+        }
+        catch
+        {
+        }
+        return false;
     }
 
     private string GenerateUniqueLogicalName(IviConfigStore configStore, string defaultBase)
