@@ -29,7 +29,7 @@ public class InstantiateDelegateBridgeException : ApplicationException
 /// Stores inputs for building the delegate bridge assembly; results are read through the two
 /// properties below.
 /// </summary>
-internal class DelegateBridgeAssemblyGenerator
+internal partial class DelegateBridgeAssemblyGenerator
 {
 	public DelegateBridgeAssemblyGenerator(string veeRunAssemblyPath,
 		string assemblyVersion,

@@ -2,6 +2,7 @@ using System;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using vee2net;
 
 /// <summary>
 /// Summary description for DotNetSelectMemberDlg.

@@ -43,10 +43,8 @@ public partial class DotNetSelectTypeDlg : System.Windows.Forms.Form
             IntPtr hTypeInfo = (IntPtr)m_treeView.SelectedNode.Tag;
             tagASSEMTYPEINFO* typeInfo = (tagASSEMTYPEINFO*)(hTypeInfo.ToPointer());
 
-            // Reads the 32-bit value 8 bytes into the struct as a GCHandle to the Type. Casting
-            // the pointer to int holds only for 32-bit processes.
-            int t = (int)typeInfo + 8;
-            IntPtr pType = new IntPtr(*(int*)t);
+            // The type field holds a GCHandle to the Type.
+            IntPtr pType = new IntPtr(typeInfo->type);
             GCHandle gcHandle = (GCHandle)pType;
             System.Type type = (System.Type)gcHandle.Target;
             m_assemblyQualifiedName = type.AssemblyQualifiedName;

@@ -44,8 +44,8 @@ public partial class IviComFinder : MarshalByRefObject
 			{
 				string model = (string)(models[j]);
 				// Matches when the instrument name ends with the model, case-insensitively:
-				// "agilent 34401a" matches " 34401A".
-				if (instrument.EndsWith(model.Trim().ToLower()))
+				// "agilent 34401a" matches " 34401A". An empty model list matches nothing.
+				if (model.Trim().Length > 0 && instrument.EndsWith(model.Trim().ToLower()))
 				{
 					modelPrefix = drvInfo.Prefix;
 					found = true;

@@ -1,6 +1,6 @@
 using System;
 
-internal static class Module
+internal static partial class Module
 {
 	/// <summary>
 	/// Always returns 1, so every load, unload and thread notification reports success.

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using vee2net;
 using System.Drawing;
 using System.IO;
 using System.Reflection;

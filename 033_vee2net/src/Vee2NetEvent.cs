@@ -7,7 +7,7 @@ using System.Threading;
 /// <summary>
 /// Summary description for Vee2NetEvent.
 /// </summary>
-public class Vee2NetEvent : MarshalByRefObject
+public partial class Vee2NetEvent : MarshalByRefObject
 {
     /// <summary>
     /// Both fields are stored only to be passed on: m_managed2Vee becomes the first constructor

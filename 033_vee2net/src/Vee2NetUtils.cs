@@ -4,7 +4,7 @@ using System.IO;
 public class Vee2NetUtils : MarshalByRefObject
 {
 	/// <summary>
-	/// Copies with IO errors swallowed; the destination path is discarded.
+	/// Copies with IO errors swallowed (a failed copy returns 0); the destination path is discarded.
 	/// </summary>
 	public static int CopyAssemblyToDirectory(string destDir, string assemblySrcPath)
 	{
@@ -55,6 +55,7 @@ public class Vee2NetUtils : MarshalByRefObject
 				}
 		                catch (IOException)
 		                {
+					return 0;
 		                }
 			}
 			else
@@ -63,7 +64,6 @@ public class Vee2NetUtils : MarshalByRefObject
 				File.Copy (assemblySrcPath, assemblyDestPath, true);
 			}
 			
-			// Returns 1 even when the copy failed with an IOException caught above.
 			return 1;
 		}
 

@@ -460,10 +460,10 @@ namespace vee2net
 			string keyword;
 		
 			if(control != null && control.Tag != null)
-				keyword = this.Tag as string;
+				keyword = control.Tag as string;
 			else 
 			{
-				keyword = control.Tag as string;
+				keyword = this.Tag as string;
 			}
 			
 			m_vee2Net.ShowHelp(keyword);
