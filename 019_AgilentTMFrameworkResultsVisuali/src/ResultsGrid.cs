@@ -1851,6 +1851,9 @@ namespace Agilent.TMFramework.ResultsVisualization
                     boolColumn.TrueValue = true;
                     boolColumn.MappingName = dataColumn.ColumnName;
                     boolColumn.HeaderText = dataColumn.Caption;
+                    // The grid toggles flags itself (OnMouseUp); a column editor would commit its
+                    // own value into the current row, unchecking the first row of a new table.
+                    boolColumn.ReadOnly = true;
                     newColumn = boolColumn;
                 }
                 else

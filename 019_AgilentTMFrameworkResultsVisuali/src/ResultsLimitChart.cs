@@ -3,8 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
-using Agilent.TMFramework.Common;
-using Agilent.TMFramework.Common.UI;
 using Agilent.TMFramework.ResultsManagement;
 using Agilent.TMFramework.DataVisualization;
 

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Resources;
-using Agilent.TMFramework.ResultsManagement.Results;
+using static Agilent.TMFramework.ResultsManagement.Results;
 
 namespace Agilent.TMFramework.ResultsVisualization {
 	/// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 
-using Agilent.TMFramework.Common;
 using Agilent.TMFramework.ResultsManagement;
 
 //---------------------------------------------------------------------

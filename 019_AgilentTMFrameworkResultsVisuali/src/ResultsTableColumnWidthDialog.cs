@@ -1,5 +1,4 @@
 using System;
-using Agilent.TMFramework.ResultsVisualization.Common;
 
 namespace Agilent.TMFramework.ResultsVisualization
 {

@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.ComponentModel;
 using System.Diagnostics;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace Agilent.TMFramework.ResultsVisualization
 {

@@ -4,9 +4,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
-using Excel = Microsoft.Office.Interop.Excel;
 
-namespace Agilent.TMFramework.ResultsVisualization;
+namespace Agilent.TMFramework.ResultsVisualization
+{
 public partial class ResultsTableViewer : UserControl
 	{
 		//---------------------------------------------------
@@ -938,3 +938,4 @@ public partial class ResultsTableViewer : UserControl
 				}	
 			}
 	}
+}

@@ -962,7 +962,7 @@ namespace Agilent.TMFramework.ResultsVisualization
 
         public void UnSelect(int row)
         {
-            m_resultsGrid.Select(row);
+            m_resultsGrid.UnSelect(row);
         }
 
         /// <devdoc>

@@ -759,9 +759,9 @@ namespace Agilent.TMFramework.ResultsVisualization
             finally
             {
                 TimeSpan span = DateTime.Now.Subtract(startSaveTime);
-                if (span.Milliseconds < 500)
+                if (span.TotalMilliseconds < 500)
                 {
-                    Thread.Sleep(500 - span.Milliseconds);
+                    Thread.Sleep(500 - (int)span.TotalMilliseconds);
                 }
                 if (destRow > 65536)
                 {
@@ -1045,9 +1045,9 @@ namespace Agilent.TMFramework.ResultsVisualization
             finally
             {
                 TimeSpan span = DateTime.Now.Subtract(startSaveTime);
-                if (span.Milliseconds < 500)
+                if (span.TotalMilliseconds < 500)
                 {
-                    Thread.Sleep(500 - span.Milliseconds);
+                    Thread.Sleep(500 - (int)span.TotalMilliseconds);
                 }
                 if (destRow > 65536)
                 {

@@ -6,8 +6,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using Agilent.TMFramework.ResultsManagement;
-using Agilent.TMFramework.Common.Windows.Forms;
-using Agilent.TMFramework.DataVisualization.Excel;
 namespace Agilent.TMFramework.ResultsVisualization
 {
 	public partial class ResultsTableViewer : UserControl
@@ -74,7 +72,7 @@ namespace Agilent.TMFramework.ResultsVisualization
 				// skipping the use column leaves no gap in the sheet.
 				int dataColumn = 1;
 
-				if(numColumns > 256) { numColumns = 266; }
+				if(numColumns > 256) { numColumns = 256; }
 
 				for (int i = 0; i < numColumns; ++i)
 				{
@@ -179,13 +177,13 @@ namespace Agilent.TMFramework.ResultsVisualization
 					MessageBox.Show(this,ResMgr.FileDialogCouldNotSaveFile(ResMgr.ExcelCouldNotSaveFile(ex.ErrorCode)),ResMgr.FileDialogCouldNotSaveFileMsgBoxCaption(Path.GetFileName(fileName)));
 					success = false;
 					excelApplication.Visible = true;
-					return true;
+					return false;
 				}
 				catch(Exception)
 				{
 					MessageBox.Show(this,ResMgr.ExcelCouldNotSaveFile(-1),ResMgr.FileDialogCouldNotSaveFileMsgBoxCaption(Path.GetFileName(fileName)));
 					excelApplication.Visible = true;
-					return true;
+					return false;
 				}
 
 				// Reached only when the user declines to view the saved file. The workbook is

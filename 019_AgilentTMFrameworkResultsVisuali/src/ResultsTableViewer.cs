@@ -7,7 +7,6 @@ using System.Data;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
-using Excel;
 using Agilent.TMFramework;
 using Agilent.TMFramework.ResultsManagement;
 
@@ -56,9 +55,7 @@ namespace Agilent.TMFramework.ResultsVisualization
 		private bool							m_exportOnlyMarkedAsUse = true;
         private object                          m_worksheet = null;
         private bool							m_includeHeaders = true;
-        private delegate bool                   UpdateProgressDelegate(int maxRows, int rowNumber, string message);
         private ResultsTableViewer.UpdateProgressDelegate	m_updateProgressDelegate = null;
-		private delegate void                   CloseProgressDelegate();
         private ResultsTableViewer.CloseProgressDelegate	m_closeProgressDelegate = null;
 
         private bool                            m_captionVisible = true;
@@ -128,32 +125,7 @@ namespace Agilent.TMFramework.ResultsVisualization
 		private bool							m_lastCanExport = false;
 
         //***** Designer variables
-		private System.Windows.Forms.Panel		m_resultsPanel = null;
-		private System.Windows.Forms.Label		m_captionLabel = null;
-        private ToolBarButton                   m_columnsToolBarButton = null;
-        private ContextMenu                     m_columnsToolBarButtonMenu = null;
-        private ToolBarButton                   m_separator1 = null;
-        private ToolBar                         m_toolBar = null;
-        private ImageList			            m_toolBarImageList = null;
-        private ToolBarButton                   m_expandToolBarButton = null;
-        private ToolBarButton                   m_collapseToolBarButton = null;
-        private ToolBarButton                   m_removeToolBarButton = null;
-        private ToolBarButton                   m_renameToolBarButton = null;
-        private ToolBarButton                   m_propertiesToolBarButton = null;
-        private ToolBarButton                   m_separator2 = null;
-        private ToolBarButton                   m_sortColumnsToolBarButton = null;
-        private ContextMenu                     m_sortColumnsToolBarButtonMenu = null;
-        private ToolBarButton                   m_separator3 = null;
-        private ToolBarButton                   m_exportToolBarButton = null;
-        private ToolBarButton                   m_pageSetupToolBarButton = null;
-        private ToolBarButton                   m_printToolBarButton = null;
-        private ToolBarButton                   m_printPreviewToolBarButton = null;
-        private ToolBarButton                   m_optionsToolBarButton = null;
-		private ResultsGrid						m_resultsGrid = null;
-		private System.Windows.Forms.TextBox	m_renameTextBox = null;
         private bool                            m_doubleLeaveProblem = false;
-		private System.Windows.Forms.ContextMenu m_dataGridHeaderMenu = null;
-        private System.Windows.Forms.ContextMenu m_dataGridCellMenu = null;
 
 		/// <summary> 
         /// Required designer variable.

@@ -1,0 +1,129 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Agilent.TMFramework.DataVisualization;
+using Agilent.TMFramework.ResultsVisualization;
+using Xunit;
+using static Tests.P019.ViewerTests;
+
+namespace Tests.P019
+{
+    public class GraphTests
+    {
+        static T Graph<T>(out ResultsTableViewer viewer, out Form form) where T : ResultsControl, new()
+        {
+            T graph = new T();
+            form = Show(out viewer, graph);
+            return graph;
+        }
+
+        // The values a strip chart trace holds, oldest first.
+        static double[] Plotted(StripChartTrace trace)
+        {
+            object buffer = Field<object>(trace, "m_circularBuffer");
+            int count = (int)buffer.GetType().GetProperty("Count").GetValue(buffer, null);
+            return trace.YDataD.Take(count).ToArray();
+        }
+
+        [Fact]
+        public void HistogramShowsMeanDeviationAndCpk()
+        {
+            ResultsTableViewer viewer;
+            Form form;
+            ResultsHistogram histogram = Graph<ResultsHistogram>(out viewer, out form);
+            using (form)
+            {
+                histogram.StatisticsFormat = "F4";
+                Publish(4.9, 5.0, 5.0, 5.1, 5.0);
+                Label samples = Field<Label>(histogram, "m_samplesLabel");
+                WaitFor(() => samples.Text == "5");
+                // Sample deviation sqrt(0.02 / 4); Cpk = 0.3 / (3 * 0.070711).
+                Assert.Equal("5.0000", Field<Label>(histogram, "m_meanLabel").Text);
+                WaitFor(() => Field<Label>(histogram, "m_standardDeviationLabel").Text == "0.0707");
+                Assert.Equal("1.4142", Field<Label>(histogram, "m_processCapabilityIndexLabel").Text);
+            }
+        }
+
+        [Fact]
+        public void LimitChartPlotsValuesAndLimits()
+        {
+            ResultsTableViewer viewer;
+            Form form;
+            ResultsLimitChart chart = Graph<ResultsLimitChart>(out viewer, out form);
+            using (form)
+            {
+                Publish(4.8, 5.25, 5.0);
+                StripChartTrace values = Field<StripChartTrace>(chart, "m_stripChartTraceValues");
+                WaitFor(() => Plotted(values).Length == 3);
+                Assert.Equal(new[] { 4.8, 5.25, 5.0 }, Plotted(values));
+                Assert.Equal(new[] { 5.3, 5.3, 5.3 }, Plotted(Field<StripChartTrace>(chart, "m_stripChartTraceMaximum")));
+            }
+        }
+
+        [Fact]
+        public void ProgressReportPlotsValuesNormalizedToTheirLimits()
+        {
+            ResultsTableViewer viewer;
+            Form form;
+            ResultsProgressReport report = Graph<ResultsProgressReport>(out viewer, out form);
+            using (form)
+            {
+                Publish(5.0, 5.3, 4.85);
+                StripChart chart = Field<StripChart>(report, "m_stripChart");
+                StripChartTrace trace = (StripChartTrace)chart.Traces[0];
+                try { WaitFor(() => Plotted(trace).Length == 3); }
+                catch (Exception) { throw new Exception(string.Join(",", Plotted(trace)) + " rows " + viewer.RowCount); }
+                double[] plotted = Plotted(trace);
+                Assert.Equal(0.0, plotted[0], 6);
+                Assert.Equal(1.0, plotted[1], 6);
+                Assert.Equal(-0.5, plotted[2], 6);
+            }
+        }
+
+        [Fact]
+        public void GraphViewerHostsTheDefaultGraphs()
+        {
+            ResultsTableViewer viewer;
+            ResultsControlViewer graphs = new ResultsControlViewer();
+            using (Form form = Show(out viewer, graphs))
+            {
+                ArrayList hosted = Field<ArrayList>(graphs, "m_resultControls");
+                Type[] types = hosted.Cast<object>().Select(c => c.GetType()).ToArray();
+                Assert.Contains(typeof(ResultsProgressReport), types);
+                Assert.Contains(typeof(ResultsHistogram), types);
+                Assert.Contains(typeof(ResultsLimitChart), types);
+                Assert.All(hosted.Cast<ResultsControl>(), c => Assert.Same(viewer, c.ResultsTableViewer));
+            }
+        }
+
+        class Painted : ResultsControlExample
+        {
+            public void Save(string file) { SaveImage(file, ImageFormat.Png); }
+        }
+
+        [Fact]
+        public void ControlSavesAnImageOfItself()
+        {
+            ResultsTableViewer viewer;
+            Painted control = new Painted();
+            using (Form form = Show(out viewer, control))
+            {
+                control.BackColor = Color.FromArgb(200, 30, 40);
+                control.Refresh();
+                Application.DoEvents();
+                string file = Path.GetTempFileName();
+                control.Save(file);
+                using (Bitmap image = new Bitmap(file))
+                {
+                    Assert.Equal(control.Size, image.Size);
+                    Assert.Equal(Color.FromArgb(200, 30, 40).ToArgb(), image.GetPixel(image.Width / 2, image.Height / 2).ToArgb());
+                }
+                File.Delete(file);
+            }
+        }
+    }
+}
