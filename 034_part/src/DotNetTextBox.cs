@@ -43,9 +43,9 @@ public class DotNetTextBox : RichTextBox
 		{
 			// One extra byte holds the terminating null written by GetWindowTextA, e.g. a
 			// 5-character text needs a 6-byte buffer.
-			uint len = (uint)Module.GetWindowTextLengthA(this.Handle.ToPointer()) + 1;
+			uint len = (uint)Module.GetWindowTextLengthA((HWND__*)this.Handle.ToPointer()) + 1;
 			sbyte* buf = (sbyte *)Module.VirtualAlloc(null, len, MEM_COMMIT, PAGE_READWRITE);
-			Module.GetWindowTextA(this.Handle.ToPointer(), buf, (int)len);
+			Module.GetWindowTextA((HWND__*)this.Handle.ToPointer(), buf, (int)len);
 			IntPtr intPtrBuf = new IntPtr(buf);
             string str = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(intPtrBuf);
             Module.VirtualFree(buf, 0, MEM_RELEASE);
@@ -146,12 +146,70 @@ public class DotNetTextBox : RichTextBox
 	#endregion
 
 	#region Methods
+
+	/// <summary>
+	/// A box in the host view viewId, child of the host window parentHandle, at (left, top) with
+	/// the given size. Input-ignoring boxes start read-only.
+	/// </summary>
+	public unsafe DotNetTextBox(void* viewId, void* parentHandle, int left, int top, int width, int height,
+		bool showHScrollBar, bool textOnly, bool isModal, bool ignoreInput)
+	{
+		m_viewId = viewId;
+		m_parentHandle = parentHandle;
+		m_textOnly = textOnly;
+		m_isModal = isModal;
+		m_ignoreInput = ignoreInput;
+		SetBounds(left, top, width, height);
+		ScrollBars = showHScrollBar ? RichTextBoxScrollBars.Both : RichTextBoxScrollBars.Vertical;
+		ReadOnly = ignoreInput;
+	}
+
+	[StructLayout(LayoutKind.Sequential)]
+	private struct FORMATRANGE
+	{
+		public IntPtr hdc;
+		public IntPtr hdcTarget;
+		public tagRECT rc;
+		public tagRECT rcPage;
+		public int cpMin;
+		public int cpMax;
+	}
+
+	/// <summary>
+	/// Draws the characters start..stop into rect (logical units of hdc), through EM_FORMATRANGE,
+	/// which takes the rectangles in twips. Returns the index after the last character that fit.
+	/// </summary>
+	public unsafe int FormatRange(tagRECT rect, HDC__* hdc, int start, int stop)
+	{
+		tagPOINT* corners = stackalloc tagPOINT[2];
+		corners[0].x = rect.left;
+		corners[0].y = rect.top;
+		corners[1].x = rect.right;
+		corners[1].y = rect.bottom;
+		Module.LPtoDP(hdc, corners, 2);
+		int dpiX = Module.GetDeviceCaps(hdc, 88); // LOGPIXELSX
+		int dpiY = Module.GetDeviceCaps(hdc, 90); // LOGPIXELSY
+		FORMATRANGE range;
+		range.hdc = range.hdcTarget = new IntPtr(hdc);
+		range.rc.left = Module.MulDiv(corners[0].x, 1440, dpiX);
+		range.rc.top = Module.MulDiv(corners[0].y, 1440, dpiY);
+		range.rc.right = Module.MulDiv(corners[1].x, 1440, dpiX);
+		range.rc.bottom = Module.MulDiv(corners[1].y, 1440, dpiY);
+		range.rcPage = range.rc;
+		range.cpMin = start;
+		range.cpMax = stop;
+		// EM_FORMATRANGE takes device coordinates, so the DC is drawn in MM_TEXT meanwhile.
+		int mapMode = Module.SetMapMode(hdc, 1);
+		int next = Module.SendMessageA((HWND__*)this.Handle.ToPointer(), EM_FORMATRANGE, 1, (int)&range);
+		Module.SetMapMode(hdc, mapMode);
+		return next;
+	}
     
 	public unsafe void FormatRangeDone()
 	{
         // Sending EM_FORMATRANGE with a null range tells the control to release cached formatting
         // data after printing.
-        Module.SendMessageA(this.Handle.ToPointer(), EM_FORMATRANGE, 0, null);
+        Module.SendMessageA((HWND__*)this.Handle.ToPointer(), EM_FORMATRANGE, 0, 0);
 	}
 
 	/// <summary>
@@ -200,10 +258,10 @@ public class DotNetTextBox : RichTextBox
 	unsafe protected override void OnKeyDown(KeyEventArgs e)
 	{
 		base.OnKeyDown(e);
-		// Any key whose data contains the Return bits triggers the host's edit-changed message.
-		if ((e.KeyData & Keys.Return) == Keys.Return)
+		// The Return key, with or without modifiers, triggers the host's edit-changed message.
+		if ((e.KeyData & Keys.KeyCode) == Keys.Return)
 		{
-			Module.SendMessageA(this.Handle.ToPointer(), WM_USER_EDIT_CHANGED, 0, null);			
+			Module.SendMessageA((HWND__*)this.Handle.ToPointer(), WM_USER_EDIT_CHANGED, 0, 0);			
 		}
 	}
 
@@ -214,7 +272,7 @@ public class DotNetTextBox : RichTextBox
 		// Return.
 		if (Char.IsPunctuation(e.KeyChar) || e.KeyChar == '=')
 		{
-			Module.SendMessageA(this.Handle.ToPointer(), WM_USER_EDIT_CHANGED, 0, null);
+			Module.SendMessageA((HWND__*)this.Handle.ToPointer(), WM_USER_EDIT_CHANGED, 0, 0);
 		}
 	}
 
@@ -270,7 +328,7 @@ public class DotNetTextBox : RichTextBox
 						if (count == (strings.Length - 1))
 						{
 							this.SelectionStart = 0;
-							Module.PostMessageA(m_parentHandle, (uint)(message.Msg), message.WParam.ToPointer(), message.LParam.ToPointer());
+							Module.PostMessageA((HWND__*)m_parentHandle, (uint)(message.Msg), (uint)message.WParam, (int)message.LParam);
 
 						}
 						break;
@@ -279,12 +337,12 @@ public class DotNetTextBox : RichTextBox
 			}
 			else
 			{
-				Module.PostMessageA(m_parentHandle, (uint)(message.Msg), message.WParam.ToPointer(), message.LParam.ToPointer());
+				Module.PostMessageA((HWND__*)m_parentHandle, (uint)(message.Msg), (uint)message.WParam, (int)message.LParam);
 			}
 		}
 		else
 		{
-			Module.PostMessageA(m_parentHandle, (uint)(message.Msg), message.WParam.ToPointer(), message.LParam.ToPointer());
+			Module.PostMessageA((HWND__*)m_parentHandle, (uint)(message.Msg), (uint)message.WParam, (int)message.LParam);
 		}
 	}
 

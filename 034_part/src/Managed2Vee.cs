@@ -88,4 +88,36 @@ public class Managed2Vee : MarshalByRefObject
             System.Runtime.InteropServices.Marshal.FreeHGlobal(intPtrDelete);
         }
     }
+
+    /// <summary>
+    /// Called late-bound by 033's event bridges when a connected .NET event fires: runs the user
+    /// function connected under idNPort with the event's arguments, each passed as a host data
+    /// container made from its VARIANT. A user function that is still running is not re-entered.
+    /// </summary>
+    public unsafe void CallEventHandler(IntPtr idNPort, string userFunction, object[] args)
+    {
+        sbyte* name = Module.MarshalAndCopyStringToAnsi(userFunction);
+        void* uf = Module.getDotNetEventHandlerUF(idNPort.ToPointer(), name);
+        if (uf != null && Module.isUserFunctionExecuting(uf) == 0)
+        {
+            int count = (args == null) ? 0 : args.Length;
+            void** containers = (void**)Module.sc_calloc(count + 1, sizeof(void*));
+            // A VARIANT is 16 bytes on a 32-bit host, 24 on a 64-bit one.
+            byte* variant = stackalloc byte[24];
+            for (int i = 0; i < count; i++)
+            {
+                Module.VariantInit((tagVARIANT*)variant);
+                System.Runtime.InteropServices.Marshal.GetNativeVariantForObject(args[i], new IntPtr(variant));
+                containers[i] = Module.vdcFromVariant((tagVARIANT*)variant, 0);
+                Module.VariantClear((tagVARIANT*)variant);
+            }
+            Module.callDotNetEventHandlerUF(uf, name, containers, count, 0);
+            for (int i = 0; i < count; i++)
+            {
+                Module.vdcFree(containers[i]);
+            }
+            Module.sc_free(containers);
+        }
+        Module.sc_free(name);
+    }
 }

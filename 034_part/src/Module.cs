@@ -545,8 +545,8 @@ internal partial class Module
 		}
 		// 232 = 4-byte signature + 20-byte file header + 96 bytes of PE32 optional header fields +
 		// 14 data directories of 8 bytes each. This is the CLR runtime header entry in a PE32
-		// layout.
-		int clrHeaderStart = peOffset + 232;
+		// layout; a PE32+ optional header (magic 0x20B) has 16 more bytes of fields before it.
+		int clrHeaderStart = peOffset + ((header[peOffset + 25] << 8 | header[peOffset + 24]) == 0x20B ? 248 : 232);
 		int clrHeaderBits = 0;
 		// The entry is an 8-byte RVA and size. Any nonzero byte means a CLR header is present.
 		for (int i = clrHeaderStart; i < clrHeaderStart + 8; i++)

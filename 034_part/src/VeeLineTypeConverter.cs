@@ -43,6 +43,36 @@ using System.Drawing.Design;
 	    return base.ConvertFrom(context, culture, value);
 	  }
 
+	  public override object ConvertTo(
+		ITypeDescriptorContext context,
+		CultureInfo culture,
+		object value,
+		Type destinationType)
+	  {
+	  // The value is a list index, as ConvertFrom gives it.
+	  if ((destinationType == typeof(string)) && (value is int)) {
+	    return StringForLineType(LineTypeForIndex((int)value));
+	  }
+	    return base.ConvertTo(context, culture, value, destinationType);
+	  }
+
+	  /// <summary>
+	  /// The name LineTypeForString reads back as the same type; a type outside 12..17 gives
+	  /// "Solid", as unknown names give 12.
+	  /// </summary>
+	  public static string StringForLineType(int lineType)
+	  {
+	    switch(lineType)
+	    {
+	      case 13: return "Point";
+	      case 14: return "Dot";
+	      case 15: return "Dash";
+	      case 16: return "DashDot";
+	      case 17: return "DashDotDot";
+	    }
+	    return "Solid";
+	  }
+
 	  /// <summary>
 	  /// Line types 12..17 map to list indices 0..5. For example, index 3 gives line type 15.
 	  /// </summary>
@@ -244,5 +274,30 @@ using System.Drawing.Design;
 	  {
 	    // True makes the grid call PaintValue to draw a small preview next to the value.
 	    return(true);
+	  }
+
+	  public override object EditValue(
+		ITypeDescriptorContext context,
+		IServiceProvider provider,
+		object value)
+	  {
+	    System.Windows.Forms.Design.IWindowsFormsEditorService editorService =
+	      (System.Windows.Forms.Design.IWindowsFormsEditorService)provider.GetService(typeof(System.Windows.Forms.Design.IWindowsFormsEditorService));
+	    if (editorService != null) {
+	      LineTypeControl lineTypeControl = new LineTypeControl((int)value);
+	      editorService.DropDownControl(lineTypeControl);
+	      if (lineTypeControl.SelectedIndex >= 0)
+	        value = lineTypeControl.SelectedIndex;
+	    }
+	    return(value);
+	  }
+
+	  public override void PaintValue(PaintValueEventArgs e)
+	  {
+	    if (m_foreColorPen == null)
+	      m_foreColorPen = new Pen(SystemColors.WindowText);
+	    m_foreColorPen.DashStyle = VeeLineTypeConverter.DashStyleForLineType(VeeLineTypeConverter.LineTypeForIndex((int)e.Value));
+	    int y = e.Bounds.Top + e.Bounds.Height / 2;
+	    e.Graphics.DrawLine(m_foreColorPen, e.Bounds.Left + 1, y, e.Bounds.Right - 1, y);
 	  }
 	}

@@ -19,4 +19,18 @@ using Agilent.VEE.Utils;
 	      return true;
 	    return base.CanConvertTo(context, destinationType);
 	  }
+
+	  public override object ConvertTo(
+		ITypeDescriptorContext context,
+		System.Globalization.CultureInfo culture,
+		object value,
+		Type destinationType)
+	  {
+	  // The grid shows the picture's file name without its folder.
+	  if ((destinationType == typeof(string)) && (value is VeePicture)) {
+	    string fileName = ((VeePicture)value).FileName;
+	    return (fileName == null) ? string.Empty : System.IO.Path.GetFileName(fileName);
+	  }
+	    return base.ConvertTo(context, culture, value, destinationType);
+	  }
 	}

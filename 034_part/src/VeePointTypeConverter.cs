@@ -44,6 +44,47 @@ using Agilent.VEE.Utils;
         return base.ConvertFrom(context, culture, value);
 	  }
 
+	  public override object ConvertTo(
+		ITypeDescriptorContext context,
+		CultureInfo culture,
+		object value,
+		Type destinationType)
+	  {
+	  if ((destinationType == typeof(string)) && (value is int)) {
+	    return StringForPointType((VeePointType)(int)value);
+	  }
+	    return base.ConvertTo(context, culture, value, destinationType);
+	  }
+
+	  /// <summary>
+	  /// The name PointTypeForString reads back as the same type; a value outside 0..17 gives
+	  /// "Point", as unknown names give 0.
+	  /// </summary>
+	  public static string StringForPointType(VeePointType pointType)
+	  {
+	    switch (pointType)
+	    {
+	      case VeePointType.Dot: return "Diamond";
+	      case VeePointType.Square: return "Box";
+	      case VeePointType.X: return "X";
+	      case VeePointType.Plus: return "Plus";
+	      case VeePointType.Hash: return "Spike";
+	      case VeePointType.Equal: return "Fill";
+	      case VeePointType.Triangle: return "Triangle";
+	      case VeePointType.Diamond: return "Table";
+	      case VeePointType.Bone: return "Star";
+	      case VeePointType.Bowtie: return "Octagon";
+	      case VeePointType.Up_Arrow: return "UpArrow";
+	      case VeePointType.Down_Arrow: return "Splat";
+	      case VeePointType.Right_Arrow: return "I";
+	      case VeePointType.Left_Arrow: return "Y";
+	      case VeePointType.Pentagon: return "Xbox";
+	      case VeePointType.Hexagon: return "Z";
+	      case VeePointType.Star_Sequences: return "Hourglass";
+	    }
+	    return "Point";
+	  }
+
 	  /// <summary>
 	  /// Matching ignores case and the whole string must match, so "X" does not catch "Xbox".
 	  /// Unknown or null input gives 0, the same as "Point".

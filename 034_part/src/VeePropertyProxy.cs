@@ -496,6 +496,16 @@ public class VeeColorConverter: TypeConverter
     }
     return base.ConvertFrom(context, culture, value);
   }
+
+  public override unsafe Object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, Object value, Type destinationType)
+  {
+    // The value is a host colour index; the host names it.
+    if (destinationType == typeof(String) && value is Int32)
+    {
+      return Marshal.PtrToStringAnsi(new IntPtr(Module.nameForVeeColorIndex((Int32)value)));
+    }
+    return base.ConvertTo(context, culture, value, destinationType);
+  }
     
 }
 
@@ -596,6 +606,34 @@ public class VeeColorEditor: UITypeEditor
   public override bool GetPaintValueSupported(ITypeDescriptorContext context)
   {
     return true;
+  }
+
+  public override unsafe Object EditValue(ITypeDescriptorContext context, IServiceProvider provider, Object value)
+  {
+    System.Windows.Forms.Design.IWindowsFormsEditorService editorService =
+      (System.Windows.Forms.Design.IWindowsFormsEditorService)provider.GetService(typeof(System.Windows.Forms.Design.IWindowsFormsEditorService));
+    VeePropertyDescriptor descriptor = context.PropertyDescriptor as VeePropertyDescriptor;
+    VeePropertyProxy proxy = context.Instance as VeePropertyProxy;
+    if (editorService == null || descriptor == null || proxy == null)
+      return value;
+    Int32 defaultColorIndex = Module.getDefaultPropertyValueColorIndex(descriptor.VeeProperty,
+      Module.propertyReceiverForProperty(proxy.RealPropertyOwner, descriptor.VeeProperty));
+    VeeColorControl colorControl = new VeeColorControl((Int32)value, defaultColorIndex);
+    editorService.DropDownControl(colorControl);
+    Int32 selected = colorControl.SelectedColorIndex;
+    // -2: nothing chosen; -1: the empty default row.
+    return (selected >= 0) ? selected : value;
+  }
+
+  public override unsafe void PaintValue(PaintValueEventArgs e)
+  {
+    if (e.Value is Int32)
+    {
+      Int32 r, g, b;
+      Module.getRgbOfColorIndex((Int32)e.Value, &r, &g, &b);
+      using (SolidBrush brush = new SolidBrush(Color.FromArgb(r, g, b)))
+        e.Graphics.FillRectangle(brush, e.Bounds);
+    }
   }
 }
 
@@ -735,6 +773,21 @@ public class VeeFontConverter : TypeConverter
     return base.CanConvertTo(context, destinationType);
   }
 
+  public override Object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, Object value, Type destinationType)
+  {
+    if (destinationType == typeof(String) && value is VeeFont)
+    {
+      VeeFont font = (VeeFont)value;
+      String text = font.Name + ", " + font.Size;
+      if (font.Bold)
+        text += ", Bold";
+      if (font.Italic)
+        text += ", Italic";
+      return font.IsProperty ? text + " (Default)" : text;
+    }
+    return base.ConvertTo(context, culture, value, destinationType);
+  }
+
 }
 
 // You click get a font picker if you click on the button.
@@ -744,6 +797,28 @@ public class VeeFontEditor: UITypeEditor
   public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
   {
     return UITypeEditorEditStyle.Modal; // popup when button is clicked.
+  }
+
+  public override unsafe Object EditValue(ITypeDescriptorContext context, IServiceProvider provider, Object value)
+  {
+    VeeFont font = (VeeFont)value;
+    Int32 fontIndex = font.CurrentFontIndex;
+    bool doResize = false;
+    if (Module.ShowOldVeeFontDialog(font.CurrentFontIndex, font.DefaultFontIndex, &fontIndex, font.ReadOnly, font.AllowResize, &doResize))
+    {
+      VeeFont.DoResize(doResize);
+      value = FontForIndex(fontIndex, font.DefaultFontIndex, font.ReadOnly, font.AllowResize);
+    }
+    return value;
+  }
+
+  /// <summary>A VeeFont holding what the host knows of a font index and its default.</summary>
+  public static unsafe VeeFont FontForIndex(Int32 fontIndex, Int32 defaultFontIndex, bool readOnly, bool allowResize)
+  {
+    return new VeeFont(fontIndex, Marshal.PtrToStringAnsi(new IntPtr(Module.getFontNameFromFontIndex(fontIndex))),
+                       Module.getFontSizeFromFontIndex(fontIndex), Module.getFontBoldFromFontIndex(fontIndex),
+                       Module.getFontItalicFromFontIndex(fontIndex), defaultFontIndex,
+                       Marshal.PtrToStringAnsi(new IntPtr(Module.getFontNameFromFontIndex(defaultFontIndex))), readOnly, allowResize);
   }
 
 }

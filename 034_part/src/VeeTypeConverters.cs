@@ -323,6 +323,18 @@ using Agilent.VEE.Utils;
 	      return true;
 	    return base.CanConvertTo(context, destinationType);
 	  }
+
+	  public override object ConvertTo(
+		ITypeDescriptorContext context,
+		CultureInfo culture,
+		object value,
+		Type destinationType)
+	  {
+	  if (destinationType == typeof(string) && value is VeeXyScales) {
+	    return("Scales");
+	  }
+	    return base.ConvertTo(context, culture, value, destinationType);
+	  }
 	}
 
 
@@ -392,11 +404,11 @@ using Agilent.VEE.Utils;
 		: base(realPropertyOwner, props)
 	  {}
 
-	  public void set_ParentDescriptor(VeePropertyDescriptor value)
-	  { m_parentDescriptor = value; }
-
-	  public VeePropertyDescriptor get_ParentDescriptor()
-	  { return m_parentDescriptor; }
+	  public VeePropertyDescriptor ParentDescriptor
+	  {
+	    get { return m_parentDescriptor; }
+	    set { m_parentDescriptor = value; }
+	  }
 	}
 
 
@@ -423,8 +435,8 @@ using Agilent.VEE.Utils;
 	  if ((destinationType == typeof(string)) && (value is VeePropList)) {
 	    VeePropList propList= (VeePropList)value;
 	    // Shows the parent property's display name as the summary. This throws
-	    // NullReferenceException if set_ParentDescriptor was never called.
-	    return(propList.get_ParentDescriptor().DisplayName);
+	    // NullReferenceException if ParentDescriptor was never set.
+	    return(propList.ParentDescriptor.DisplayName);
 	  }
 	    return base.ConvertTo(context, culture, value, destinationType);
 	  }
