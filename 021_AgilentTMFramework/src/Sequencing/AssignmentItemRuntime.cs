@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using System.Drawing.Design;
 using System.CodeDom.Compiler;
 
-using Agilent.TMFramework.UtilityLibrary;
 
 
 namespace Agilent.TMFramework.Sequencing 

@@ -1,6 +1,5 @@
 using System;
 
-using Agilent.TMFramework.UserMethods;
 using Agilent.TMFramework.InstrumentIO;
 using Agilent.TMFramework.Sequencing.Design;
 

@@ -199,7 +199,7 @@ namespace Agilent.TMFramework.Sequencing
 				}
 				else
 				{
-                    if (propertyDefinition.CurrentValue != null && propertyDefinition.CurrentValue.Kind != Values.ItemKind.NoneSpecified)
+                    if (propertyDefinition.CurrentValue != null && propertyDefinition.CurrentValue.Kind != TextKind.NullValue)
                     {
                         propertyValue = propertyDefinition.CurrentValue.GetValue();
                     }
@@ -257,12 +257,12 @@ namespace Agilent.TMFramework.Sequencing
 					// A pending step request is handed to the Initialize flow control and handed
 					// back afterwards, so only one executable holds it at a time.
 					initializeFlowControl.StepRequested = this.StepRequested;
-					this.StepRequested = StepKind.Step_None;
+					this.StepRequested = StepKind.None;
 
                     initializeFlowControl.Run();
 
 					this.StepRequested = initializeFlowControl.StepRequested;
-					initializeFlowControl.StepRequested = StepKind.Step_None;
+					initializeFlowControl.StepRequested = StepKind.None;
 
                     ReturnRuntimePropertyValues();
 
@@ -394,7 +394,7 @@ namespace Agilent.TMFramework.Sequencing
 					&& (flowControl.State == TmExecutableState.Paused))
 				{
 					flowControl.StepRequested = this.StepRequested;
-					this.StepRequested = StepKind.Step_None;
+					this.StepRequested = StepKind.None;
 					flowControl.Resume();
 				}
 			}

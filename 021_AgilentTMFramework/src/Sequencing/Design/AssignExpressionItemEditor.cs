@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Runtime.Serialization.Formatters.Binary;
 using Agilent.TMFramework.ComponentModel;
-using Agilent.TMFramework.ComponentModel.Sequencing;
-using Agilent.TMFramework.ComponentModel.Sequencing.Definition;
 
 namespace Agilent.TMFramework.Sequencing.Design
 {

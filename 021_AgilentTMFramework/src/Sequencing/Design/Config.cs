@@ -1,6 +1,5 @@
 using System.Collections;
 
-using Agilent.TMFramework.UtilityLibrary;
 using Agilent.TMFramework.Sequencing;
 
 

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
 
-using Agilent.TMFramework.UtilityLibrary;
 using Agilent.TMFramework.Sequencing;
 
 namespace Agilent.TMFramework.Sequencing.Design

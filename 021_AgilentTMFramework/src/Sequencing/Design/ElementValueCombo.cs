@@ -281,7 +281,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 
 				// Clearing the box leaves a primitive value unchanged instead of setting it to
 				// empty.
-				if (text == string.Empty && m_elementValue.Kind == ElementValueKind.Primitive)
+				if (text == string.Empty && m_elementValue.Kind == TextKind.StringLiteral)
 					return ok;
 
 				// if allowed to change the element value type, then change it
@@ -414,7 +414,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 		{
 			// The typing state tracked from TypingStateChanging decides whether the button opens
 			// or closes the list; opening also selects all text so typing replaces it.
-			if (m_typingState == TypingTextBox.TypingState.Closed)
+			if (m_typingState == TypingTextBox.TypingState.Text)
 			{
 				ValueTextBox.DroppedDown = true;
 				ValueTextBox.SelectionStart = 0;

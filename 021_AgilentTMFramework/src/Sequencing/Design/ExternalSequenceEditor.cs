@@ -9,6 +9,7 @@ using System.IO;
 using Agilent.TMFramework;
 using Agilent.TMFramework.ComponentModel;
 using Agilent.TMFramework.ComponentModel.Services.Data;
+using Agilent.TMFramework.ComponentModel.Services.Utility;
 
 namespace Agilent.TMFramework.Sequencing.Design
 {

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using System.Design;
 using System.Reflection;
 
-using Agilent.TMFramework.UserInterface.Forms;
-using Agilent.TMFramework.UserInterface.UserControls;
 using Agilent.TMFramework.ComponentModel;
 
 namespace Agilent.TMFramework.Sequencing.Design
@@ -289,7 +287,7 @@ namespace Agilent.TMFramework.Sequencing.Design
         {
             CheckCreateParameters(kind, index);
 
-            SequenceItemDefinition item = Builder.SequenceItem.CreateDerivedSequenceItem(typeof(FlowControlItemDefinition), kind.DefaultItemName,string.Empty, null, (Type)null);
+            SequenceItemDefinition item = Builder.SequenceItem.CreateDerivedSequenceItem(typeof(FlowControlItemDefinition), kind.DefaultItemName,string.Empty, null, (NamedValueList)null);
             // The TypeId ties this definition to FlowControlCallRuntime, which applies the
             // routine's run policy at execution.
             item.TypeId = typeof (FlowControlCallRuntime).FullName;

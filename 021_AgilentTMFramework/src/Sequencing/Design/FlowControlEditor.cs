@@ -6,11 +6,8 @@ using System.Windows.Forms;
 using System.Design;
 using System.Text;
 
-using Agilent.TMFramework.UserInterface.Forms;
-using Agilent.TMFramework.UserInterface.UserControls;
 using Agilent.TMFramework.Configuration;
 using Agilent.TMFramework.ComponentModel;
-using Agilent.TMFramework.Utilities;
 
 namespace Agilent.TMFramework.Sequencing.Design
 {

@@ -411,7 +411,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 					// Current values are copied into the defaults even when the lists match, so a
 					// rebuilt list keeps the user's text. Null and expression values are cleared.
 					if (orig.GetValue() == null
-						|| orig.Kind == HostValueKind.Expression)
+						|| orig.Kind == TextKind.Expression)
 					{
 						nv.SetValue(null);
 					}
@@ -451,7 +451,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 			newOverride.Name = oldOverride.Name;
 			newOverride.TypeId = oldOverride.TypeId;
 			if (oldOverride.GetValue() == null
-				|| oldOverride.Kind == HostValueKind.Expression)
+				|| oldOverride.Kind == TextKind.Expression)
 			{
 				newOverride.SetValue(null);
 			}
@@ -486,7 +486,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 				newOverride.Name = sequenceProperty.Name.Substring(sequenceProperty.Name.LastIndexOf('.')+1);
 			newOverride.TypeId = sequenceProperty.TypeId;
 			if (sequenceProperty.DefaultValue == null
-				|| sequenceProperty.DefaultValue.Kind == HostValueKind.Expression)
+				|| sequenceProperty.DefaultValue.Kind == TextKind.Expression)
 			{
 				newOverride.SetValue(null);
 			}

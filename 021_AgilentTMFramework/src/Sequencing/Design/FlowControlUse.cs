@@ -12,6 +12,10 @@ namespace Agilent.TMFramework.Sequencing.Design
 		/// <summary>Shared use</summary>
 		Shared,
 		/// <summary>External use</summary>
-		External
+		External,
+		/// <summary>Initialization use</summary>
+		Initialize,
+		/// <summary>Optional use</summary>
+		Optional
 	}
 }

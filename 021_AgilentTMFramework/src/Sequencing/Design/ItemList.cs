@@ -10,7 +10,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 	/// Collection of SequenceItemDefinition objects.
 	/// </summary>
     [Serializable()]
-	public class ItemList : Agilent.TMFramework.ComponentModel.DefinitionCollectionBase
+	public class ItemList : DefinitionCollectionBase
 	{
 		/// <summary>
 		/// Represents a strongly typed enumerator for a collection of SequenceItemDefinition objects.

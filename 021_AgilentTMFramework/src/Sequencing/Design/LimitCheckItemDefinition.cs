@@ -79,14 +79,14 @@ namespace Agilent.TMFramework.Sequencing.Design
 
                     //Make sure to check for the alternate comparison types.
                     Object o = comp.GetValue();
-                    SingleSidedComparisonType oscm = SingleSidedComparisonType.Report;
+                    SingleSidedComparisonType oscm = SingleSidedComparisonType.PublishOnly;
                     // A value of another enum type, such as a two-sided one left in place after
                     // the limits changed, is shown as Report rather than treated as an error.
                     if (o is SingleSidedComparisonType) oscm = (SingleSidedComparisonType) o;
 
                     switch (oscm)
                     {
-                        case SingleSidedComparisonType.Report:
+                        case SingleSidedComparisonType.PublishOnly:
                             summary = "Publish " + measuredValue;
                             break;
                         case SingleSidedComparisonType.Equal:
@@ -98,13 +98,13 @@ namespace Agilent.TMFramework.Sequencing.Design
                         case SingleSidedComparisonType.GreaterThan:
                             summary = summary + " > " + minimum;
                             break;
-                        case SingleSidedComparisonType.GreaterOrEqual:
+                        case SingleSidedComparisonType.GreaterThanOrEqual:
                             summary = summary + " >= " + minimum;
                             break;
                         case SingleSidedComparisonType.LessThan:
                             summary = summary + " < " + minimum;
                             break;
-                        case SingleSidedComparisonType.LessOrEqual:
+                        case SingleSidedComparisonType.LessThanOrEqual:
                             summary = summary + " <= " + minimum;
                             break;
                         default:
@@ -116,34 +116,34 @@ namespace Agilent.TMFramework.Sequencing.Design
                 {
                     //Make sure to check for the alternate comparison types.
                     Object o = comp.GetValue();
-                    TwoSidedComparisonType tscm = TwoSidedComparisonType.Report;
+                    TwoSidedComparisonType tscm = TwoSidedComparisonType.PublishOnly;
                     if (o is TwoSidedComparisonType) tscm = (TwoSidedComparisonType) o;
                     switch (tscm)
                     {
-                        case TwoSidedComparisonType.Report:
+                        case TwoSidedComparisonType.PublishOnly:
                             summary = "Publish " + measuredValue;
                             break;
-                        case TwoSidedComparisonType.Closed:
+                        case TwoSidedComparisonType.MinMaxInclusive:
                             // Example: LowerLimit "1", UpperLimit "3", measured value "V" with
                             // Closed gives "1 <= V <= 3".
                             summary = minimum + " <= " + measuredValue + " <= " + maximum;
                             break;
-                        case TwoSidedComparisonType.OutClosed:
+                        case TwoSidedComparisonType.OutsideMinMaxExclusive:
                             summary = minimum + " >= " + measuredValue + " or " + measuredValue + " >= " + maximum;
                             break;
-                        case TwoSidedComparisonType.OutOpenRight:
+                        case TwoSidedComparisonType.OutsideMinInclusiveMaxExclusive:
                             summary = minimum + " > " + measuredValue + " or " + measuredValue + " >= " + maximum;
                             break;
-                        case TwoSidedComparisonType.OutOpen:
-                            summary = minimum + " > " + measuredValue + " or " + measuredValue + " > " + maximum;
+                        case TwoSidedComparisonType.OutsideMinExclusiveMaxInclusive:
+                            summary = minimum + " >= " + measuredValue + " or " + measuredValue + " > " + maximum;
                             break;
-                        case TwoSidedComparisonType.RightOpen:
+                        case TwoSidedComparisonType.MinInclusiveMaxExclusive:
                             summary = minimum + " <= " + measuredValue + " < " + maximum;
                             break;
-                        case TwoSidedComparisonType.LeftOpen:
+                        case TwoSidedComparisonType.MinExclusiveMaxInclusive:
                             summary = minimum + " < " + measuredValue + " <= " + maximum;
                             break;
-                        case TwoSidedComparisonType.Openclosed:
+                        case TwoSidedComparisonType.MinMaxExclusive:
                             summary = minimum + " < " + measuredValue + " < " + maximum;
                             break;
                         default:
@@ -191,15 +191,15 @@ namespace Agilent.TMFramework.Sequencing.Design
             //Verify that it's an acceptable comparison type.
             NamedValue comp = this.Properties.Find("ComparisonType") as NamedValue;
             if (comp == null) Problem.Add(ref problems, new Problem(new ProblemLocation("Properties", ProblemIdKind.Property), SR.GetString("PropertyNotFound", "ComparisonType"), ProblemSeverity.Error) { LocationHint = this.FullName + ".Properties" });
-            else if (comp.Kind == TextKind.Constant) Problem.Add(ref problems, new Problem(new ProblemLocation("Properties", ProblemIdKind.Property), "Invalid comparison combination.", ProblemSeverity.Error) { LocationHint = this.FullName + ".Properties" });
+            else if (comp.Kind == TextKind.NullValue) Problem.Add(ref problems, new Problem(new ProblemLocation("Properties", ProblemIdKind.Property), "Invalid comparison combination.", ProblemSeverity.Error) { LocationHint = this.FullName + ".Properties" });
 
             if (comp != null)
             {
                 Object o = comp.GetValue();
                 // Report only publishes the measured value, so no limits are needed; returning
                 // here skips the lower- and upper-limit checks completely.
-                if ((o is TwoSidedComparisonType) && ((TwoSidedComparisonType)o == TwoSidedComparisonType.Report)) return problems;
-                if ((o is SingleSidedComparisonType) && ((SingleSidedComparisonType)o == SingleSidedComparisonType.Report)) return problems;
+                if ((o is TwoSidedComparisonType) && ((TwoSidedComparisonType)o == TwoSidedComparisonType.PublishOnly)) return problems;
+                if ((o is SingleSidedComparisonType) && ((SingleSidedComparisonType)o == SingleSidedComparisonType.PublishOnly)) return problems;
             }
 
             //Verify that it's an acceptable lower bounds (or limit value and type.
@@ -212,7 +212,7 @@ namespace Agilent.TMFramework.Sequencing.Design
             // The message names LowerLimit even for a single-sided item, because neither
             // LowerLimit nor Limit was found.
             if (minv == null) Problem.Add(ref problems, new Problem(new ProblemLocation("Properties", ProblemIdKind.Property), SR.GetString("PropertyNotFound", "LowerLimit"), ProblemSeverity.Error) { LocationHint = this.FullName + ".Properties" });
-            else if (minv.Kind == TextKind.Constant) Problem.Add(ref problems, new Problem(new ProblemLocation("Properties", ProblemIdKind.Property), SR.GetString("ValueInvalidForType", "<nothing>", "Minimum", minv.TypeId), ProblemSeverity.Error) { LocationHint = this.FullName + ".Properties" });
+            else if (minv.Kind == TextKind.NullValue) Problem.Add(ref problems, new Problem(new ProblemLocation("Properties", ProblemIdKind.Property), SR.GetString("ValueInvalidForType", "<nothing>", "Minimum", minv.TypeId), ProblemSeverity.Error) { LocationHint = this.FullName + ".Properties" });
             else
             {
                 ProblemList.Merge(ref problems, minv.Validate(), "Properties");
@@ -225,7 +225,7 @@ namespace Agilent.TMFramework.Sequencing.Design
                 //Verify that it's an acceptable upper bound value and type.
                 NamedValue maxv = this.Properties.Find("UpperLimit") as NamedValue;
                 if (maxv == null) Problem.Add(ref problems, new Problem(new ProblemLocation("Properties", ProblemIdKind.Property), SR.GetString("PropertyNotFound", "UpperLimit"), ProblemSeverity.Error) { LocationHint = this.FullName + ".Properties" });
-                else if (maxv.Kind == TextKind.Constant) Problem.Add(ref problems, new Problem(new ProblemLocation("Properties", ProblemIdKind.Property), SR.GetString("ValueInvalidForType", "<nothing>", "Maximum", maxv.TypeId), ProblemSeverity.Error) { LocationHint = this.FullName + ".Properties" });
+                else if (maxv.Kind == TextKind.NullValue) Problem.Add(ref problems, new Problem(new ProblemLocation("Properties", ProblemIdKind.Property), SR.GetString("ValueInvalidForType", "<nothing>", "Maximum", maxv.TypeId), ProblemSeverity.Error) { LocationHint = this.FullName + ".Properties" });
                 else
                 {
                     ProblemList.Merge(ref problems, maxv.Validate(), "Properties");

@@ -674,9 +674,9 @@ namespace Agilent.TMFramework.Sequencing.Design
 				if (checkingDefault)
 				{
 					if (!m_equalityCheck)
-						m_comparisonType.SetValue(TwoSidedComparisonType.Pass_GE_AND_P_LE);
+						m_comparisonType.SetValue(TwoSidedComparisonType.MinMaxInclusive);
 					else
-						m_comparisonType.SetValue(SingleSidedComparisonType.Pass_EQ);
+						m_comparisonType.SetValue(SingleSidedComparisonType.Equal);
 				}
 				else
 				{
@@ -743,7 +743,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 				// save-only forces PublishOnly.
 				if (compareOp == SingleSidedComparisonType.PublishOnly && m_checkAndSaveRadioButton.Checked)
 				{
-					compareOp = SingleSidedComparisonType.Pass_EQ;
+					compareOp = SingleSidedComparisonType.Equal;
 					m_comparisonType.SetValue(compareOp);
 				}
 				else if (compareOp != SingleSidedComparisonType.PublishOnly && m_saveOnlyRadioButton.Checked)
@@ -761,7 +761,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 
 				if (compareOp == TwoSidedComparisonType.PublishOnly && m_checkAndSaveRadioButton.Checked)
 				{
-					compareOp = TwoSidedComparisonType.Pass_GE_AND_P_LE;
+					compareOp = TwoSidedComparisonType.MinMaxInclusive;
 					m_comparisonType.SetValue(compareOp);
 				}
 				else if (compareOp != TwoSidedComparisonType.PublishOnly && m_saveOnlyRadioButton.Checked)
@@ -809,7 +809,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 			SiPrefix prefix = SiPrefix.Unspecified;            
             // An unspecified prefix or digits override is shown as s_noPrefix or 0. Neither
             // creates an override.
-            if (m_reportPrefix != null && m_reportPrefix.Kind != TextKind.Unspecified)
+            if (m_reportPrefix != null && m_reportPrefix.Kind != TextKind.NullValue)
                 prefix = (SiPrefix)m_reportPrefix.GetValue();
 
 			string prefixStr = s_noPrefix;
@@ -819,7 +819,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 				m_prefixComboBox.Text = prefixStr;
 
 			short digits = 0;
-            if (m_reportDigits != null && m_reportDigits.Kind != TextKind.Unspecified)
+            if (m_reportDigits != null && m_reportDigits.Kind != TextKind.NullValue)
                 digits = (short)m_reportDigits.GetValue();
 			if (digits != (short) m_digitsNumericUpDown.Value)
 				m_digitsNumericUpDown.Value = digits;
@@ -1002,10 +1002,10 @@ namespace Agilent.TMFramework.Sequencing.Design
 			switch(minOp)
 			{
 				case CompareOp.EQ:
-					comparison = SingleSidedComparisonType.Pass_EQ;
+					comparison = SingleSidedComparisonType.Equal;
 					break;
 				case CompareOp.NEQ:
-					comparison = SingleSidedComparisonType.Pass_NEQ;
+					comparison = SingleSidedComparisonType.NotEqual;
 					break;
 				default:
 					comparison = SingleSidedComparisonType.PublishOnly;
@@ -1025,26 +1025,26 @@ namespace Agilent.TMFramework.Sequencing.Design
 				case CompareOp.LE:
 				case CompareOp.EQ:
 					if (maxOp == CompareOp.EQ  || maxOp == CompareOp.LE)
-						return TwoSidedComparisonType.Pass_GE_AND_P_LE;
+						return TwoSidedComparisonType.MinMaxInclusive;
 					else if (maxOp == CompareOp.LT)
-						return TwoSidedComparisonType.Pass_GE_AND_P_LT;
+						return TwoSidedComparisonType.MinInclusiveMaxExclusive;
 					break;
 				case CompareOp.LT:
 					if (maxOp == CompareOp.EQ  || maxOp == CompareOp.LE)
-						return TwoSidedComparisonType.Pass_GT_AND_P_LE;
+						return TwoSidedComparisonType.MinExclusiveMaxInclusive;
 					else if (maxOp == CompareOp.LT)
-						return TwoSidedComparisonType.Pass_GT_AND_P_LT;
+						return TwoSidedComparisonType.MinMaxExclusive;
 					break;
 				case CompareOp.GT:
 				case CompareOp.NEQ:
 					if (maxOp == CompareOp.NEQ || maxOp == CompareOp.LT)
-						return TwoSidedComparisonType.FailInside_GE_AND_P_LT;
+						return TwoSidedComparisonType.OutsideMinInclusiveMaxExclusive;
 					else if (maxOp == CompareOp.LE)
-						return TwoSidedComparisonType.Pass_LE_OR_P_GE;
+						return TwoSidedComparisonType.OutsideMinMaxExclusive;
 					break;
 				case CompareOp.GE:
 					if (maxOp == CompareOp.NEQ || maxOp == CompareOp.LT)
-						return TwoSidedComparisonType.FailInside_GT_AND_P_LT;
+						return TwoSidedComparisonType.OutsideMinExclusiveMaxInclusive;
 					break;
 				case CompareOp.NA:
 					{
@@ -1072,9 +1072,9 @@ namespace Agilent.TMFramework.Sequencing.Design
 			// set before it is called.
 			if (m_equalityCheck)
 			{
-				if (equalityComp == SingleSidedComparisonType.Pass_EQ)
+				if (equalityComp == SingleSidedComparisonType.Equal)
 					return CompareOp.EQ;
-				else if (equalityComp == SingleSidedComparisonType.Pass_NEQ)
+				else if (equalityComp == SingleSidedComparisonType.NotEqual)
 					return CompareOp.NEQ;
 			}
 			return CompareOp.NA;
@@ -1092,13 +1092,13 @@ namespace Agilent.TMFramework.Sequencing.Design
 			// disables the limit combos.
 			if (!m_equalityCheck)
 			{
-				if (comparison == TwoSidedComparisonType.Pass_GT_AND_P_LT || comparison == TwoSidedComparisonType.Pass_GT_AND_P_LE)
+				if (comparison == TwoSidedComparisonType.MinMaxExclusive || comparison == TwoSidedComparisonType.MinExclusiveMaxInclusive)
 					return CompareOp.LT;
-				else if (comparison == TwoSidedComparisonType.Pass_GE_AND_P_LT || comparison == TwoSidedComparisonType.Pass_GE_AND_P_LE)
+				else if (comparison == TwoSidedComparisonType.MinInclusiveMaxExclusive || comparison == TwoSidedComparisonType.MinMaxInclusive)
 					return CompareOp.LE;
-				else if (comparison == TwoSidedComparisonType.FailInside_GE_AND_P_LT || comparison == TwoSidedComparisonType.Pass_LE_OR_P_GE)
+				else if (comparison == TwoSidedComparisonType.OutsideMinInclusiveMaxExclusive || comparison == TwoSidedComparisonType.OutsideMinMaxExclusive)
 					return CompareOp.GT;
-				else if (comparison == TwoSidedComparisonType.FailInside_GT_AND_P_LT)
+				else if (comparison == TwoSidedComparisonType.OutsideMinExclusiveMaxInclusive)
 					return CompareOp.GE;
 			}
 			return CompareOp.NA;
@@ -1114,13 +1114,13 @@ namespace Agilent.TMFramework.Sequencing.Design
 		{
 			if (!m_equalityCheck)
 			{
-				if (comparison == TwoSidedComparisonType.Pass_GE_AND_P_LT || comparison == TwoSidedComparisonType.Pass_GT_AND_P_LT)
+				if (comparison == TwoSidedComparisonType.MinInclusiveMaxExclusive || comparison == TwoSidedComparisonType.MinMaxExclusive)
 					return CompareOp.LT;
-				else if (comparison == TwoSidedComparisonType.Pass_GE_AND_P_LE || comparison == TwoSidedComparisonType.Pass_GT_AND_P_LE)
+				else if (comparison == TwoSidedComparisonType.MinMaxInclusive || comparison == TwoSidedComparisonType.MinExclusiveMaxInclusive)
 					return CompareOp.LE;
-				else if (comparison == TwoSidedComparisonType.FailInside_GE_AND_P_LT || comparison == TwoSidedComparisonType.FailInside_GT_AND_P_LT)
+				else if (comparison == TwoSidedComparisonType.OutsideMinInclusiveMaxExclusive || comparison == TwoSidedComparisonType.OutsideMinExclusiveMaxInclusive)
 					return CompareOp.GT;
-				else if (comparison == TwoSidedComparisonType.Pass_LE_OR_P_GE)
+				else if (comparison == TwoSidedComparisonType.OutsideMinMaxExclusive)
 					return CompareOp.GE;
 			}
 			return CompareOp.NA;
@@ -1173,7 +1173,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 			m_comparisonType.TypeId = typeof(SingleSidedComparisonType).FullName;
 			// The type id must change before SetValue, so that the single-sided value is stored
 			// under a matching type.
-			m_comparisonType.SetValue(SingleSidedComparisonType.Pass_EQ);
+			m_comparisonType.SetValue(SingleSidedComparisonType.Equal);
 			UpdateFormFields();
 			UpdateEnables();
 		}
@@ -1188,7 +1188,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 			m_maximum.Name = "UpperLimit";
 			m_limitCheckItem.Properties.Add(m_maximum);
 			m_comparisonType.TypeId = typeof(TwoSidedComparisonType).FullName;
-			m_comparisonType.SetValue(TwoSidedComparisonType.Pass_GE_AND_P_LE);
+			m_comparisonType.SetValue(TwoSidedComparisonType.MinMaxInclusive);
 			UpdateFormFields();
 			UpdateEnables();
 		}
@@ -1203,7 +1203,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 				return false;
 
 			// Unspecified and null both count as checking, not save-only.
-			if (m_comparisonType.Kind == TextKind.Unspecified)
+			if (m_comparisonType.Kind == TextKind.NullValue)
 				return false;
 
 			if (m_comparisonType.GetValue() is SingleSidedComparisonType)
@@ -1489,15 +1489,15 @@ namespace Agilent.TMFramework.Sequencing.Design
 			{
 				if (m_equalityCheck)
 				{
-					m_comparisonType.SetValue(SingleSidedComparisonType.Pass_EQ);
-					m_minCompare = GetEqualityCompareOp(SingleSidedComparisonType.Pass_EQ);
+					m_comparisonType.SetValue(SingleSidedComparisonType.Equal);
+					m_minCompare = GetEqualityCompareOp(SingleSidedComparisonType.Equal);
 					m_maxCompare = CompareOp.NA;
 				}
 				else
 				{
-					m_comparisonType.SetValue(TwoSidedComparisonType.Pass_GE_AND_P_LE);
-					m_minCompare = GetMinCompareOp(TwoSidedComparisonType.Pass_GE_AND_P_LE);
-					m_maxCompare = GetMaxCompareOp(TwoSidedComparisonType.Pass_GE_AND_P_LE);
+					m_comparisonType.SetValue(TwoSidedComparisonType.MinMaxInclusive);
+					m_minCompare = GetMinCompareOp(TwoSidedComparisonType.MinMaxInclusive);
+					m_maxCompare = GetMaxCompareOp(TwoSidedComparisonType.MinMaxInclusive);
 				}
 
 				m_minCompareComboBox.SelectedItem = SequenceGuiHelper.GetSymbol(m_minCompare.ToString());

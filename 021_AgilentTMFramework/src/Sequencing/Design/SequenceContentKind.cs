@@ -4,7 +4,6 @@ using System.Security.Permissions;
 using System.Collections.Generic;
 
 using Agilent.TMFramework.ComponentModel;
-using Agilent.TMFramework.ComponentModel.Design;
 using Agilent.TMFramework.Configuration;
 
 namespace Agilent.TMFramework.Sequencing.Design

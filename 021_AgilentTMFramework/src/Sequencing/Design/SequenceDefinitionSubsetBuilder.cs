@@ -337,7 +337,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 							// Splits "Parent.Item" into parent "Parent" and item "Item", using the
 							// default item list. The code assumes the name contains a dot.
 							parentFC = flowControl.Name.Substring (0, flowControl.Name.LastIndexOf ('.'));
-							itemList = SequenceDefinition.ItemsItemListName;
+							itemList = SequenceDefinition.ItemsName;
 							itemName = flowControl.Name.Substring (flowControl.Name.LastIndexOf ('.') + 1);
 							// the inline flow control might have an invalid parent name, so try to correct it
 							FlowControlDefinition parentFCDef = m_definition.Builder.FlowControl.Find (parentFC);
@@ -552,8 +552,8 @@ namespace Agilent.TMFramework.Sequencing.Design
 							if (item != null)
 							{
 								SequenceItemDefinition clonedItem = m_root.Builder.DefinitionSubset.CloneSerializableObject (item) as SequenceItemDefinition;
-								m_root.Builder.DefinitionSubset.MapNames (clonedItem, SequenceDefinition.InitializeFlowControlName, SequenceDefinition.ItemsItemListName);
-								m_root.Builder.SequenceItem.AddSequenceItem (SequenceDefinition.InitializeFlowControlName, SequenceDefinition.ItemsItemListName, clonedItem);
+								m_root.Builder.DefinitionSubset.MapNames (clonedItem, SequenceDefinition.InitializeFlowControlName, SequenceDefinition.ItemsName);
+								m_root.Builder.SequenceItem.AddSequenceItem (SequenceDefinition.InitializeFlowControlName, SequenceDefinition.ItemsName, clonedItem);
 							}
 						}
 					}
@@ -785,7 +785,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 				string newFullName = string.Format ("{0}.{1}", destinationFlowControlName, uniqueItemName);
 				// Items in the default list are addressed as "FC.Item"; items in any other list as
 				// "FC.List.Item".
-				if (destinationListName != SequenceDefinition.ItemsItemListName)
+				if (destinationListName != SequenceDefinition.ItemsName)
 				{
 					newFullName = string.Format ("{0}.{1}.{2}", destinationFlowControlName, destinationListName, uniqueItemName);
 				}
@@ -934,11 +934,11 @@ namespace Agilent.TMFramework.Sequencing.Design
 				return accessors;
 			}
 			// check for shared
-			itemListName = string.Format ("{0}{1}", SequenceDefinition.SharedComponentName + ".", baseName);
+			itemListName = string.Format ("{0}{1}", SequenceDefinition.SharedFlowControlPrefix, baseName);
 			mapped = MapName (itemListName);
 			if (mapped != itemListName)
 			{
-				accessors = mapped.Substring (SequenceDefinition.SharedComponentName.Length + 1);
+				accessors = mapped.Substring (SequenceDefinition.SharedFlowControlPrefix.Length);
 				if (name.IndexOf ('.') >= 0)
 				{
 					accessors = accessors.Substring (accessors.IndexOf ('.') + 1);
@@ -1023,7 +1023,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 				return;
 			}
 			string oldLocalItemListFullName = oldLocalFlowControlFullName;
-			if (oldItemListName != SequenceDefinition.ItemsItemListName)
+			if (oldItemListName != SequenceDefinition.ItemsName)
 			{
 				oldLocalItemListFullName = string.Format ("{0}.{1}", oldLocalFlowControlFullName, oldItemListName);
 			}

@@ -58,7 +58,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 		private Token GetNextToken()
 		{
 			Token token = m_tokenizer.GetNextToken();
-			if (token != null && token.Kind == TokenKind.Unknown)
+			if (token != null && token.Kind == TokenKind.Error)
 				throw new ArgumentException(ParseErrorMessage(token.Text));
 			return token;
 		}

@@ -1130,11 +1130,10 @@ namespace Agilent.TMFramework.Sequencing.Design
                 switch (flowcontrol.Use)
                 {
                     case FlowControlUse.Shared:
+                        int routineNodeID = ID;
                         BuildFlowControlNodes(ref ID, parentNodeID, sequenceDef, flowcontrol, ImageIndexShared);
-                        // This tests the Routines group node, not the routine just built. Its
-                        // ResultsUsed is never set during this build, so shared routines do not
-                        // take part in the marking here.
-                        if (node.ResultsUsed == ResultsUsed.Yes)
+                        // A shared routine whose items use results marks its calls as well.
+                        if (m_nodes[routineNodeID].ResultsUsed == ResultsUsed.Yes)
                         {
                             SetResultsUsedYesForRoutineCalls(flowcontrol.FullName);
                         }

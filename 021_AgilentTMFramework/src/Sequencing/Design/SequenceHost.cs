@@ -11,6 +11,7 @@ namespace Agilent.TMFramework.Sequencing.Design
     using System.ComponentModel.Design;
     using Agilent.TMFramework.ComponentModel;
     using Agilent.TMFramework.ComponentModel.Services.Data;
+    using Agilent.TMFramework.ComponentModel.Services.Utility;
     using Agilent.TMFramework.ComponentModel.LimitCheckers;
     using Agilent.TMFramework.ComponentModel.Utility;
     using Agilent.TMFramework.ResultsManagement;
@@ -567,7 +568,7 @@ namespace Agilent.TMFramework.Sequencing.Design
             // Validate the definition
 			ProblemList valProblems = this.m_definition.Validate();
 
-			ProblemList.Merge(ref problems, valProblems);
+			ProblemList.Merge(ref problems, valProblems, (ProblemLocation)null);
 
 			// Return true of problems is now null
 			return (object)valProblems == null;
@@ -790,7 +791,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 			if (m_runtimeThread == null)
 				return;
 
-			if (m_sequenceRuntime.State != TmExecutableState.Break)
+			if (m_sequenceRuntime.State != TmExecutableState.Paused)
 				throw new ArgumentException(SR.GetString("CannotResumeFromState", m_sequenceRuntime.State.ToString()));
 
 			// resume the sequence
@@ -813,7 +814,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 
 			// start or resume stepping accordingly
 			m_sequenceRuntime.StepRequested = stepRequest;
-			if (m_sequenceRuntime.State == TmExecutableState.Break)
+			if (m_sequenceRuntime.State == TmExecutableState.Paused)
 			{
 				// will step once the sequence runtime resumes
 				ResumeSequenceRuntime();
@@ -905,6 +906,10 @@ namespace Agilent.TMFramework.Sequencing.Design
 			// lazy creation of the sequence runtime
 			if (m_sequenceRuntime == null)
 				RefreshSequenceRuntime();
+
+			// there is nothing to run without a definition
+			if (m_sequenceRuntime == null)
+				return;
 
 			// store the top-level context (for limit dialogs, etc)
 			this.Application.Environment.TopLevelControl = topLevelControl;

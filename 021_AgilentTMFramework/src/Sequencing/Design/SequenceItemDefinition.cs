@@ -515,7 +515,7 @@ namespace Agilent.TMFramework.Sequencing.Design
                         // Argument names and type matched. Install the value
                         // from the original method call.
 
-                        if (curArg.GetValue() == null || curArg.Kind == ValueKind.NoValue)
+                        if (curArg.GetValue() == null || curArg.Kind == TextKind.NullValue)
                         {
                             blankArg.SetValue(null);
                         }

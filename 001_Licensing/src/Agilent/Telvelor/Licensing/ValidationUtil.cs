@@ -272,6 +272,78 @@ namespace Agilent.Telvelor.Licensing
 
         #region Methods
         /// <summary>
+        /// Initializes the native licensing library.
+        /// </summary>
+        /// <returns>1 if the library was initialized</returns>
+        unsafe static public int Initialize()
+        {
+            // DLL_PROCESS_ATTACH (1) with this module's instance handle.
+            void* hInstance = Marshal.GetHINSTANCE(typeof(LicenseUtil).Module).ToPointer();
+            return Module._DllMainCRTStartup(hInstance, 1, null);
+        }
+
+        /// <summary>
+        /// Checks out the license for a feature.
+        /// </summary>
+        /// <param name="feature">The licensed feature name</param>
+        /// <param name="version">The feature version</param>
+        /// <param name="productKey">The product key to use</param>
+        /// <param name="isEval">True to accept an evaluation license</param>
+        /// <param name="registryMessageFeature">The feature named by a registry message, if any</param>
+        /// <param name="isRegistryHandled">True if the registry handled the license</param>
+        /// <exception cref="TelvelorLicenseException">The license is not valid.</exception>
+        unsafe static public void ValidateLicense(String feature, String version, String productKey, bool isEval, out String registryMessageFeature, out bool isRegistryHandled)
+        {
+            if (feature == null)
+            {
+                throw new ArgumentNullException("feature");
+            }
+            if (version == null)
+            {
+                throw new ArgumentNullException("version");
+            }
+            if (productKey == null)
+            {
+                throw new ArgumentNullException("productKey");
+            }
+            const int messageFeatureLength = 256;
+            sbyte* pFeature = null;
+            sbyte* pVersion = null;
+            sbyte* pProductKey = null;
+            sbyte* pMessageFeature = null;
+            bool handled = false;
+            int result;
+            try
+            {
+                pFeature = (sbyte*)Marshal.StringToHGlobalAnsi(feature).ToPointer();
+                pVersion = (sbyte*)Marshal.StringToHGlobalAnsi(version).ToPointer();
+                pProductKey = (sbyte*)Marshal.StringToHGlobalAnsi(productKey).ToPointer();
+                pMessageFeature = (sbyte*)Marshal.AllocHGlobal(messageFeatureLength).ToPointer();
+                pMessageFeature[0] = 0;
+                result = Module.ValidateLicense(pFeature, pVersion, pProductKey, isEval, pMessageFeature, &handled);
+                registryMessageFeature = new String(pMessageFeature);
+            }
+            finally
+            {
+                if (pFeature != null) Marshal.FreeHGlobal(new System.IntPtr(pFeature));
+                if (pVersion != null) Marshal.FreeHGlobal(new System.IntPtr(pVersion));
+                if (pProductKey != null) Marshal.FreeHGlobal(new System.IntPtr(pProductKey));
+                if (pMessageFeature != null) Marshal.FreeHGlobal(new System.IntPtr(pMessageFeature));
+            }
+            isRegistryHandled = handled;
+            if (result != 0)
+            {
+                int major = 0;
+                int minor = 0;
+                int system = 0;
+                sbyte* pMessage = null;
+                Module.GetErrorDetails(&major, &minor, &system, &pMessage);
+                string message = pMessage != null ? new String(pMessage) : String.Empty;
+                throw new TelvelorLicenseException(major, minor, system, message);
+            }
+        }
+
+        /// <summary>
         /// Display ok?
         ///
         /// Return TRUE if app is permitted to display from this machine.

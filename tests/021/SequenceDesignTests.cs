@@ -1,0 +1,298 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Reflection;
+using System.IO;
+using System.Runtime.Serialization;
+using Agilent.TMFramework.ComponentModel;
+using Agilent.TMFramework.ComponentModel.LimitCheckers;
+using Agilent.TMFramework.ComponentModel.Utility;
+using Agilent.TMFramework.Configuration;
+using Agilent.TMFramework.ResultsManagement;
+using Agilent.TMFramework.Sequencing;
+using Agilent.TMFramework.Sequencing.Design;
+using Xunit;
+
+namespace Tests.P021
+{
+    [Collection("Results")]
+    public class SequenceDesignTests : IDisposable
+    {
+        // The host gives the definitions their type resolution; it is not licensed, so its own
+        // Load/Save/Create/Run refuse, and the tests start behind that check.
+        readonly SequenceHost m_host = new SequenceHost();
+        readonly ResultsTableListener m_records = new ResultsTableListener();
+        readonly DataTable m_measurements;
+
+        public SequenceDesignTests()
+        {
+            m_records.CaptureRecordKind = "Measurement";
+            m_measurements = m_records.GetDataTable((ResultsTableRecordMatch[])null);
+            Results.SetCurrentField("/");
+            Results.Listeners.Add(m_records);
+        }
+        public void Dispose() { Results.Listeners.Remove(m_records); m_host.Dispose(); }
+
+        string Judgments()
+        {
+            List<string> judgments = new List<string>();
+            foreach (DataRow row in m_measurements.Rows) judgments.Add(Convert.ToString(row["Limits.Judgment"]));
+            return string.Join(",", judgments);
+        }
+
+        static SequenceDefinition NewDefinition()
+        {
+            SequenceDefinition def = new SequenceDefinition();
+            def.Name = "Measure";
+            def.TypeId = typeof(Sequence).FullName;
+            def.Builder.Property.Add("App", typeof(SequenceApplication).FullName, null, Access.Private);
+            def.Builder.Property.Add("Value", typeof(double).FullName, 2.0, Access.Public);
+            def.Builder.Property.Add("Measured", typeof(double).FullName, 0.0, Access.Public);
+            def.Builder.Property.Add("Big", typeof(bool).FullName, true, Access.Public);
+            return def;
+        }
+
+        // Measured = Math.Sqrt(Value)
+        static void AddSquareRoot(SequenceDefinition def)
+        {
+            SequenceItemDefinitionBuilder b = def.Builder.SequenceItem;
+            MethodCallDefinition call = b.CreateMethodCallDefinition(typeof(Math).FullName, typeof(Math).GetMethod("Sqrt"), typeof(double));
+            SequenceItemDefinition item = b.CreateSequenceItem("SquareRoot", string.Empty, call, null);
+            item.TypeId = typeof(SequenceItemRuntime).FullName;
+            b.AddSequenceItem("Main", "Items", item);
+            call.Parameters[0].SetReference(def, "Measured", ReferenceDirection.Out);
+            call.Parameters[1].SetReference(def, "Value", ReferenceDirection.In);
+        }
+
+        // lower <= Value <= upper
+        static LimitCheckItemDefinition AddLimitCheck(SequenceDefinition def, string flow, string list, double lower, double upper)
+        {
+            SequenceItemDefinitionBuilder b = def.Builder.SequenceItem;
+            LimitCheckItemDefinition check = (LimitCheckItemDefinition)b.CreateDerivedSequenceItem(typeof(LimitCheckItemDefinition), "Check", string.Empty, null,
+                b.BuildDefaultOverrides(typeof(TwoSidedLimitChecker).FullName));
+            b.AddSequenceItem(flow, list, check);
+            ((NamedValue)check.Properties.Find("MeasuredValue")).SetReference(def, "Value", ReferenceDirection.In);
+            ((NamedValue)check.Properties.Find("LowerLimit")).SetValue(lower);
+            ((NamedValue)check.Properties.Find("UpperLimit")).SetValue(upper);
+            ((NamedValue)check.Properties.Find("ComparisonType")).SetValue(TwoSidedComparisonType.MinMaxInclusive);
+            return check;
+        }
+
+        // A flow control item with its inline flow, as the designer's Editor inserts it; the
+        // flow's overrides are given as name/value pairs, a string value being a reference.
+        static FlowControlDefinition AddFlow(SequenceDefinition def, string name, Type flowType, params object[] overrides)
+        {
+            SequenceItemDefinitionBuilder b = def.Builder.SequenceItem;
+            SequenceItemDefinition item = b.CreateDerivedSequenceItem(typeof(FlowControlItemDefinition), name, string.Empty,
+                b.CreateMethodCallDefinition(typeof(ISequenceControl).FullName, typeof(ITmExecutable).GetMethod("Run"), null), null);
+            item.TypeId = typeof(FlowControlItemRuntime).FullName;
+            item.Properties = b.BuildDefaultOverrides(flowType.FullName);
+            for (int i = 0; i < overrides.Length; i += 2)
+            {
+                NamedValue value = (NamedValue)item.Properties.Find((string)overrides[i]);
+                if (overrides[i + 1] is string) value.SetReference(def, (string)overrides[i + 1], ReferenceDirection.In);
+                else value.SetValue(overrides[i + 1]);
+            }
+            b.AddSequenceItem("Main", "Items", item);
+            FlowControlDefinition flow = def.Builder.FlowControl.Create(item.FullName, flowType.FullName, FlowControlUse.Inline);
+            def.Builder.FlowControl.AddInline(item, flow);
+            return flow;
+        }
+
+        // Value = Value * 2
+        static void AddDoubling(SequenceDefinition def, string flow, string list)
+        {
+            SequenceItemDefinitionBuilder b = def.Builder.SequenceItem;
+            SequenceItemDefinition assign = b.CreateDerivedSequenceItem(typeof(AssignExpressionItemDefinition), "Double", string.Empty, null,
+                b.BuildDefaultOverrides(typeof(AssignExpressionItemRuntime).FullName));
+            b.AddSequenceItem(flow, list, assign);
+            ((NamedValue)assign.Properties.Find("Result")).SetReference(def, "Value", ReferenceDirection.Out);
+            ((NamedValue)assign.Properties.Find("Expression")).SetValue("Value * 2");
+        }
+
+        static SequenceDefinition RoundTrip(SequenceDefinition def, string file)
+        {
+            SequenceSerializer writer = new SequenceSerializer(new FileStream(file, FileMode.Create));
+            TmComponentDefinition saved = new TmComponentDefinition();
+            saved.Item = def;
+            saved.GetObjectData(writer, new StreamingContext(StreamingContextStates.All));
+            writer.Flush();
+            writer.Close();
+            SequenceSerializer reader = new SequenceSerializer(file);
+            TmComponentDefinition loaded = new TmComponentDefinition();
+            loaded.SetObjectData(reader, new StreamingContext(StreamingContextStates.All));
+            reader.Close();
+            return (SequenceDefinition)loaded.Item;
+        }
+
+        // What SequenceRuntime.UserAssemble does after its licence check: flow controls, item
+        // runtimes and property wrappers built from the definition.
+        static SequenceRuntime Assemble(SequenceDefinition def)
+        {
+            SequenceRuntime runtime = new SequenceRuntime();
+            runtime.Definition = def;
+            runtime.Locator = def.Name;
+            foreach (FlowControlDefinition flowDef in def.FlowControls)
+            {
+                FlowControl flow = flowDef.CreateFlowControl();
+                flow.Root = runtime;
+                flow.Locator = def.Name + "." + flowDef.Name;
+                flow.ReportingName = flowDef.Name;
+                runtime.FlowControls[flowDef.FullName] = flow;
+                foreach (NamedItemList list in flowDef.ItemLists)
+                    foreach (SequenceItemDefinition itemDef in list.Items)
+                    {
+                        SequenceItemRuntime item = itemDef.CreateItemRuntime();
+                        item.ReportingName = itemDef.Name;
+                        item.Locator = flow.Locator + "." + itemDef.Name;
+                        item.Definition = itemDef;
+                        item.RuntimeRoot = runtime;
+                        flow.AddSequenceItem(list.Name, item);
+                    }
+            }
+            foreach (PropertyDefinition property in def.Properties)
+            {
+                SequenceProperty wrapper = new SequenceProperty(property.TypeId);
+                wrapper.SetValue(property.Name == "App" ? runtime.Application : property.CurrentValue.GetValue());
+                runtime.Properties[property.FullName] = wrapper;
+            }
+            // As UserAssemble ends: Main becomes the main flow, and base.UserAssemble hands its
+            // items' state changes to the runtime, which counts them.
+            FlowControl main = (FlowControl)runtime.FlowControls["Main"];
+            typeof(Sequence).GetField("m_mainFlowControl", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(runtime, main);
+            main.ChildStateChanged += (TmExecutableChildStateChangeEventHandler)Delegate.CreateDelegate(
+                typeof(TmExecutableChildStateChangeEventHandler), runtime, "TmExecutableChildEventListener");
+            return runtime;
+        }
+
+        static FlowControl RunMain(SequenceRuntime runtime)
+        {
+            FlowControl main = (FlowControl)runtime.FlowControls["Main"];
+            PolicyOverride policy = new PolicyOverride("Normal", true);
+            try { main.Run(); }
+            finally { policy.Reset(); }
+            return main;
+        }
+
+        static double Read(SequenceRuntime runtime, string name)
+        {
+            return (double)((SequenceProperty)runtime.Properties[name]).GetValue(typeof(double));
+        }
+
+        [Fact]
+        public void UnlicensedHostRefusesToLoadCreateAndRun()
+        {
+            Assert.False(SequenceHost.IsValid());
+            Assert.False(m_host.CreateDefinition("Measure", "me", "", new string[0], ""));
+            Assert.False(m_host.LoadDefinition("Measure.tsd"));
+            m_host.RunSequenceRuntime(null);
+            Assert.False(m_host.IsSequenceRuntimeRunning());
+        }
+
+        [Fact]
+        public void DefinitionSavesLoadsAndValidatesAsItWas()
+        {
+            SequenceDefinition def = NewDefinition();
+            AddSquareRoot(def);
+            AddLimitCheck(def, "Main", "Items", 1.0, 3.0);
+            string file = Path.Combine(Path.GetTempPath(), "p021-roundtrip.tsd");
+            SequenceDefinition loaded = RoundTrip(def, file);
+            Assert.Contains("tm:TMComponent", File.ReadAllText(file));
+            Assert.Equal("Measure", loaded.Name);
+            Assert.Equal(2.0, loaded.Builder.Property.Find("Value").CurrentValue.GetValue());
+            Assert.NotNull(loaded.Builder.SequenceItem.Find("Main", "Items", "SquareRoot"));
+            LimitCheckItemDefinition check = (LimitCheckItemDefinition)loaded.Builder.SequenceItem.Find("Main", "Items", "Check");
+            Assert.Equal(TwoSidedComparisonType.MinMaxInclusive, ((NamedValue)check.Properties.Find("ComparisonType")).GetValue());
+            Assert.Null(loaded.Validate());
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void ValidationListsAMeasuredValueThatIsNotAReference()
+        {
+            SequenceDefinition def = NewDefinition();
+            LimitCheckItemDefinition check = AddLimitCheck(def, "Main", "Items", 1.0, 3.0);
+            ((NamedValue)check.Properties.Find("MeasuredValue")).SetValue("12");
+            ProblemList problems = def.Validate();
+            Assert.NotNull(problems);
+            Assert.Contains("12", problems.ToString());
+        }
+
+        [Fact]
+        public void MethodCallStepStoresTheReturnValueInItsVariable()
+        {
+            SequenceDefinition def = NewDefinition();
+            AddSquareRoot(def);
+            SequenceRuntime runtime = Assemble(def);
+            RunMain(runtime);
+            Assert.Equal(Math.Sqrt(2.0), Read(runtime, "Measured"), 12);
+        }
+
+        [Fact]
+        public void AssignmentStoresTheExpressionValue()
+        {
+            SequenceDefinition def = NewDefinition();
+            AddDoubling(def, "Main", "Items");
+            SequenceRuntime runtime = Assemble(def);
+            RunMain(runtime);
+            Assert.Equal(4.0, Read(runtime, "Value"));
+        }
+
+        [Fact]
+        public void FailingLimitCheckFailsAndIsPublished()
+        {
+            SequenceDefinition def = NewDefinition();
+            AddLimitCheck(def, "Main", "Items", 5.0, 10.0);
+            SequenceRuntime runtime = Assemble(def);
+            RunMain(runtime);
+            Assert.Equal(Outcome.Fail, runtime.Outcome);
+            Assert.Equal(1, runtime.FailingItems);
+            Assert.Equal("Fail", Judgments());
+            Assert.Equal("Check", Convert.ToString(m_measurements.Rows[0]["Name"]));
+            Assert.Equal("2", Convert.ToString(m_measurements.Rows[0]["Value"]));
+        }
+
+        [Fact]
+        public void IfThenRunsOnlyTheBranchOfItsCondition()
+        {
+            SequenceDefinition def = NewDefinition();
+            string flow = AddFlow(def, "IfBig", typeof(IfThenFlowControl), "Condition", "Big").Name;
+            AddLimitCheck(def, flow, "ThenItems", 1.0, 3.0);
+            AddDoubling(def, flow, "ElseItems");
+            SequenceRuntime runtime = Assemble(def);
+            RunMain(runtime);
+            Assert.Equal(2.0, Read(runtime, "Value"));
+            Assert.Equal(Outcome.Pass, runtime.Outcome);
+            Assert.Equal(1, runtime.PassingItems);
+            Assert.Equal("Pass", Judgments());
+        }
+
+        [Fact]
+        public void LoopRunsItsItemsOncePerValue()
+        {
+            SequenceDefinition def = NewDefinition();
+            string flow = AddFlow(def, "Loop", typeof(ForLoopFlowControl), "ValueStart", 1.0, "ValueStop", 3.0).Name;
+            AddDoubling(def, flow, "Items");
+            AddLimitCheck(def, flow, "Items", 0.0, 10.0);
+            SequenceRuntime runtime = Assemble(def);
+            RunMain(runtime);
+            Assert.Equal(16.0, Read(runtime, "Value"));
+            Assert.Equal(Outcome.Fail, runtime.Outcome);
+            Assert.Equal(2, runtime.PassingItems);
+            Assert.Equal("Pass,Pass,Fail", Judgments());
+        }
+
+        [Fact]
+        public void UndoAndRedoOfAnEditRestoreTheValue()
+        {
+            SequenceDefinition def = NewDefinition();
+            LimitCheckItemDefinition check = AddLimitCheck(def, "Main", "Items", 1.0, 3.0);
+            NamedValue upper = (NamedValue)check.Properties.Find("UpperLimit");
+            upper.SetValue(5.0);
+            def.UndoActionManager.Undo();
+            Assert.Equal(3.0, Convert.ToDouble(upper.GetValue()));
+            def.UndoActionManager.Redo();
+            Assert.Equal(5.0, Convert.ToDouble(upper.GetValue()));
+        }
+    }
+}
