@@ -36,7 +36,7 @@ namespace Agilent.TMToolkit.VSWizards {
 
 		/// <summary>
 		/// The body text depends on CodeGenAllowed. Both variants have three entries; the shorter
-		/// one pads with null.
+		/// one pads with an empty line (Mono's TextBox.Lines rejects a null line).
 		/// </summary>
 		protected override void OnEnteringPageForward(WizardPage fromPage) {
 			NewDriverSessionWizard parent = base.ParentWizard as NewDriverSessionWizard;
@@ -47,11 +47,11 @@ namespace Agilent.TMToolkit.VSWizards {
 					ResMgr.GetString("StartPage_Text_ClickNext"),
 				};
 			} else {
-				// Two real lines plus a null entry keep the array length at three.
+				// Two real lines plus an empty entry keep the array length at three.
 				base.BodyText = new string[3] {
 					ResMgr.GetString("StartPage_Text_Intro"),
 					ResMgr.GetString("StartPage_Text_ClickNext"),
-					null,
+					string.Empty,
 				};
 			}
 

@@ -276,7 +276,7 @@ namespace Agilent.TMToolkit.VSWizards {
 			// Reset on every entry so that a file chosen on an earlier pass is not copied if the
 			// file or folder has since gone.
 			if (CreateDriverSession) {
-				if (SessionDriverType == SessionDriverType.NativeVxiPlugPlay) {
+				if (SessionDriverType == SessionDriverType.Vxipnp) {
 					// get the help file name;
 					string prefix = Prefix;
 					string preExistingWrapperDll = VxipnpWrapperUtils.PathToExistingWrapper(prefix);

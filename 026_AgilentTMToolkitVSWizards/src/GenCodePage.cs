@@ -100,7 +100,7 @@ namespace Agilent.TMToolkit.VSWizards
 
 			// VXIplugandplay sessions take their type name from the VXIplug&play manager, and
 			// every other driver type goes to the IVI-C manager.
-			if (sessionDriverTypeBeingCreated == SessionDriverType.VXIplugandplay)
+			if (sessionDriverTypeBeingCreated == SessionDriverType.Vxipnp)
 			{
 				typeName = VxipnpSessionDriverTypeManager.GetTypeNameDataComponentValue(session);
 			}

@@ -266,7 +266,7 @@ namespace Agilent.TMToolkit.VSWizards
 			{
 				SessionDriverType sessionDriverType = SessionDriverType;
 				string s1 = ConfigStoreUtils.SessionDriverTypeString(sessionDriverType);
-				string s2 = base.ResMgr.GetString("GenCode_Label");
+				string s2 = ResMgr.GetString("GenCode_Label");
 
 				if (sessionDriverType == SessionDriverType.DirectIO)
 				{
@@ -811,8 +811,8 @@ namespace Agilent.TMToolkit.VSWizards
 					catch (Exception ex)
 					{
 						// likely a bad config store.	
-						string title = base.ResMgr.GetString("GenCodePage_InvalidConfigStore_Title");
-						string message = base.ResMgr.GetString("GenCodePage_InvalidConfigStore");
+						string title = ResMgr.GetString("GenCodePage_InvalidConfigStore_Title");
+						string message = ResMgr.GetString("GenCodePage_InvalidConfigStore");
 						message = string.Format(message, progId, ex.Message);
 
 						MessageBoxButtons buttons = MessageBoxButtons.OK;
@@ -1209,7 +1209,7 @@ namespace Agilent.TMToolkit.VSWizards
 					}
 					else
 					{		
-						commentText = base.ResMgr.GetString("LANG_Comment_Vpp_UseHardCodedValues");
+						commentText = ResMgr.GetString("LANG_Comment_Vpp_UseHardCodedValues");
 						generatedClipboardCode.WriteLine(langCommentPrefix + commentText);
 
 						// the instantiation method depends on the language

@@ -321,7 +321,7 @@ namespace Agilent.TMToolkit.VSWizards
 		{
 			if (m_vppRadioButton.Checked)
 			{
-				SetRadioButton(SessionDriverType.Vpp);
+				SetRadioButton(SessionDriverType.Vxipnp);
 			}
 		}
 
@@ -350,7 +350,7 @@ namespace Agilent.TMToolkit.VSWizards
 					stream = s_directIoStream;
 					break;
 
-				case SessionDriverType.Vpp :
+				case SessionDriverType.Vxipnp :
 					stream = s_vppStream;
 					break;
 

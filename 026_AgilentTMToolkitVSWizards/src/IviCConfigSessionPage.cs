@@ -67,7 +67,7 @@ namespace Agilent.TMToolkit.VSWizards
 			Ivi.ConfigServer.Interop.IviConfigStore configStore = w.IviConfigStore;
 			Ivi.ConfigServer.Interop.IviHardwareAsset hwAsset = w.IviHardwareAsset;
 			SessionDriverType type = w.SessionDriverTypeBeingCreated;
-			if(	(type != SessionDriverType.IVIC ) && (type != SessionDriverType.IVIDRIVER)	)
+			if(	(type != SessionDriverType.IviC ) && (type != SessionDriverType.IviCom)	)
 				throw new InvalidOperationException(	"Internal Error: Bad SessionDriverType " + 
 						ConfigStoreUtils.SessionDriverTypeString(type) + 
 						"for this WizardPage"					);
@@ -136,7 +136,7 @@ namespace Agilent.TMToolkit.VSWizards
 			{
 				// The entry check allows only two types, so the COM finder handles IVI driver
 				// sessions.
-				if(sessionType == SessionDriverType.IVIC)
+				if(sessionType == SessionDriverType.IviC)
 				{
 					iviSoftwareModule = w.IviCDriverFinder.GetIviSoftwareModule(prefix);
 				}
@@ -165,7 +165,7 @@ namespace Agilent.TMToolkit.VSWizards
 			w.IviSession = (Ivi.ConfigServer.Interop.IviSession) ids;
 
 			// For IVI-C, An IVI Component's TypeName data component value is set to the name of the IviSession
-			if(sessionType == SessionDriverType.IVIC)
+			if(sessionType == SessionDriverType.IviC)
 			{
 				string driverClassName = string.Empty;
 				string driverNamespace =  string.Empty;

@@ -6,7 +6,6 @@ using Microsoft.Win32;
 using Agilent.TMFramework.InternalUtils;
 using Agilent.TMFramework.InternalUtils.WinForms;
 using Agilent.TMFramework.InstrumentDriverInterop.Design;
-using Agilent.TMFramework.InstrumentDriverInterop.Design.InternalUtils.VppParseUtil;
 using Agilent.TMToolkit.Utils;
 
 namespace Agilent.TMToolkit.VSWizards

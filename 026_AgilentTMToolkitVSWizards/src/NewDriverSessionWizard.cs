@@ -12,7 +12,6 @@ using Agilent.TMFramework.InstrumentIO;
 using Agilent.TMFramework.InternalUtils;
 using Agilent.TMFramework.InternalUtils.WinForms;
 using Agilent.TMFramework.InstrumentDriverInterop.Design;
-using Agilent.TMFramework.InstrumentDriverInterop.Design.InternalUtils.VppParseUtil;
 
 using EnvDTE;
 using MessageBox = System.Windows.Forms.MessageBox;
@@ -258,7 +257,7 @@ namespace Agilent.TMToolkit.VSWizards
         /// The Config Store API 3.0 session driver type this wizard is working with. Used to determine
         /// if the Prefix, VISA alias, ClassName, and other generated code will differ.
         /// </summary>
-        private SessionDriverType m_sessionDriverTypeBeingCreated = SessionDriverType.NotSpecified;
+        private SessionDriverType m_sessionDriverTypeBeingCreated = SessionDriverType.Unknown;
         #endregion
 
         #region Text Point Variables
@@ -874,7 +873,7 @@ namespace Agilent.TMToolkit.VSWizards
                 case SessionDriverType.DirectIO:
                     retVal = m_projectReferencesDirectIO;
                     break;
-                case SessionDriverType.VisaCom:
+                case SessionDriverType.Vxipnp:
                     retVal = m_projectReferencesVxipnp;
                     break;
                 case SessionDriverType.IviC:
@@ -901,7 +900,7 @@ namespace Agilent.TMToolkit.VSWizards
                 case SessionDriverType.DirectIO:
                     retVal = m_projectReferencesCopyLocalDirectIO;
                     break;
-                case SessionDriverType.VisaCom:
+                case SessionDriverType.Vxipnp:
                     retVal = m_projectReferencesCopyLocalVxipnp;
                     break;
                 case SessionDriverType.IviC:
@@ -928,7 +927,7 @@ namespace Agilent.TMToolkit.VSWizards
                 case SessionDriverType.DirectIO:
                     retVal = m_projectImportNamespacesDirectIO;
                     break;
-                case SessionDriverType.VisaCom:
+                case SessionDriverType.Vxipnp:
                     retVal = m_projectImportNamespacesVxipnp;
                     break;
                 case SessionDriverType.IviC:
@@ -1001,15 +1000,15 @@ namespace Agilent.TMToolkit.VSWizards
         /// <param name="className">Out parameter for the class name.</param>
         /// <param name="nameSpace">Out parameter for the namespace</param>
         internal void GetClassNameNameSpaceFromAssembly(
-            out string className,
-            out string nameSpace )
+            ref string className,
+            ref string nameSpace )
         {
             SessionDriverType sessionDriverType = SessionDriverTypeBeingCreated;
             string prefix = Prefix;
 
             string assemblyName = null;
             string assemblyPath = null;
-            if ( sessionDriverType == SessionDriverType.VisaCom )
+            if ( sessionDriverType == SessionDriverType.Vxipnp )
             {
                 // Only VisaCom uses the VXIplug&play wrapper helpers. Every other type, including
                 // DirectIO, goes through the IVI-C helpers.
@@ -1081,7 +1080,7 @@ namespace Agilent.TMToolkit.VSWizards
             // Load the assembly and get the class name and namespace from it.
             // 
             ToolkitUtils.GetClassNameNameSpaceFromWrapper( prefix, assemblyName, assemblyPath,
-                out className, out nameSpace );
+                ref className, ref nameSpace );
         }
         /// <summary>
         /// Display the "Cannot Generate Code" messages.
@@ -1089,8 +1088,8 @@ namespace Agilent.TMToolkit.VSWizards
         /// <param name="className">Return Parameter the Class Name.</param>
         /// <param name="nameSpace">Return Parameter the Name Space.</param>
         internal void MessageBoxBadAssembly(
-            out string className,
-            out string nameSpace )
+            ref string className,
+            ref string nameSpace )
         {
             SessionDriverType sessionDriverType = SessionDriverTypeBeingCreated;
 
@@ -1105,7 +1104,7 @@ namespace Agilent.TMToolkit.VSWizards
             // Get the path to the assembly
             //
             string assemblyPath;
-            if ( sessionDriverType == SessionDriverType.VisaCom )
+            if ( sessionDriverType == SessionDriverType.Vxipnp )
             {
                 assemblyPath = VxipnpWrapperUtils.PathToExistingWrapper( prefix );
             }
@@ -1125,7 +1124,7 @@ namespace Agilent.TMToolkit.VSWizards
             {
                 // Build the error msg
                 string format = ResMgr.GetString( "Assembly_Deleted" );
-                if ( sessionDriverType == SessionDriverType.VisaCom )
+                if ( sessionDriverType == SessionDriverType.Vxipnp )
                 {
                     // With no existing wrapper, the message names the path where the user-created
                     // wrapper would be.
@@ -1167,7 +1166,7 @@ namespace Agilent.TMToolkit.VSWizards
 
             // Set the return properties from the current Prefix
             className = prefix;
-            if ( sessionDriverType == Agilent.TMFramework.InternalUtils.SessionDriverType.VisaCom )
+            if ( sessionDriverType == Agilent.TMFramework.InternalUtils.SessionDriverType.Vxipnp )
             {
                 nameSpace = "Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers";
             }
@@ -1275,7 +1274,7 @@ namespace Agilent.TMToolkit.VSWizards
             m_sessionDriverTypeBeingCreated = sessionDriverType;
 
             // Process VXIplug&play.
-            if ( m_sessionDriverTypeBeingCreated == SessionDriverType.VisaCom )
+            if ( m_sessionDriverTypeBeingCreated == SessionDriverType.Vxipnp )
             {
                 // Get the prefix
                 string prefix = VxipnpSessionDriverTypeManager.GetPrefixDataComponentValue( m_session );

@@ -15,12 +15,10 @@ using Agilent.TMFramework;
 using Agilent.TMFramework.InternalUtils;
 using Agilent.TMFramework.InternalUtils.WinForms;
 using Agilent.TMFramework.InstrumentDriverInterop.Design;
-using Agilent.TMFramework.InstrumentDriverInterop.Design.InternalUtils.VppParseUtil;
 using Agilent.TMFramework.InstrumentDriverInterop.Design.InternalUtils;
 
 using EnvDTE;
 using VSLangProj;
-using VsWebSite;
 
 namespace Agilent.TMToolkit.VSWizards
 {
@@ -64,7 +62,7 @@ namespace Agilent.TMToolkit.VSWizards
 	
 	    private void InitializeComponent()
 	    {
-		    ResourceManager resources = new ResourceManager(typeof(WrapStatusTemplatePage));
+		    System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WrapStatusTemplatePage));
 		    this.m_progressBar = new System.Windows.Forms.ProgressBar();
 		    this.m_parseInfoTextBox = new System.Windows.Forms.TextBox();
 		    this.m_cancelParseButton = new System.Windows.Forms.Button();
@@ -257,6 +255,68 @@ namespace Agilent.TMToolkit.VSWizards
 			this.NextButtonEnabled = true;
 		}
 
+		/// <summary>
+		/// Runs the wrapper generation for Prefix on a worker thread while the page keeps
+		/// pumping events, then sorts the log into the tabs. Next is enabled only when the
+		/// wrapper was built; a failure offers the error report.
+		/// </summary>
+		protected override void OnEnteringPageForward(WizardPage fromPage)
+		{
+			m_fromPage = fromPage;
+			if (m_origHeaderText == null)
+			{
+				m_origHeaderText = HeaderText;
+				m_origSubHeaderText = SubHeaderText;
+			}
+			string prefix = this.Prefix;
+			string typeStr = ConfigStoreUtils.SessionDriverTypeString(this.SessionDriverType);
+			HeaderText = m_origHeaderText;
+			SubHeaderText = String.Format(m_origSubHeaderText, typeStr, prefix);
+			m_tabControl.Visible = false;
+			m_resultsLabel.Text = String.Empty;
+			m_parseInfoTextBox.Text = m_parseWarningsTextBox.Text = m_parseErrorsTextBox.Text = m_compileTextBox.Text = String.Empty;
+			m_progressBar.Value = 0;
+			NextButtonEnabled = false;
+
+			StringWriter log = new StringWriter();
+			if (this.SessionDriverType == SessionDriverType.IviC)
+			{
+				IviCWrapperGenerator generator = NewIviCWrapperGenerator(prefix);
+				generator.WrapperProgress += new ProgressUpdateEventHandler(WrapProgressEventHandler);
+				m_wrapperWorker = new WrapDriverThreadWorker(generator, log);
+			}
+			else
+			{
+				VxipnpWrapperGenerator generator = NewVxipnpWrapperGenerator(prefix);
+				generator.WrapperProgress += new ProgressUpdateEventHandler(WrapProgressEventHandler);
+				m_wrapperWorker = new WrapDriverThreadWorker(generator, log);
+			}
+
+			m_cancelParseButton.Enabled = true;
+			System.Threading.Thread thread = new System.Threading.Thread(new ThreadStart(m_wrapperWorker.ThreadProc));
+			thread.Start();
+			while (thread.IsAlive)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(20);
+			}
+			Application.DoEvents();
+			m_cancelParseButton.Enabled = false;
+
+			if (m_wrapperWorker.Exception != null)
+				log.WriteLine(m_wrapperWorker.Exception.Message);
+			ParseLogResults(log.ToString(), typeStr, true);
+
+			if (m_wrapperWorker.ExitCode != 0 || !m_wrapperWorker.IsComplete)
+			{
+				SendErrorReportDialog(typeStr);
+			}
+			else
+			{
+				NextButtonEnabled = true;
+			}
+		}
+
 		protected override void OnLeavingPageBackward(ref WizardPage toPage, ref bool cancelLeave)
 		{
 			// Back returns to the page stored in m_fromPage rather than a fixed previous page.
@@ -277,10 +337,10 @@ namespace Agilent.TMToolkit.VSWizards
 		private void WrapProgressEventHandler(object sender, ProgressUpdateEventArgs e)
 		{
 			int progress = Math.Max(0, e.PercentComplete);
-			progress = Math.Min(100, e.PercentComplete);
+			progress = Math.Min(100, progress);
 			// Delegate things to the VS gui thread
 			GuiThreadParseProgressDelegate parseDelegate = new GuiThreadParseProgressDelegate(GuiThreadProgressUpdate);
-			object[] parseDelegateParams = new object[] {e};
+			object[] parseDelegateParams = new object[] {new ProgressUpdateEventArgs(e.Message, progress)};
 			// We're not waiting on our delegate
 			this.BeginInvoke(parseDelegate, parseDelegateParams);
 		}
@@ -329,7 +389,7 @@ namespace Agilent.TMToolkit.VSWizards
 			    // Cancel only sets a flag in the generator, so this waits a fixed ten seconds for
 			    // it to notice and stop. When reached from the Cancel button, that wait runs on
 			    // the GUI thread and the page does not respond meanwhile.
-			    Thread.Sleep(10 * 1000);
+			    System.Threading.Thread.Sleep(10 * 1000);
 		    
 			    // If it's still going, abort it with extreme prejudice.
 			    lock(this)

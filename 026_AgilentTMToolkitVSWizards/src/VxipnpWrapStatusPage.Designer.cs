@@ -1,0 +1,16 @@
+namespace Agilent.TMToolkit.VSWizards
+{
+	using System.Drawing;
+	using System.Windows.Forms;
+
+	// Designer half: creates and lays out the controls this page declares.
+	internal partial class VxipnpWrapStatusPage
+	{
+		private void InitializeComponent()
+		{
+			this.SuspendLayout();
+			this.Name = "VxipnpWrapStatusPage";
+			this.ResumeLayout(false);
+		}
+	}
+}
