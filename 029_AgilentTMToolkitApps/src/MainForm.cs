@@ -100,11 +100,12 @@ namespace Agilent.TMToolkit.Apps
 
 			try
 			{
-				// A failure to load options is ignored at this point.
+				// A failure to load options is ignored at this point; the defaults are used.
 				m_options = InstrumentExplorerOptions.Load();
 			}
 			catch(Exception)
 			{
+				m_options = new InstrumentExplorerOptions();
 			}
 
 			try
@@ -124,6 +125,16 @@ namespace Agilent.TMToolkit.Apps
 			{
 				ExceptionHandlers.HandleIviConfigStoreException(ex);
 			}
+		}
+
+		/// <summary>
+		/// Mono under X11 with no window manager never activates a window: the first showing
+		/// counts as the first activation there (the flag keeps it to one load).
+		/// </summary>
+		protected override void OnShown(System.EventArgs e)
+		{
+			base.OnShown(e);
+			OnActivated(e);
 		}
 
 		/// <summary>
@@ -1065,7 +1076,7 @@ namespace Agilent.TMToolkit.Apps
 					if (dlgResult == DialogResult.Cancel)
 						return;
 					else if (dlgResult == DialogResult.Yes)
-						m_instrumentExplorer.SaveConfigStore();
+						this.Save();
 				}
 
 				m_instrumentExplorer.LoadMasterStore();
@@ -1093,7 +1104,7 @@ namespace Agilent.TMToolkit.Apps
 					if (dlgResult == DialogResult.Cancel)
 						return;
 					else if (dlgResult == DialogResult.Yes)
-						m_instrumentExplorer.SaveConfigStore();
+						this.Save();
 				}
 
 				openFileDlg = new OpenFileDialog();
@@ -1247,11 +1258,13 @@ namespace Agilent.TMToolkit.Apps
 				// exception goes on to the caller.
 				this.ConfigureUIForDiscoverInstruments (false);
 				
-				System.Drawing.Point panelLocation = m_progressControl.Location;
-				int width = m_progressControl.Width;
+				System.Drawing.Point panelLocation = m_detailsTitlePanel.Location;
+				int width = m_detailsTitlePanel.Width;
 				m_taskPanel.SuspendLayout();
 				if (m_progressControl != null)
 				{
+					panelLocation = m_progressControl.Location;
+					width = m_progressControl.Width;
 					m_taskPanel.Controls.Remove(m_progressControl);
 					m_progressControl.Dispose();
 					m_progressControl = null;
@@ -1318,7 +1331,7 @@ namespace Agilent.TMToolkit.Apps
 				SessionDriverType driverType =
 					ConfigStoreUtils.SessionDriverTypeOf(lNode.IviLogicalName);
 				// Logical names not bound to an IVI driver get the direct I/O title.
-				if (driverType == SessionDriverType.NotIviDriver)
+				if (driverType == SessionDriverType.DirectIO)
 					m_detailsTitleLabel.Text = ResMgr.GetString("Details_LogicalName_DirectIO");
 				else
 					m_detailsTitleLabel.Text = ResMgr.GetString("Details_LogicalName_Driver");
