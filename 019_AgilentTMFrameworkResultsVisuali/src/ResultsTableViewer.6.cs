@@ -891,7 +891,7 @@ namespace Agilent.TMFramework.ResultsVisualization
                     worker.Priority = ThreadPriority.Normal;
                     worker.IsBackground = true;
 
-                    this.m_progressDialog = new ResultsTableProgressDialog(0, rowLength);
+                    this.m_progressDialog = new ResultsReplayProgressDialog(0, rowLength);
                     try
                     {
                         worker.Start();

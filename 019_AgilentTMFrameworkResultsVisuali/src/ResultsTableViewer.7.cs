@@ -118,7 +118,7 @@ namespace Agilent.TMFramework.ResultsVisualization
 
 					// The dialog range runs from 0 to the row count, so row progress maps directly
 					// onto it.
-					m_progressDialog = new ResultsTableProgressDialog(0, numRows);
+					m_progressDialog = new ResultsReplayProgressDialog(0, numRows);
 					try
 					{
 						workerThread.Start();

@@ -51,7 +51,7 @@ namespace Agilent.TMFramework.ResultsVisualization
         private string							m_fieldSeparator = null;
 		private string							m_defaultExportFile = string.Empty;
 		private string							m_defaultExportDirectory = string.Empty;
-        private ResultsTableProgressDialog      m_progressDialog = null;
+        private ResultsReplayProgressDialog      m_progressDialog = null;
 		private bool							m_exportOnlyMarkedAsUse = true;
         private object                          m_worksheet = null;
         private bool							m_includeHeaders = true;
