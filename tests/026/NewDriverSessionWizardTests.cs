@@ -119,7 +119,7 @@ namespace Tests.P026
         public void VxipnpSessionNamesTheGeneratedWrapperClass()
         {
             string path = CopyStore("vpp.xml");
-            InstallSimDmm();
+            InstallSimDmm(false);
             List<string> pages = new List<string>();
             Walk(path, null, (page, w) =>
             {
@@ -139,6 +139,34 @@ namespace Tests.P026
         }
 
         [Fact]
+        public void IviCSessionNamesItsSoftwareModuleAndWrapperClass()
+        {
+            string path = CopyStore("ivic.xml");
+            InstallSimDmm(true);
+            IviConfigStore store = new IviConfigStoreClass();
+            store.Deserialize(path);
+            store.SoftwareModules.Add(new IviSoftwareModuleClass { Name = "simdmm", Prefix = "simdmm" });
+            store.Serialize(path);
+            List<string> pages = new List<string>();
+            Walk(path, null, (page, w) =>
+            {
+                if (page is SelectSessionTypePage)
+                {
+                    ComboBox combo = Field<ComboBox>(page, "m_comboBox");
+                    foreach (object item in combo.Items)
+                        if (item.ToString() == "simdmm - IVI-C") combo.SelectedItem = item;
+                }
+                return NextOrFinish(page, w);
+            }, pages);
+
+            Assert.Equal(new[] { "DriverStartPage", "SelectSessionTypePage", "IviCConfigSessionPage", "FinishPage" }, pages);
+            string xml = File.ReadAllText(path);
+            Assert.Contains("SoftwareModule=\"simdmm\"", xml);
+            Assert.Contains("Value=\"IVI-C\"", xml);
+            Assert.Contains("Agilent.TMFramework.InstrumentDriverInterop.IviCWrappers.Simdmm", xml);
+        }
+
+        [Fact]
         public void WrapProgressOutOfRangeIsClampedOnTheBar()
         {
             WrapStatusTemplatePage page = new WrapStatusTemplatePage();
@@ -152,28 +180,29 @@ namespace Tests.P026
             Assert.Equal(0, Field<ProgressBar>(page, "m_progressBar").Value);
         }
 
-        // simdmm installed as a VXIplug&play driver (part 009's header and function panels), its
-        // wrapper generated beforehand as the wizard does inside Visual Studio.
-        static void InstallSimDmm()
+        // simdmm installed as a VXIplug&play or IVI-C driver (part 009's header and function
+        // panels), its wrapper generated beforehand as the wizard does inside Visual Studio.
+        static void InstallSimDmm(bool iviC)
         {
             string bin = AppDomain.CurrentDomain.BaseDirectory;
-            string winnt = Path.Combine(Root, "vxipnp/WinNT");
-            string drv = Path.Combine(winnt, "simdmm");
+            string root = Path.Combine(Root, iviC ? "ivi" : "vxipnp");
+            string drv = Path.Combine(root, iviC ? "Drivers/simdmm" : "WinNT/simdmm");
             Directory.CreateDirectory(drv);
-            Directory.CreateDirectory(Path.Combine(winnt, "Bin"));
+            Directory.CreateDirectory(Path.Combine(root, iviC ? "Bin" : "WinNT/Bin"));
             string wrappers = Path.Combine(Root, "tmfw/Driver Wrappers");
             Directory.CreateDirectory(wrappers);
             File.Copy(Path.Combine(bin, "simdmm.h"), Path.Combine(drv, "simdmm.h"), true);
             string fp = Path.Combine(drv, "simdmm.fp");
             Examples.FpFile.Write(fp, "simdmm", "Simulated DMM", Examples.FpFile.SimDmmPanels(true));
-            File.WriteAllText(Path.Combine(winnt, "Bin/simdmm_32.dll"), "");
-            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\VXIPNP_Alliance\VXIPNP\CurrentVersion"))
-                key.SetValue("VXIPNPPATH", Path.Combine(Root, "vxipnp"));
+            File.WriteAllText(Path.Combine(root, iviC ? "Bin/simdmm_32.dll" : "WinNT/Bin/simdmm_32.dll"), "");
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(iviC ? @"SOFTWARE\IVI" : @"SOFTWARE\VXIPNP_Alliance\VXIPNP\CurrentVersion"))
+                key.SetValue(iviC ? "IVIStandardRootDir" : "VXIPNPPATH", root);
             Version v = Assembly.Load("Agilent.TMFramework.InternalUtils").GetName().Version;
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(string.Format(@"Software\Agilent\TMFramework\v{0}.{1}.{2}", v.Major, v.Minor, v.Build)))
                 key.SetValue("InstallDir", Path.Combine(Root, "tmfw"));
             string h = Path.Combine(drv, "simdmm.h");
-            int rc = new VxipnpWrapperGenerator("simdmm", h, fp, "simdmm_32.dll").GenerateWrapper(null, null, Path.Combine(wrappers, "simdmmVpp.dll"), null);
+            VxipnpWrapperGenerator gen = iviC ? new IviCWrapperGenerator("simdmm", h, fp, "simdmm_32.dll") : new VxipnpWrapperGenerator("simdmm", h, fp, "simdmm_32.dll");
+            int rc = gen.GenerateWrapper(null, null, Path.Combine(wrappers, iviC ? "simdmm.dll" : "simdmmVpp.dll"), null);
             Assert.Equal(0, rc);
         }
     }
