@@ -90,7 +90,7 @@ namespace Agilent.TMFramework.ComponentModel
 		NotRun = 0,
 		None,
 		Started,
-		Incomplete,
+		Incomplete = Started,	// a run in progress: the component model calls it Incomplete, sequencing Started
 		Complete,
 		Indeterminate,
 		Pass,

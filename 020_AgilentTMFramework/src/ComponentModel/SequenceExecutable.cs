@@ -261,15 +261,6 @@ namespace Agilent.TMFramework.ComponentModel
 		{
 		}
 
-		/// <summary>
-		/// A run in progress is Started here, where the base marks it Incomplete; the flows then
-		/// settle it (SerialFlowControl turns an untouched Started into Passed).
-		/// </summary>
-		protected override void SetOutcome(Outcome outcome)
-		{
-			base.SetOutcome(outcome == Outcome.Incomplete ? Outcome.Started : outcome);
-		}
-
 		// -------------- Step Interface  -------------- \\
 		
 		public StepKind StepRequested
