@@ -255,7 +255,6 @@ namespace Ivi.ConfigServer.Interop
         string Revision { get; }
         string MasterLocation { get; }
         string ProcessDefaultLocation { get; set; }
-        string ActualLocation { get; }
         IviSoftwareModuleCollection SoftwareModules { get; }
         IviHardwareAssetCollection HardwareAssets { get; }
         IviSessionCollection Sessions { get; }
@@ -276,7 +275,6 @@ namespace Ivi.ConfigServer.Interop
         public string Description { get; set; } = "IVI Configuration Server (stand-in)";
         public string Vendor { get { return "Stand-in"; } }
         public string Revision { get { return "1.0"; } }
-        public string ActualLocation { get; private set; } = string.Empty;
 
         public string MasterLocation
         {
@@ -350,7 +348,6 @@ namespace Ivi.ConfigServer.Interop
                     if (n.Session != null) e.SetAttribute("Session", n.Session.Name);
                 }
                 doc.Save(fileName);
-                ActualLocation = fileName;
             }
             catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException || ex is ArgumentException || ex is NotSupportedException)
             {
@@ -414,7 +411,6 @@ namespace Ivi.ConfigServer.Interop
                 n.Session = Sessions.Find(e.GetAttribute("Session"));
                 LogicalNames.Add(n);
             }
-            ActualLocation = fileName;
         }
 
         private static XmlElement Child(XmlElement parent, string name)
