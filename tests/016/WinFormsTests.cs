@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Windows.Forms;
 using Agilent.TMFramework.InternalUtils.WinForms;
@@ -77,6 +79,42 @@ namespace Tests.P016
             Assert.Contains("\"" + file + ".missing\" does not exist", report);
             using (ErrorReporterForm form = new ErrorReporterForm(reporter))
                 Assert.StartsWith("Test Source has encountered a problem", form.HeaderLabel.Text);
+        }
+
+        [Fact]
+        public void ReportReachesTheServerNamedAsProxyAndTheCheckFailsWithoutIt()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "p016-reports-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            new System.Threading.Thread(() => ErrorReportServer.ErrorReportServer.Serve(listener, folder)) { IsBackground = true }.Start();
+            IWebProxy saved = WebRequest.DefaultWebProxy;
+            try
+            {
+                // what http_proxy=http://127.0.0.1:port gives a program
+                WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+                ErrorReporter reporter = new ErrorReporter(ErrorReportEmailAddress.TMToolkit, "Test Source",
+                    new ApplicationException("outer failure", new InvalidOperationException("inner failure")));
+                reporter.ContactInformation = "Name:   Ann Tester\n";
+                Assert.True(reporter.TestConnectionToDestinationUrl(5000));
+                reporter.SendReport();
+
+                string text = File.ReadAllText(Assert.Single(Directory.GetFiles(folder)));
+                Assert.Contains("subject: Error Report: Test Source\n", text);
+                string problem = text.Substring(text.IndexOf("\nProblem: "));
+                Assert.Contains("Name:   Ann Tester", problem);
+                Assert.Contains("Message:  inner failure", problem);
+
+                listener.Stop();
+                Assert.False(reporter.TestConnectionToDestinationUrl(5000));
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = saved;
+                listener.Stop();
+                Directory.Delete(folder, true);
+            }
         }
     }
 
