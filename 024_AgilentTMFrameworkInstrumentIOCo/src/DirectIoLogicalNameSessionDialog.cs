@@ -91,7 +91,6 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
 			((System.Windows.Forms.Control)(this.m_okButton)).AccessibleName = ((string)(resources.GetObject("m_okButton.AccessibleName")));
 			((System.Windows.Forms.Control)(this.m_okButton)).Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("m_okButton.Anchor")));
 			((System.Windows.Forms.Control)(this.m_okButton)).BackgroundImage = ((System.Drawing.Image)(resources.GetObject("m_okButton.BackgroundImage")));
-			this.m_okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 			((System.Windows.Forms.Control)(this.m_okButton)).Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("m_okButton.Dock")));
 			((System.Windows.Forms.Control)(this.m_okButton)).Enabled = ((bool)(resources.GetObject("m_okButton.Enabled")));
 			((System.Windows.Forms.ButtonBase)(this.m_okButton)).FlatStyle = ((System.Windows.Forms.FlatStyle)(resources.GetObject("m_okButton.FlatStyle")));
@@ -198,8 +197,8 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
 		private void m_okButton_Click(object sender, System.EventArgs e)
 		{
 			bool bValid = m_directIOLogicalNameSessionEditor.Validate(true);
-			// The OK button's DialogResult is OK, which would close the form. Resetting it to None
-			// keeps the dialog open so the user can correct the input.
+			// The OK button carries no DialogResult (Mono closes a dialog as soon as a button sets
+			// one), so the dialog stays open and the user can correct the input.
 			if (!bValid)
 			{
 				// The properties are not valid.

@@ -79,7 +79,6 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
 			this.m_okButton.AccessibleName = ((string)(resources.GetObject("_okButton.AccessibleName")));
 			this.m_okButton.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("_okButton.Anchor")));
 			this.m_okButton.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("_okButton.BackgroundImage")));
-			this.m_okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.m_okButton.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("_okButton.Dock")));
 			this.m_okButton.Enabled = ((bool)(resources.GetObject("_okButton.Enabled")));
 			this.m_okButton.FlatStyle = ((System.Windows.Forms.FlatStyle)(resources.GetObject("_okButton.FlatStyle")));
@@ -186,8 +185,8 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
 			bool ok = m_iviCLogicalNameSessionEditor.Validate(true);
 			if (!ok)
 			{
-				// The OK button's own DialogResult would close the form. Resetting it to None
-				// keeps the dialog open so the input can be corrected.
+				// The OK button carries no DialogResult (Mono closes a dialog as soon as a button
+				// sets one), so the dialog stays open and the input can be corrected.
 				this.DialogResult = DialogResult.None;
 				return;
 			}

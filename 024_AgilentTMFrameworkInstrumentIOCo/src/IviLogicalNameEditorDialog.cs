@@ -83,7 +83,6 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
 			this.m_okButton.AccessibleName = ((string)(resources.GetObject("m_okButton.AccessibleName")));
 			this.m_okButton.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("m_okButton.Anchor")));
 			this.m_okButton.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("m_okButton.BackgroundImage")));
-			this.m_okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.m_okButton.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("m_okButton.Dock")));
 			this.m_okButton.Enabled = ((bool)(resources.GetObject("m_okButton.Enabled")));
 			this.m_okButton.FlatStyle = ((System.Windows.Forms.FlatStyle)(resources.GetObject("m_okButton.FlatStyle")));
@@ -191,9 +190,8 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
 
 			if(!isValid)
 			{
-				// The OK button carries DialogResult.OK, which would close the form after this
-				// handler; resetting to None keeps the dialog open so the entries can be
-				// corrected.
+				// The OK button carries no DialogResult (Mono closes a dialog as soon as a button
+				// sets one), so the dialog stays open and the entries can be corrected.
 				this.DialogResult = System.Windows.Forms.DialogResult.None;
 				return;
 			}

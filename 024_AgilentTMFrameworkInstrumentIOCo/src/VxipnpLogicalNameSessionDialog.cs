@@ -113,7 +113,6 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
             this.m_okButton.AccessibleName = (string)resources.GetObject("m_okButton.AccessibleName");
             this.m_okButton.Anchor = (AnchorStyles)resources.GetObject("m_okButton.Anchor");
             this.m_okButton.BackgroundImage = (Image)resources.GetObject("m_okButton.BackgroundImage");
-            this.m_okButton.DialogResult = DialogResult.OK;
             this.m_okButton.Dock = (DockStyle)resources.GetObject("m_okButton.Dock");
             this.m_okButton.Enabled = (bool)resources.GetObject("m_okButton.Enabled");
             this.m_okButton.FlatStyle = (FlatStyle)resources.GetObject("m_okButton.FlatStyle");
@@ -222,9 +221,8 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
             bool isValid = m_vxipnpLogicalNameSessionEditor.Validate(true);
             if (!isValid)
             {
-                // The OK button carries DialogResult.OK, which would close the dialog after this
-                // handler; resetting it to None keeps the dialog open so the user can correct the
-                // input.
+                // The OK button carries no DialogResult (Mono closes a dialog as soon as a button
+                // sets one), so the dialog stays open and the user can correct the input.
                 this.DialogResult = DialogResult.None;
                 return;
             }
@@ -232,8 +230,7 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
             IviLogicalName acceptedLogicalName = null;
             IviSession acceptedSession = null;
             m_vxipnpLogicalNameSessionEditor.Accept(ref acceptedLogicalName, ref acceptedSession);
-            // This is set explicitly, so a valid click always closes with OK, even after an
-            // earlier click set None.
+            // Set here, as the OK button carries none; a valid click closes with OK.
             this.DialogResult = DialogResult.OK;
         }
     }

@@ -40,7 +40,7 @@ namespace Examples
                     io.WriteLine("*IDN?");
                     Console.WriteLine("DirectIO {0}: *IDN? -> {1}", io.Address, io.Read());
                     io.WriteLine("*ESE 1;*SRE 32;*ESE?;*SRE?");
-                    Console.WriteLine("DirectIO *ESE 1;*SRE 32;*ESE?;*SRE? -> {0}, status byte {1}", io.Read(), io.ReadStatusByte());
+                    Console.WriteLine("DirectIO *ESE 1;*SRE 32;*ESE?;*SRE? -> {0}, status byte {1}", io.Read(), io.Socket != null ? "not read for a socket session" : io.ReadStatusByte().ToString());
                 }
             }
         }

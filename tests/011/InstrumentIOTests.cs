@@ -122,6 +122,20 @@ namespace Tests.P011
         }
 
         [Fact]
+        public void UnknownCommandQueuesAnErrorThatSystErrReadsOnce()
+        {
+            using (DirectIO io = new DirectIO("GPIB0::5::INSTR"))
+            {
+                io.Clear();
+                io.WriteLine("*CLS;*FOO");
+                io.WriteLine("SYST:ERR?");
+                Assert.Equal("-100,\"Command error\"", io.Read());
+                io.WriteLine("SYST:ERR?");
+                Assert.Equal("+0,\"No error\"", io.Read());
+            }
+        }
+
+        [Fact]
         public void DisposedSessionThrowsObjectDisposed()
         {
             DirectIO io = new DirectIO("ASRL1::INSTR");

@@ -61,14 +61,20 @@ namespace Tests.P024
                 n => n is HardwareAssetTreeNode && ((HardwareAssetTreeNode)n).IviHardwareAsset.IOResourceDescriptor == address);
         }
 
-        // Runs action while a timer answers the first modal dialog that opens.
-        static void WithDialog(Action<Form> answer, Action action)
+        // Runs action while a timer answers the first modal dialog that opens, then (if given)
+        // answers again on a later tick, through the dialog's own message loop, if one is open.
+        static void WithDialog(Action<Form> answer, Action action, Action<Form> then = null)
         {
             Timer t = new Timer { Interval = 100 };
             t.Tick += delegate
             {
                 Form dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
-                if (dlg != null && dlg.Visible) { t.Stop(); answer(dlg); }
+                if (dlg == null || !dlg.Visible) return;
+                Action<Form> next = answer;
+                answer = then;
+                then = null;
+                if (answer == null) t.Stop();
+                next(dlg);
             };
             t.Start();
             try { action(); } finally { t.Stop(); t.Dispose(); }
@@ -166,6 +172,30 @@ namespace Tests.P024
             }, () => m_explorer.DisplayEditLogicalNameDialog(node));
             Assert.Equal("The logical name must not be empty.", error);
             Assert.Equal("Dmm", node.Text);
+        }
+
+        [Fact]
+        public void AddInstrumentWithAFailedCheckStaysOpenAndAddsNothingUntilCorrected()
+        {
+            m_explorer.LoadConfigStore(m_path);
+            int assetsAfterFailedCheck = -1;
+            bool corrected = false;
+            WithDialog(dlg =>
+            {
+                Named(dlg, "m_nameTextBox").Text = "";
+                ((Button)Named(dlg, "m_okButton")).PerformClick();
+                assetsAfterFailedCheck = m_explorer.ConfigStore.HardwareAssets.Count;
+            }, () => m_explorer.DisplayAddHardwareAssetDialog(), dlg =>
+            {
+                corrected = true;
+                Named(dlg, "m_nameTextBox").Text = "Scope";
+                Named(dlg, "m_addressTextBox").Text = "GPIB0::5::INSTR";
+                ((Button)Named(dlg, "m_okButton")).PerformClick();
+            });
+            Assert.Equal(3, assetsAfterFailedCheck);
+            Assert.True(corrected);
+            Assert.Equal("GPIB0::5::INSTR", m_explorer.ConfigStore.HardwareAssets["Scope"].IOResourceDescriptor);
+            Assert.Equal("Scope (::5)", Asset("GPIB0::5::INSTR").Text);
         }
 
         [Fact]

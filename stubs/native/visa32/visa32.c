@@ -9,7 +9,8 @@
  *
  * Each simulated instrument takes a message when a write ends with END. A message that starts
  * with '*' is parsed as IEEE 488.2 common commands (*IDN?, *STB?, *ESR?, *ESE, *SRE, *OPC, *OPC?,
- * *CLS, *RST, *TST?, *WAI, *TRG); any other message is sent back as the instrument's response
+ * *CLS, *RST, *TST?, *WAI, *TRG) and SYST:ERR?, which reads the error queue where an unknown
+ * command queues a command error; any other message is sent back as the instrument's response
  * (loopback), so data written can be read again. The status byte follows 488.2 (MAV, ESB, RQS),
  * and a new request for service calls the handlers installed for VI_EVENT_SERVICE_REQ.
  * Only the entry points the project calls are exported.
@@ -52,7 +53,7 @@ typedef struct {
     int manf, model, slot, mainframe, devclass, parent;
     unsigned char in[BUFSZ], out[BUFSZ];
     int inlen, outlen, outpos;
-    int esr, ese, sre, rqs, lastsum, ren, lockedby;
+    int esr, ese, sre, rqs, lastsum, ren, lockedby, nerr;
 } Rsrc;
 
 enum { S_FREE, S_RM, S_FIND, S_INSTR };
@@ -436,7 +437,7 @@ static void execute(Rsrc *r)
     int len = r->inlen;
     r->inlen = 0;
     if (len == 0) return;
-    if (r->in[0] != '*' || len >= (int)sizeof msg) {
+    if ((r->in[0] != '*' && strncasecmp((char *)r->in, "SYST:ERR?", 9)) || len >= (int)sizeof msg) {
         respond(r, (char *)r->in, len);
         if (r->in[len - 1] != '\n') respond(r, "\n", 1);
         return;
@@ -461,9 +462,10 @@ static void execute(Rsrc *r)
         else if (!strcmp(cmd, "*ESE")) r->ese = atoi(arg) & 0xFF;
         else if (!strcmp(cmd, "*SRE")) r->sre = atoi(arg) & 0xBF;
         else if (!strcmp(cmd, "*OPC")) r->esr |= 0x01;
-        else if (!strcmp(cmd, "*CLS")) { r->esr = 0; r->rqs = 0; }
+        else if (!strcmp(cmd, "*CLS")) { r->esr = 0; r->rqs = 0; r->nerr = 0; }
         else if (!strcmp(cmd, "*RST") || !strcmp(cmd, "*WAI") || !strcmp(cmd, "*TRG")) ;
-        else r->esr |= 0x20; /* command error */
+        else if (!strcmp(cmd, "SYST:ERR?")) { strcpy(part, r->nerr ? "-100,\"Command error\"" : "+0,\"No error\""); if (r->nerr) r->nerr--; }
+        else { r->esr |= 0x20; r->nerr++; } /* command error */
         if (part[0]) {
             if (reply[0]) strcat(reply, ";");
             strncat(reply, part, sizeof reply - strlen(reply) - 2);
