@@ -86,6 +86,18 @@ namespace Tests.P020
         }
 
         [Fact]
+        public void MarginalItemCountsAsFailingWithoutAbortingTheRun()
+        {
+            PolicyOverride debug = new PolicyOverride("Debug");
+            Root seq = Serial(new Step("A", Outcome.Marginal), new Step("B", Outcome.Pass));
+            seq.Run();
+            debug.Reset();
+            Assert.Equal(new[] { "A", "B" }, Step.Ran);
+            Assert.Equal(Outcome.Marginal, seq.Outcome);
+            Assert.Equal(1, seq.FailingItems);
+        }
+
+        [Fact]
         public void UnpublishedRunAcceptsOnlyPassOrFailItems()
         {
             // "Error Recovery" sets the publishing level to None.

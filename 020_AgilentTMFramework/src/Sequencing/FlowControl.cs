@@ -612,6 +612,7 @@ namespace Agilent.TMFramework.Sequencing
 				case (Outcome.PassWithCals):
 				case (Outcome.PassWithSelfCorr):
 				case (Outcome.ConditionalPass):
+				case (Outcome.Marginal):
 				case (Outcome.Fail):
 					return(itemOutcome > currentSeqOutcome ? itemOutcome : currentSeqOutcome);
 
