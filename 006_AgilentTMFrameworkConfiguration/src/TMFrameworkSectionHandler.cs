@@ -115,6 +115,7 @@ namespace Agilent.TMFramework.Configuration
 							{
 								lineNumber.ToString();
 								lineNumber++;
+								continue;
 							}
 							else
 							{

@@ -86,6 +86,15 @@ namespace Tests.P005
 			Assert.Throws<InvalidOperationException>(() => policies["Normal"] = null);
 		}
 
+		[Fact]
+		public void AddWithoutNameIsSkipped()
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml("<policies><Custom name='Custom'><add value='1' /><add name='Stop On Fail Count' value='2' /></Custom></policies>");
+			IDictionary custom = (IDictionary)((IDictionary)new TMFrameworkSectionHandler().Create(null, null, doc.DocumentElement))["Custom"];
+			Assert.Equal("2", ((IDictionary)custom["Stop On Fail Count"])["value"]);
+		}
+
 		// Runs in an application domain whose configuration file holds the section above.
 		[Fact]
 		public void PoliciesComeFromTheConfigSectionAndTheBuiltInDefaults()
