@@ -526,7 +526,8 @@ namespace Agilent.TMFramework.ResultsManagement
                                 double formatValue = formatBase;
                                 string format = "{0:f0}"; // Integer no matter the characteristic.
                                 if (negativeCharacteristic) {
-                                    // Value could have leading zero and needs the significant digits plus 1.
+                                    // Value has leading zeros: the decimals are the significant digits plus the
+                                    // integerLength - 1 zeros after the point.
                                     try {
                                         // Multiplying by 10^integerLength brings a value below 1
                                         // into the 1..10 range before rounding to
@@ -537,7 +538,7 @@ namespace Agilent.TMFramework.ResultsManagement
                                     } catch {
                                         // Invalid double produced, just continue with same value.
                                     }
-                                    format = String.Format("{{0:f{0}}}", significantDigits - 1);
+                                    format = String.Format("{{0:f{0}}}", significantDigits - 1 + integerLength);
                                 } else {
                                     // Value has no leading zero, just use significant digits.
                                     try {

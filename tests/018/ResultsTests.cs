@@ -44,6 +44,20 @@ namespace Tests.P018
             }
         }
 
+        [Fact]
+        public void ValueBelowOneShowsItsSignificantDigits()
+        {
+            using (Capture c = new Capture())
+            {
+                Results.OpenMeasurementRecord("R", 10.2, SiPrefix.kilo, "Ohm", 4);
+                Results.AddCondition("Load", 0.5, SiPrefix.none, "A", 2);
+                Results.Publish();
+                string text = Assert.Single(c.Records).ToString(true);
+                Assert.Contains("0.01020 kiloOhm", text);
+                Assert.Contains("0.50 A", text);
+            }
+        }
+
         static string[] Names(ResultFieldList list)
         {
             List<string> names = new List<string>();
