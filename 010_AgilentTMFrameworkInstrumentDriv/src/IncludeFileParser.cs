@@ -136,12 +136,13 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design.InternalUtils
 
 		private void ParseDeclarations(string text, ArrayList declarationLines, string fileName)
 		{
-			// Drop C++ linkage blocks; the braces of other blocks split nothing that matters.
-			text = Regex.Replace(text, @"extern\s+""C""\s*\{", " ");
+			// Blank C++ linkage openings, so that offsets keep their lines; the braces of other blocks
+			// split nothing that matters.
+			text = Regex.Replace(text, @"extern\s+""C""\s*\{", m => new string(' ', m.Length));
 			int start = 0;
 			foreach (string statement in text.Split(';'))
 			{
-				int lineNumber = LineOf(start, declarationLines);
+				int lineNumber = LineOf(start + statement.Length - statement.TrimStart(' ', '\t', '}').Length, declarationLines);
 				start += statement.Length + 1;
 
 				string decl = Regex.Replace(statement.Trim().TrimStart('}').Trim(), @"\s+", " ");

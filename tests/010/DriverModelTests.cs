@@ -59,7 +59,14 @@ namespace Tests.P010
 
 			VxipnpParseIncludeFileException e = Assert.Throws<VxipnpParseIncludeFileException>(() => Library("\n\n#define ViRsrc char *\n"));
 			Assert.Equal(3, e.LineNumber);
-			Assert.Throws<VxipnpParseIncludeFileException>(() => Library("ViStatus _VI_FUNC simdmm_x (ViSession vi, ViInt32 [] );\n"));
+		}
+
+		[Fact]
+		public void BadDeclarationIsReportedAtItsOwnLine()
+		{
+			VxipnpParseIncludeFileException e = Assert.Throws<VxipnpParseIncludeFileException>(() =>
+				Library("#ifdef __cplusplus\nextern \"C\" {\n#endif\nViStatus _VI_FUNC simdmm_a (ViSession vi);\n}\n\nViStatus _VI_FUNC simdmm_x (ViSession vi, ViInt32 [] );\n"));
+			Assert.Equal(7, e.LineNumber);
 		}
 
 		[Fact]
