@@ -353,8 +353,7 @@ namespace Agilent.VEE.Utils {
 				XmlNamespaceManager nsmgr = new XmlNamespaceManager( xmlDoc.NameTable);
 				string ns = validator.RootNamespaceName;
 				nsmgr.AddNamespace("vss", ns );
-				// Each Sample node found overwrites the same info object, so only the last one in
-				// the file takes effect.
+				// The schema allows one Sample a file, which fills the info object.
 				XmlNodeList testNode = xmlDoc.DocumentElement.SelectNodes("//vss:Sample", nsmgr);
 				int nSampleNodes = testNode.Count;
 				for (int idx = 0; idx < nSampleNodes; idx++) {

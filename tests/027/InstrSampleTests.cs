@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Agilent.VEE.Utils;
 using Xunit;
@@ -49,6 +50,17 @@ namespace Tests.P027
             Assert.Equal("dmm.vee", info.SampleFileName);
             Assert.Equal("dmm", info.LogicalInstrName);
             Assert.Equal(new[] { Dmm }, info.IdnStringsSupported.Cast<string>());
+        }
+
+        [Fact]
+        public void FileWithTwoSamplesIsInvalid()
+        {
+            string root = MakeExamples(), dir = Path.Combine(root, InstrSampleFinder.InstrumentSamplesDirName);
+            File.WriteAllText(Path.Combine(dir, "dmm.xml"), Regex.Replace(Snippet("dmm.vee", "dmm", Dmm), "<Sample .*</Sample>", "$0$0"));
+            ArrayList errors = new ArrayList();
+            Assert.Equal(1, new InstrSampleFinder(root, errors).NumSamples);
+            Assert.Equal(2, errors.Count);
+            Assert.Contains(errors.Cast<InstrSampleXmlErrorInfo>(), e => e.FileName.EndsWith("dmm.xml") && e.ValidationFailed);
         }
 
         [Fact]
