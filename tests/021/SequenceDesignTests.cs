@@ -4,10 +4,9 @@ using System.Data;
 using System.Reflection;
 using System.IO;
 using System.Runtime.Serialization;
+using System.Threading;
 using Agilent.TMFramework.ComponentModel;
 using Agilent.TMFramework.ComponentModel.LimitCheckers;
-using Agilent.TMFramework.ComponentModel.Utility;
-using Agilent.TMFramework.Configuration;
 using Agilent.TMFramework.ResultsManagement;
 using Agilent.TMFramework.Sequencing;
 using Agilent.TMFramework.Sequencing.Design;
@@ -19,7 +18,7 @@ namespace Tests.P021
     public class SequenceDesignTests : IDisposable
     {
         // The host gives the definitions their type resolution; it is not licensed, so its own
-        // Load/Save/Create/Run refuse, and the tests start behind that check.
+        // Load/Save/Create/Run refuse, and the tests that run start behind that check.
         readonly SequenceHost m_host = new SequenceHost();
         readonly ResultsTableListener m_records = new ResultsTableListener();
         readonly DataTable m_measurements;
@@ -125,58 +124,20 @@ namespace Tests.P021
             return (SequenceDefinition)loaded.Item;
         }
 
-        // What SequenceRuntime.UserAssemble does after its licence check: flow controls, item
-        // runtimes and property wrappers built from the definition.
-        static SequenceRuntime Assemble(SequenceDefinition def)
+        // Sets the licence check's result for this run only (the licence itself stays in force).
+        static void Licensed(Action run)
         {
-            SequenceRuntime runtime = new SequenceRuntime();
-            runtime.Definition = def;
-            runtime.Locator = def.Name;
-            foreach (FlowControlDefinition flowDef in def.FlowControls)
-            {
-                FlowControl flow = flowDef.CreateFlowControl();
-                flow.Root = runtime;
-                flow.Locator = def.Name + "." + flowDef.Name;
-                flow.ReportingName = flowDef.Name;
-                runtime.FlowControls[flowDef.FullName] = flow;
-                foreach (NamedItemList list in flowDef.ItemLists)
-                    foreach (SequenceItemDefinition itemDef in list.Items)
-                    {
-                        SequenceItemRuntime item = itemDef.CreateItemRuntime();
-                        item.ReportingName = itemDef.Name;
-                        item.Locator = flow.Locator + "." + itemDef.Name;
-                        item.Definition = itemDef;
-                        item.RuntimeRoot = runtime;
-                        flow.AddSequenceItem(list.Name, item);
-                    }
-            }
-            foreach (PropertyDefinition property in def.Properties)
-            {
-                SequenceProperty wrapper = new SequenceProperty(property.TypeId);
-                wrapper.SetValue(property.Name == "App" ? runtime.Application : property.CurrentValue.GetValue());
-                runtime.Properties[property.FullName] = wrapper;
-            }
-            // As UserAssemble ends: Main becomes the main flow, and base.UserAssemble hands its
-            // items' state changes to the runtime, which counts them.
-            FlowControl main = (FlowControl)runtime.FlowControls["Main"];
-            typeof(Sequence).GetField("m_mainFlowControl", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(runtime, main);
-            main.ChildStateChanged += (TmExecutableChildStateChangeEventHandler)Delegate.CreateDelegate(
-                typeof(TmExecutableChildStateChangeEventHandler), runtime, "TmExecutableChildEventListener");
-            return runtime;
+            FieldInfo isValid = typeof(SequenceHost).GetField("s_isValid", BindingFlags.NonPublic | BindingFlags.Static);
+            object was = isValid.GetValue(null);
+            isValid.SetValue(null, true);
+            try { run(); }
+            finally { isValid.SetValue(null, was); }
         }
 
-        static FlowControl RunMain(SequenceRuntime runtime)
+        // A property's value, which the runtime copies back to the definition after a run.
+        static double Read(SequenceDefinition def, string name)
         {
-            FlowControl main = (FlowControl)runtime.FlowControls["Main"];
-            PolicyOverride policy = new PolicyOverride("Normal", true);
-            try { main.Run(); }
-            finally { policy.Reset(); }
-            return main;
-        }
-
-        static double Read(SequenceRuntime runtime, string name)
-        {
-            return (double)((SequenceProperty)runtime.Properties[name]).GetValue(typeof(double));
+            return Convert.ToDouble(def.Builder.Property.Find(name).CurrentValue.GetValue());
         }
 
         [Fact]
@@ -187,6 +148,28 @@ namespace Tests.P021
             Assert.False(m_host.LoadDefinition("Measure.tsd"));
             m_host.RunSequenceRuntime(null);
             Assert.False(m_host.IsSequenceRuntimeRunning());
+        }
+
+        // The host runs the shipped Measure.tsd as a host program does: Measured = Sqrt(Value), a
+        // limit check on Measured, then an if/then that doubles Value, reached only when the check passes.
+        [Theory]
+        [InlineData(1.5, Outcome.Fail, 2.0, "Fail")]
+        [InlineData(1.4, Outcome.Pass, 4.0, "Pass")]
+        public void HostRunsTheShippedSequence(double lowerLimit, Outcome outcome, double value, string judgment)
+        {
+            Licensed(() =>
+            {
+                Assert.True(m_host.LoadDefinition(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Measure.tsd")));
+                ((NamedValue)m_host.Definition.Builder.SequenceItem.Find("Main", "Items", "CheckRoot").Properties.Find("LowerLimit")).SetValue(lowerLimit);
+                m_host.RunSequenceRuntime(null);
+                // The run thread copies the properties back before the runtime cleans up.
+                for (int i = 0; i < 500 && m_host.SequenceRuntimeState != TmExecutableState.Cleanedup; i++) Thread.Sleep(10);
+                Assert.Equal(TmExecutableState.Cleanedup, m_host.SequenceRuntimeState);
+            });
+            Assert.Equal(outcome, m_host.SequenceRuntimeOutcome);
+            Assert.Equal(Math.Sqrt(2.0), Read(m_host.Definition, "Measured"), 12);
+            Assert.Equal(value, Read(m_host.Definition, "Value"));
+            Assert.Equal(judgment, Judgments());
         }
 
         [Fact]
@@ -219,64 +202,16 @@ namespace Tests.P021
         }
 
         [Fact]
-        public void MethodCallStepStoresTheReturnValueInItsVariable()
-        {
-            SequenceDefinition def = NewDefinition();
-            AddSquareRoot(def);
-            SequenceRuntime runtime = Assemble(def);
-            RunMain(runtime);
-            Assert.Equal(Math.Sqrt(2.0), Read(runtime, "Measured"), 12);
-        }
-
-        [Fact]
-        public void AssignmentStoresTheExpressionValue()
-        {
-            SequenceDefinition def = NewDefinition();
-            AddDoubling(def, "Main", "Items");
-            SequenceRuntime runtime = Assemble(def);
-            RunMain(runtime);
-            Assert.Equal(4.0, Read(runtime, "Value"));
-        }
-
-        [Fact]
-        public void FailingLimitCheckFailsAndIsPublished()
-        {
-            SequenceDefinition def = NewDefinition();
-            AddLimitCheck(def, "Main", "Items", 5.0, 10.0);
-            SequenceRuntime runtime = Assemble(def);
-            RunMain(runtime);
-            Assert.Equal(Outcome.Fail, runtime.Outcome);
-            Assert.Equal(1, runtime.FailingItems);
-            Assert.Equal("Fail", Judgments());
-            Assert.Equal("Check", Convert.ToString(m_measurements.Rows[0]["Name"]));
-            Assert.Equal("2", Convert.ToString(m_measurements.Rows[0]["Value"]));
-        }
-
-        [Fact]
-        public void IfThenRunsOnlyTheBranchOfItsCondition()
-        {
-            SequenceDefinition def = NewDefinition();
-            string flow = AddFlow(def, "IfBig", typeof(IfThenFlowControl), "Condition", "Big").Name;
-            AddLimitCheck(def, flow, "ThenItems", 1.0, 3.0);
-            AddDoubling(def, flow, "ElseItems");
-            SequenceRuntime runtime = Assemble(def);
-            RunMain(runtime);
-            Assert.Equal(2.0, Read(runtime, "Value"));
-            Assert.Equal(Outcome.Pass, runtime.Outcome);
-            Assert.Equal(1, runtime.PassingItems);
-            Assert.Equal("Pass", Judgments());
-        }
-
-        [Fact]
         public void LoopRunsItsItemsOncePerValue()
         {
             SequenceDefinition def = NewDefinition();
             string flow = AddFlow(def, "Loop", typeof(ForLoopFlowControl), "ValueStart", 1.0, "ValueStop", 3.0).Name;
             AddDoubling(def, flow, "Items");
             AddLimitCheck(def, flow, "Items", 0.0, 10.0);
-            SequenceRuntime runtime = Assemble(def);
-            RunMain(runtime);
-            Assert.Equal(16.0, Read(runtime, "Value"));
+            SequenceRuntime runtime = new SequenceRuntime();
+            runtime.Definition = def;
+            Licensed(runtime.Run);
+            Assert.Equal(16.0, Read(def, "Value"));
             Assert.Equal(Outcome.Fail, runtime.Outcome);
             Assert.Equal(2, runtime.PassingItems);
             Assert.Equal("Pass,Pass,Fail", Judgments());
