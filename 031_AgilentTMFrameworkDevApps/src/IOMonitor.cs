@@ -1862,6 +1862,10 @@ namespace Agilent.TMFramework.DevApps
 		//<parameter name="e">[ref: System.EventArgs] Event arguments.</parameter>
 		private void IoMonitorLoad(object sender, System.EventArgs e)
 		{
+			// Under Mono the control's Load, which restores the settings, runs before the form's
+			// autoscaling, which then multiplies the restored window and pane sizes. Restoring them
+			// again here, after it, keeps them as saved.
+			RestoreConfigFromXmlFile ();
 		}
         
 		#region VISA help

@@ -11,7 +11,7 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 	public class LookUpTable : Hashtable
 	{
 		/// <summary>
-		/// Keys are MainListViewItem, hashed and compared by their time text only.
+		/// Keys are MainListViewItem, hashed by their time text and compared as objects.
 		/// </summary>
 		public LookUpTable():base()
 		{
@@ -25,8 +25,7 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 		public void AddItem(MainListViewItem lvitem, IEventData eventData)
 		{
 			int hcode = lvitem.GetHashCode();
-			// Hashtable.Add throws ArgumentException when an item with the same time text is
-			// already a key.
+			// Hashtable.Add throws ArgumentException when the item is already a key.
 			this.Add(lvitem, eventData);
 		}
 		

@@ -39,15 +39,12 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 		}
 
 		/// <summary>
-		/// Two items are equal when their time text matches, so two events with the same time text
-		/// collide as one key; the cast throws for any other type.
+		/// An item equals only itself: Mono's list view refuses an item equal to one it holds, and
+		/// the rows of one millisecond share their time text.
 		/// </summary>
 		public override bool Equals(object obj)
 		{
-			MainListViewItem otherItem = (MainListViewItem)obj;
-			bool res = this.SubItems[0].Text == otherItem.SubItems[0].Text;
-
-			return res;
+			return ReferenceEquals(this, obj);
 		}
 
 		/// <summary>

@@ -61,17 +61,21 @@ namespace Tests.P031
 			Assert.Equal(0, FindWindow("Agilent IO Monitor"));
 		}
 
+		// The settings file keeps the window's and the parameter pane's sizes too.
 		[Fact]
 		public void TheLogFileAndOptionsAreKeptInTheSettingsFile()
 		{
 			string config = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
 				"Agilent TMToolkit", "IOMonitorConfig.xml");
 			string backup = File.Exists(config) ? File.ReadAllText(config) : null;
+			int width, pane;
 			try
 			{
 				using (IOMonitor monitor = new IOMonitor())
 				{
 					Show(monitor);
+					width = monitor.Width;
+					pane = ((IOMonitorControl)Get(monitor, "m_ioMonitorControl")).ParamDetailListViewWidth;
 					typeof(IOMonitor).GetField("m_logFilePath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(monitor, "/tmp/kept.xml");
 					typeof(IOMonitor).GetField("m_parameterBufferSize", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(monitor, 1024);
 					monitor.Close();
@@ -82,6 +86,8 @@ namespace Tests.P031
 					Show(monitor);
 					Assert.Equal("/tmp/kept.xml", Get(monitor, "m_logFilePath"));
 					Assert.Equal(1024, Get(monitor, "m_parameterBufferSize"));
+					Assert.Equal(width, monitor.Width);
+					Assert.Equal(pane, ((IOMonitorControl)Get(monitor, "m_ioMonitorControl")).ParamDetailListViewWidth);
 					monitor.Close();
 				}
 			}

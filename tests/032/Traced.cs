@@ -1,10 +1,13 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Agilent.TMFramework.InstrumentIO.Tracing;
 using Ivi.EventServer.Interop;
+using Xunit;
 
 namespace Tests.P032
 {
@@ -58,6 +61,36 @@ namespace Tests.P032
 		}
 	}
 
+	// A sink of the trace events, as the monitor's, that counts them by sending process.
+	sealed class TraceEventCounter : IIviEventCallback, IDisposable
+	{
+		readonly IviEventServerDLLClass m_server = new IviEventServerDLLClass();
+		readonly List<int> m_processIds = new List<int>();
+		readonly int m_cookie;
+
+		public TraceEventCounter()
+		{
+			IviEventEntryClass interest = new IviEventEntryClass();
+			interest.ConfigureLocation(null, 0, "urn:Agilent/IOLibraries/TraceSystem/TraceEvents", "*", "*");
+			IviEventEntry[] interests = { interest };
+			m_server.ConnectSink(this, null, 0, "counter", "", "", ref interests, ref m_cookie);
+		}
+
+		public void EventCallback(IviEventEntry iee)
+		{
+			lock (m_processIds)
+				m_processIds.Add(iee.ProcessId);
+		}
+
+		public int From(int processId)
+		{
+			lock (m_processIds)
+				return m_processIds.FindAll(id => id == processId).Count;
+		}
+
+		public void Dispose() { m_server.DisconnectSink(m_cookie); }
+	}
+
 	// The monitor control in a shown form, loaded and connected as the program does it.
 	sealed class Monitor : IDisposable
 	{
@@ -80,8 +113,54 @@ namespace Tests.P032
 				Thread.Sleep(25);
 		}
 
+		// The enable byte of the trace memory, which Start sets and Stop clears (one per machine).
+		public static bool Tracing
+		{
+			get { return File.ReadAllBytes("/dev/shm/Agilent_Shared_Trace_Memory_{924EF5BF-0D81-4b68-8814-362239404D5C}")[4] == 1; }
+		}
+
+		// Handles the window's messages, through which events of other threads are shown, until
+		// done or the time is up.
+		public static bool PumpUntil(Func<bool> done, int ms)
+		{
+			for (Stopwatch watch = Stopwatch.StartNew(); !done(); Thread.Sleep(1))
+			{
+				if (watch.ElapsedMilliseconds > ms)
+					return false;
+				Application.DoEvents();
+			}
+			return true;
+		}
+
+		// Runs the examples program of the build (bin/Examples.exe) in a child process, handling
+		// messages until it has ended and no more of its events arrive; returns its process id.
+		public static int RunExample(string args, TraceEventCounter counter)
+		{
+			string exe = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../bin/Examples.exe"));
+			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\" " + args) { UseShellExecute = false, RedirectStandardOutput = true };
+			using (Process child = Process.Start(start))
+			{
+				Assert.True(PumpUntil(() => child.HasExited, 60000), "the example did not end");
+				for (int n = -1; n != counter.From(child.Id); )
+				{
+					n = counter.From(child.Id);
+					PumpUntil(() => false, 300);
+				}
+				return child.Id;
+			}
+		}
+
 		public ListView Rows { get { return (ListView)Field(Control, "m_mainListView"); } }
 		public ListView Parameters { get { return (ListView)Field(Control, "m_paramDetailListView"); } }
+
+		// The index of the last row whose texts contain these, or -1.
+		public int LastRow(string texts)
+		{
+			int i = Rows.Items.Count - 1;
+			while (i >= 0 && !Texts(Rows.Items[i]).Contains(texts))
+				i--;
+			return i;
+		}
 
 		public static object Field(object o, string name)
 		{

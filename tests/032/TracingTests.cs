@@ -12,26 +12,45 @@ namespace Tests.P032
 	public class LiveTracingTests
 	{
 		[Fact]
-		public void EventsSentWhileTracingBecomeRowsWithDetails()
+		public void CallsOfAnotherProgramArriveWithTheirBuffersWhileTracing()
 		{
 			using (Monitor m = new Monitor())
-			using (TracedLibrary visa = new TracedLibrary("Agilent VISA"))
+			using (TraceEventCounter counter = new TraceEventCounter())
 			{
-				visa.ViWrite(1000);                      // not tracing yet
-				m.Control.RunButtonClicked();
-				visa.ViWrite(2000000000);
-				Assert.Single(m.Rows.Items);
-				string row = Monitor.Texts(m.Rows.Items[0]);
-				Assert.EndsWith("|demo.exe|GPIB0::22::INSTR|Agilent VISA|viWrite|*IDN?.|VI_SUCCESS|2.500", row);
+				// The trace memory is one per machine, so a monitor elsewhere may stop tracing
+				// meanwhile: a run whose rows are missing is tried again.
+				int child = 0, read = -1;
+				for (int run = 0; run < 3 && read < 0; run++)
+				{
+					m.Control.RunButtonClicked();
+					Assert.True(Monitor.PumpUntil(() => Monitor.Tracing, 5000));
+					child = Monitor.RunExample("011 GPIB0::22::INSTR", counter);
+					read = m.LastRow("|Examples.exe|GPIB0::22::INSTR|Agilent VISA|viRead|Simulated Instruments,34401A,0,1|VI_SUCCESS|");
+				}
+				Assert.True(read > 0, "no traced viRead of the example");
+				Assert.InRange(m.LastRow("|Examples.exe|GPIB0::22::INSTR|Agilent VISA|viWrite|*IDN?.|VI_SUCCESS|"), 0, read - 1);
 
-				m.Rows.Items[0].Focused = true;
-				m.Rows.Items[0].Selected = true;
-				Assert.Equal(4, m.Parameters.Items.Count);
-				Assert.Equal("retCount|out: ViUInt32|6", Monitor.Texts(m.Parameters.Items[2]));
+				m.Rows.Items[read].Focused = true;
+				m.Rows.Items[read].Selected = true;
+				Assert.Contains("Process ID: " + child + ";", ((GroupBox)Monitor.Field(m.Control, "m_functionDetailGroupBox")).Text);
+				Assert.Equal("retCount|out: ViUInt32|38", Monitor.Texts(m.Parameters.Items[3]));
+				m.Parameters.Items[1].Focused = true;
+				m.Parameters.Items[1].Selected = true;
+				ListView buffer = (ListView)Monitor.Field(m.Control, "m_outBufferListView");
+				Assert.Equal(5, buffer.Items.Count);
+				Assert.Equal("00000000| 53 69 6D 75 6C 61 74 65|Simulate", Monitor.Texts(buffer.Items[0]));
 
-				m.Control.StopButtonClicked();
-				visa.ViWrite(3000000000);
-				Assert.Single(m.Rows.Items);
+				// Stopped, the program's calls send nothing.
+				int rows = m.Rows.Items.Count, sent = -1;
+				for (int run = 0; run < 3 && sent != 0; run++)
+				{
+					m.Control.StopButtonClicked();
+					Assert.True(Monitor.PumpUntil(() => !Monitor.Tracing, 5000));
+					child = Monitor.RunExample("011 GPIB0::22::INSTR", counter);
+					sent = counter.From(child);
+				}
+				Assert.Equal(0, sent);
+				Assert.Equal(rows, m.Rows.Items.Count);
 				Assert.False(m.NotConnected);
 			}
 		}
@@ -116,7 +135,7 @@ namespace Tests.P032
   <Parameter Name=""status"" RetVal=""True"" InParam=""False"" OutParam=""True"" ParamType=""ViStatus""><Element Value=""-1073807339""/></Parameter>
   <Parameter Name=""buf"" RetVal=""False"" InParam=""False"" OutParam=""True"" ParamType=""array_byte""><Element BinHexValue=""2B312E3233450A""/></Parameter>
 </Method_Exit>
-<Method_Complete TraceSource=""Agilent SICL Bottom"" MethodName=""iwrite"" Timestamp=""10:00:01.000"" AppName=""app.exe"" ThreadID=""1"" ProcessID=""9"" Address=""gpib0,7"" ParamCount=""1"" ElapsedNS=""2000000"">
+<Method_Complete TraceSource=""Agilent SICL Bottom"" MethodName=""iwrite"" Timestamp=""10:00:00.100"" AppName=""app.exe"" ThreadID=""1"" ProcessID=""9"" Address=""gpib0,7"" ParamCount=""1"" ElapsedNS=""2000000"">
   <Parameter Name=""id"" RetVal=""False"" InParam=""True"" OutParam=""False"" ParamType=""INST""><Element Value=""3""/></Parameter>
 </Method_Complete>
 </TraceList></TraceSessionDump>";
@@ -129,9 +148,9 @@ namespace Tests.P032
 			using (Monitor m = new Monitor())
 			{
 				m.Control.LoadFromFile(file);
-				Assert.Equal(2, m.Rows.Items.Count);
+				Assert.Equal(2, m.Rows.Items.Count);             // two rows of one millisecond
 				Assert.Equal("10:00:00.100|app.exe|TCPIP0::dmm::INSTR|Agilent VISA|viRead|+1.23E.|VI_ERROR_TMO|1.500", Monitor.Texts(m.Rows.Items[0]));
-				Assert.Equal("10:00:01.000|app.exe|gpib0,7|SICL Detail|iwrite||0|2.000", Monitor.Texts(m.Rows.Items[1]));
+				Assert.Equal("10:00:00.100|app.exe|gpib0,7|SICL Detail|iwrite||0|2.000", Monitor.Texts(m.Rows.Items[1]));
 				m.Rows.Items[0].Focused = true;
 				m.Rows.Items[0].Selected = true;
 				Assert.Equal("vi|in: ViSession|5", Monitor.Texts(m.Parameters.Items[0]));

@@ -13,6 +13,7 @@
  * (loopback), so data written can be read again. The status byte follows 488.2 (MAV, ESB, RQS),
  * and a new request for service calls the handlers installed for VI_EVENT_SERVICE_REQ.
  * Only the entry points the project calls are exported.
+ * While the I/O monitor traces, each call is sent to it (see the tracing at the end of this file).
  */
 #define _GNU_SOURCE
 #include <ctype.h>
@@ -296,7 +297,7 @@ static int find_from(Sesn *f, char *desc)
     return 0;
 }
 
-ViStatus viOpenDefaultRM(ViSession *vi)
+static ViStatus sim_viOpenDefaultRM(ViSession *vi)
 {
     pthread_mutex_lock(&g_lock);
     if (g_nrsrc < 0) load_config();
@@ -305,7 +306,7 @@ ViStatus viOpenDefaultRM(ViSession *vi)
     return *vi ? VI_SUCCESS : VI_ERROR_ALLOC;
 }
 
-ViStatus viFindRsrc(ViSession rm, const char *expr, ViSession *list, unsigned int *count, char *desc)
+static ViStatus sim_viFindRsrc(ViSession rm, const char *expr, ViSession *list, unsigned int *count, char *desc)
 {
     ViStatus st = VI_SUCCESS;
     Sesn *f;
@@ -328,7 +329,7 @@ ViStatus viFindRsrc(ViSession rm, const char *expr, ViSession *list, unsigned in
     return st;
 }
 
-ViStatus viFindNext(ViSession list, char *desc)
+static ViStatus sim_viFindNext(ViSession list, char *desc)
 {
     ViStatus st;
     Sesn *f;
@@ -339,7 +340,7 @@ ViStatus viFindNext(ViSession list, char *desc)
     return st;
 }
 
-ViStatus viParseRsrcEx(ViSession rm, const char *name, unsigned short *type, unsigned short *num,
+static ViStatus sim_viParseRsrcEx(ViSession rm, const char *name, unsigned short *type, unsigned short *num,
                        char *rclass, char *expanded, char *alias)
 {
     ViStatus st = VI_SUCCESS;
@@ -364,12 +365,12 @@ ViStatus viParseRsrcEx(ViSession rm, const char *name, unsigned short *type, uns
     return st;
 }
 
-ViStatus viParseRsrc(ViSession rm, const char *name, unsigned short *type, unsigned short *num)
+static ViStatus sim_viParseRsrc(ViSession rm, const char *name, unsigned short *type, unsigned short *num)
 {
-    return viParseRsrcEx(rm, name, type, num, NULL, NULL, NULL);
+    return sim_viParseRsrcEx(rm, name, type, num, NULL, NULL, NULL);
 }
 
-ViStatus viOpen(ViSession rm, const char *name, unsigned int mode, unsigned int timeout, ViSession *vi)
+static ViStatus sim_viOpen(ViSession rm, const char *name, unsigned int mode, unsigned int timeout, ViSession *vi)
 {
     ViStatus st = VI_SUCCESS;
     char c[256], rc[16];
@@ -393,7 +394,7 @@ ViStatus viOpen(ViSession rm, const char *name, unsigned int mode, unsigned int 
     return st;
 }
 
-ViStatus viClose(ViSession vi)
+static ViStatus sim_viClose(ViSession vi)
 {
     ViStatus st = VI_SUCCESS;
     Sesn *s;
@@ -504,7 +505,7 @@ static ViStatus io_sesn(ViSession vi, Sesn **s)
     return VI_SUCCESS;
 }
 
-ViStatus viWrite(ViSession vi, const unsigned char *buf, unsigned int count, unsigned int *ret)
+static ViStatus sim_viWrite(ViSession vi, const unsigned char *buf, unsigned int count, unsigned int *ret)
 {
     Call calls[MAX_SESN];
     int n = 0;
@@ -526,12 +527,12 @@ ViStatus viWrite(ViSession vi, const unsigned char *buf, unsigned int count, uns
     return st;
 }
 
-ViStatus viBufWrite(ViSession vi, const unsigned char *buf, unsigned int count, unsigned int *ret)
+static ViStatus sim_viBufWrite(ViSession vi, const unsigned char *buf, unsigned int count, unsigned int *ret)
 {
-    return viWrite(vi, buf, count, ret);
+    return sim_viWrite(vi, buf, count, ret);
 }
 
-ViStatus viRead(ViSession vi, unsigned char *buf, unsigned int count, unsigned int *ret)
+static ViStatus sim_viRead(ViSession vi, unsigned char *buf, unsigned int count, unsigned int *ret)
 {
     Sesn *s;
     ViStatus st;
@@ -557,7 +558,7 @@ ViStatus viRead(ViSession vi, unsigned char *buf, unsigned int count, unsigned i
     return st;
 }
 
-ViStatus viReadSTB(ViSession vi, unsigned short *stb)
+static ViStatus sim_viReadSTB(ViSession vi, unsigned short *stb)
 {
     Sesn *s;
     ViStatus st;
@@ -572,7 +573,7 @@ ViStatus viReadSTB(ViSession vi, unsigned short *stb)
     return st;
 }
 
-ViStatus viClear(ViSession vi)
+static ViStatus sim_viClear(ViSession vi)
 {
     Sesn *s;
     ViStatus st;
@@ -583,7 +584,7 @@ ViStatus viClear(ViSession vi)
     return st;
 }
 
-ViStatus viFlush(ViSession vi, unsigned short mask)
+static ViStatus sim_viFlush(ViSession vi, unsigned short mask)
 {
     Sesn *s;
     ViStatus st;
@@ -595,7 +596,7 @@ ViStatus viFlush(ViSession vi, unsigned short mask)
     return st;
 }
 
-ViStatus viAssertTrigger(ViSession vi, unsigned short protocol)
+static ViStatus sim_viAssertTrigger(ViSession vi, unsigned short protocol)
 {
     Sesn *s;
     ViStatus st;
@@ -606,7 +607,7 @@ ViStatus viAssertTrigger(ViSession vi, unsigned short protocol)
     return st;
 }
 
-ViStatus viGpibControlREN(ViSession vi, unsigned short mode)
+static ViStatus sim_viGpibControlREN(ViSession vi, unsigned short mode)
 {
     Sesn *s;
     ViStatus st;
@@ -618,7 +619,7 @@ ViStatus viGpibControlREN(ViSession vi, unsigned short mode)
     return st;
 }
 
-ViStatus viLock(ViSession vi, unsigned int type, unsigned int timeout, const char *key, char *access)
+static ViStatus sim_viLock(ViSession vi, unsigned int type, unsigned int timeout, const char *key, char *access)
 {
     Sesn *s;
     ViStatus st;
@@ -631,7 +632,7 @@ ViStatus viLock(ViSession vi, unsigned int type, unsigned int timeout, const cha
     return st;
 }
 
-ViStatus viUnlock(ViSession vi)
+static ViStatus sim_viUnlock(ViSession vi)
 {
     Sesn *s;
     ViStatus st;
@@ -643,7 +644,7 @@ ViStatus viUnlock(ViSession vi)
     return st;
 }
 
-ViStatus viInstallHandler(ViSession vi, unsigned int type, ViHndlr h, void *user)
+static ViStatus sim_viInstallHandler(ViSession vi, unsigned int type, ViHndlr h, void *user)
 {
     Sesn *s;
     ViStatus st = VI_SUCCESS;
@@ -655,7 +656,7 @@ ViStatus viInstallHandler(ViSession vi, unsigned int type, ViHndlr h, void *user
     return st;
 }
 
-ViStatus viUninstallHandler(ViSession vi, unsigned int type, ViHndlr h, void *user)
+static ViStatus sim_viUninstallHandler(ViSession vi, unsigned int type, ViHndlr h, void *user)
 {
     Sesn *s;
     ViStatus st = VI_SUCCESS;
@@ -680,19 +681,19 @@ static ViStatus set_event(ViSession vi, unsigned int type, int on)
     return st;
 }
 
-ViStatus viEnableEvent(ViSession vi, unsigned int type, unsigned short mech, unsigned int ctx)
+static ViStatus sim_viEnableEvent(ViSession vi, unsigned int type, unsigned short mech, unsigned int ctx)
 {
     (void)mech; (void)ctx;
     return set_event(vi, type, 1);
 }
 
-ViStatus viDisableEvent(ViSession vi, unsigned int type, unsigned short mech)
+static ViStatus sim_viDisableEvent(ViSession vi, unsigned int type, unsigned short mech)
 {
     (void)mech;
     return set_event(vi, type, 0);
 }
 
-ViStatus viDiscardEvents(ViSession vi, unsigned int type, unsigned short mech)
+static ViStatus sim_viDiscardEvents(ViSession vi, unsigned int type, unsigned short mech)
 {
     (void)type; (void)mech;
     return sesn(vi, S_INSTR) ? VI_SUCCESS : VI_ERROR_INV_OBJECT;
@@ -704,7 +705,11 @@ static const char *intf_name(int type)
     return type >= 0 && type < 8 ? n[type] : "";
 }
 
-ViStatus viGetAttribute(ViSession vi, unsigned int attr, void *value)
+/* Kinds of traced values (see the tracing below); viGetAttribute notes which one it gave. */
+enum { K_U32, K_I32, K_U16, K_HEX, K_PTR, K_STR, K_BUF, K_ATTR };
+static __thread int g_attr_kind;
+
+static ViStatus sim_viGetAttribute(ViSession vi, unsigned int attr, void *value)
 {
     Sesn *s;
     Rsrc *r;
@@ -755,11 +760,12 @@ ViStatus viGetAttribute(ViSession vi, unsigned int attr, void *value)
     else if (u16 != -0x10000) *(unsigned short *)value = (unsigned short)u16;
     else if (i32 != -0x10000) *(int *)value = i32;
     else st = VI_ERROR_NSUP_ATTR;
+    g_attr_kind = str ? K_STR : u16 != -0x10000 ? K_U16 : K_I32;
     pthread_mutex_unlock(&g_lock);
     return st;
 }
 
-ViStatus viSetAttribute(ViSession vi, unsigned int attr, unsigned int value)
+static ViStatus sim_viSetAttribute(ViSession vi, unsigned int attr, unsigned int value)
 {
     Sesn *s;
     ViStatus st = VI_SUCCESS;
@@ -775,7 +781,7 @@ ViStatus viSetAttribute(ViSession vi, unsigned int attr, unsigned int value)
     return st;
 }
 
-ViStatus viStatusDesc(ViSession vi, ViStatus status, char *desc)
+static ViStatus sim_viStatusDesc(ViSession vi, ViStatus status, char *desc)
 {
     static const struct { ViStatus s; const char *d; } t[] = {
         {VI_SUCCESS, "VI_SUCCESS: Operation completed successfully."},
@@ -797,3 +803,362 @@ ViStatus viStatusDesc(ViSession vi, ViStatus status, char *desc)
     sprintf(desc, "Unknown status code 0x%08X.", (unsigned int)status);
     return VI_WARN_UNKNOWN_STATUS;
 }
+
+/*
+ * Tracing, for the I/O monitor. While the monitor traces, its shared trace memory (the file
+ * mapping Agilent_Shared_Trace_Memory_{...}, which the kernel32 stand-in keeps in POSIX shared
+ * memory of that name) holds the version 20020226 and a set global enable byte. Then each call of
+ * the functions below sends an entry event (20) before the simulation above runs and an exit
+ * event (21) after it, as a source of the subsystem urn:Agilent/IOLibraries/TraceSystem/TraceEvents
+ * in the role "visa32|Agilent VISA". The description is a Method_Enter or Method_Exit element
+ * naming the function, the caller's program, process and thread, the session's resource and the
+ * time of the call (the monotonic clock in ns, which the kernel32 stand-in's performance counter
+ * also reads); the exit adds the elapsed ns. Each parameter is one Parameter element: numbers and
+ * strings as Value, buffers as BinHexValue (at most the memory's parameter size limit); out values
+ * come in the exit of a call that succeeded.
+ * The events go to the event server stand-in (stubs/Ivi.EventServer.Interop) of every process
+ * with sinks for the subsystem: each listens on a Unix socket <temporary folder>/IviEventServer/
+ * <subsystem, other characters than letters and digits as '_'>/<process id>. An event is one
+ * connection carrying its fields, each ended by a NUL: process id, event code, time (ms since
+ * 1970), host, subsystem, role, view, description, then the parameters. A socket that refuses
+ * the connection is left over from a process that has ended and is removed.
+ */
+#include <dirent.h>
+#include <errno.h>
+#include <fcntl.h>
+#include <stdarg.h>
+#include <sys/mman.h>
+#include <sys/socket.h>
+#include <sys/stat.h>
+#include <sys/syscall.h>
+#include <sys/time.h>
+#include <sys/un.h>
+#include <time.h>
+#include <unistd.h>
+
+#define TRACE_MEMORY "/Agilent_Shared_Trace_Memory_{924EF5BF-0D81-4b68-8814-362239404D5C}"
+#define TRACE_VERSION 20020226
+#define TRACE_SUBSYSTEM "urn:Agilent/IOLibraries/TraceSystem/TraceEvents"
+#define TRACE_ROLE "visa32|Agilent VISA"
+
+/* The head of the shared trace memory, as the monitor lays it out. */
+typedef struct { int version; unsigned char globalEnable, newLayersEnabled; int maxParamSize; } TraceMemory;
+
+enum { P_IN = 1, P_OUT = 2, P_RET = 4 };
+typedef struct { const char *name, *type; int dir, kind; const void *val; const unsigned int *len; } Parm;
+typedef struct { int on; const char *method; char addr[256]; long long start, t0; Parm *p; int n; ViStatus st; } Trace;
+typedef struct { char *p; size_t len, cap; } Buf;
+
+static const volatile TraceMemory *g_tmem;
+static pthread_mutex_t g_tlock = PTHREAD_MUTEX_INITIALIZER;
+
+/* True while the monitor's shared trace memory enables tracing; the memory is looked for until
+   the monitor has made it. */
+static int trace_on(void)
+{
+    pthread_mutex_lock(&g_tlock);
+    if (!g_tmem) {
+        struct stat st;
+        int fd = shm_open(TRACE_MEMORY, O_RDONLY, 0);
+        if (fd >= 0 && fstat(fd, &st) == 0 && st.st_size >= (off_t)sizeof(TraceMemory)) {
+            void *m = mmap(NULL, sizeof(TraceMemory), PROT_READ, MAP_SHARED, fd, 0);
+            if (m != MAP_FAILED) g_tmem = m;
+        }
+        if (fd >= 0) close(fd);
+    }
+    pthread_mutex_unlock(&g_tlock);
+    return g_tmem && g_tmem->version == TRACE_VERSION && g_tmem->globalEnable;
+}
+
+static long long now_ns(void)
+{
+    struct timespec ts;
+    clock_gettime(CLOCK_MONOTONIC, &ts);
+    return (long long)ts.tv_sec * 1000000000LL + ts.tv_nsec;
+}
+
+static void put(Buf *b, const void *s, size_t n)
+{
+    if (b->len + n + 1 > b->cap) {
+        size_t cap = (b->len + n + 1) * 2;
+        char *p = realloc(b->p, cap);
+        if (!p) return;
+        b->p = p;
+        b->cap = cap;
+    }
+    memcpy(b->p + b->len, s, n);
+    b->len += n;
+    b->p[b->len] = 0;
+}
+
+static void putf(Buf *b, const char *fmt, ...)
+{
+    char t[512];
+    va_list a;
+    va_start(a, fmt);
+    vsnprintf(t, sizeof t, fmt, a);
+    va_end(a);
+    put(b, t, strlen(t));
+}
+
+static void put_xml(Buf *b, const char *s)
+{
+    for (; *s; s++) {
+        const char *e = *s == '&' ? "&amp;" : *s == '<' ? "&lt;" : *s == '>' ? "&gt;" : *s == '"' ? "&quot;" : NULL;
+        put(b, e ? e : s, e ? strlen(e) : 1);
+    }
+}
+
+/* The caller's program: the first argument that is no option when the program is run by mono. */
+static const char *app_name(void)
+{
+    static char name[256];
+    char cmd[4096], *a, *end;
+    ssize_t n;
+    int fd;
+    if (name[0]) return name;
+    fd = open("/proc/self/cmdline", O_RDONLY);
+    n = fd >= 0 ? read(fd, cmd, sizeof cmd - 1) : -1;
+    if (fd >= 0) close(fd);
+    if (n <= 0) return "";
+    cmd[n] = 0;
+    end = cmd + n;
+    a = cmd;
+    if (!strncmp(strrchr(a, '/') ? strrchr(a, '/') + 1 : a, "mono", 4))
+        for (a += strlen(a) + 1; a < end && *a == '-'; a += strlen(a) + 1) ;
+    if (a >= end) a = cmd;
+    snprintf(name, sizeof name, "%s", strrchr(a, '/') ? strrchr(a, '/') + 1 : a);
+    return name;
+}
+
+static void put_parm(Buf *b, const Parm *p, int exit, int ok)
+{
+    int kind = p->kind == K_ATTR ? g_attr_kind : p->kind;
+    int show = p->val && (!(p->dir & P_OUT) || (exit && (ok || (p->dir & P_RET))));
+    putf(b, "<Parameter Name=\"%s\" RetVal=\"%s\" InParam=\"%s\" OutParam=\"%s\" ParamType=\"%s\">", p->name,
+         p->dir & P_RET ? "True" : "False", p->dir & P_IN ? "True" : "False", p->dir & P_OUT ? "True" : "False", p->type);
+    if (show && kind == K_BUF) {
+        static const char hex[] = "0123456789ABCDEF";
+        const unsigned char *d = p->val;
+        unsigned int i, n = p->len ? *p->len : 0;
+        if (g_tmem->maxParamSize > 0 && n > (unsigned int)g_tmem->maxParamSize) n = (unsigned int)g_tmem->maxParamSize;
+        put(b, "<Element BinHexValue=\"", 22);
+        for (i = 0; i < n; i++) {
+            char h[2] = {hex[d[i] >> 4], hex[d[i] & 15]};
+            put(b, h, 2);
+        }
+        put(b, "\"/>", 3);
+    } else if (show) {
+        put(b, "<Element Value=\"", 16);
+        if (kind == K_STR) put_xml(b, p->val);
+        else if (kind == K_U32) putf(b, "%u", *(const unsigned int *)p->val);
+        else if (kind == K_I32) putf(b, "%d", *(const int *)p->val);
+        else if (kind == K_U16) putf(b, "%u", *(const unsigned short *)p->val);
+        else if (kind == K_HEX) putf(b, "0x%08X", *(const unsigned int *)p->val);
+        else putf(b, "%p", *(void *const *)p->val);
+        put(b, "\"/>", 3);
+    }
+    put(b, "</Parameter>", 12);
+}
+
+/* Sends one event of the call to every process listening to the trace events. */
+static void trace_event(Trace *t, int code, long long elapsed)
+{
+    const char *tmp = getenv("TMPDIR");
+    char dir[512], host[256] = "";
+    struct sockaddr_un addr;
+    struct timeval tv;
+    struct dirent *e;
+    Buf m = {0};
+    DIR *d;
+    int i;
+    if (!tmp || !*tmp) tmp = getenv("TMP");
+    if (!tmp || !*tmp) tmp = getenv("TEMP");
+    if (!tmp || !*tmp) tmp = "/tmp";
+    snprintf(dir, sizeof dir, "%s/IviEventServer/%s", tmp, TRACE_SUBSYSTEM);
+    for (i = (int)strlen(dir) - (int)strlen(TRACE_SUBSYSTEM); dir[i]; i++)
+        if (!isalnum((unsigned char)dir[i])) dir[i] = '_';
+    d = opendir(dir);
+    if (!d) return;
+    gettimeofday(&tv, NULL);
+    gethostname(host, sizeof host - 1);
+    putf(&m, "%d", (int)getpid());
+    put(&m, "", 1);
+    putf(&m, "%d", code);
+    put(&m, "", 1);
+    putf(&m, "%lld", (long long)tv.tv_sec * 1000 + tv.tv_usec / 1000);
+    put(&m, "", 1);
+    put(&m, host, strlen(host) + 1);
+    put(&m, TRACE_SUBSYSTEM, sizeof TRACE_SUBSYSTEM);
+    put(&m, TRACE_ROLE, sizeof TRACE_ROLE);
+    put(&m, "", 1);
+    putf(&m, "<%s TraceSource=\"Agilent VISA\" MethodName=\"%s\" Timestamp=\"%lld\" AppName=\"",
+         code == 20 ? "Method_Enter" : "Method_Exit", t->method, t->start);
+    put_xml(&m, app_name());
+    putf(&m, "\" ThreadID=\"%ld\" ProcessID=\"%d\" Address=\"", (long)syscall(SYS_gettid), (int)getpid());
+    put_xml(&m, t->addr);
+    putf(&m, "\" ParamCount=\"%d\"", t->n);
+    if (code == 21) putf(&m, " ElapsedNS=\"%lld\"", elapsed);
+    put(&m, "/>", 3);   /* with the NUL that ends the description */
+    for (i = 0; i < t->n; i++) {
+        put_parm(&m, &t->p[i], code == 21, t->st >= 0);
+        put(&m, "", 1);
+    }
+    while (m.p && (e = readdir(d)) != NULL) {
+        size_t sent = 0;
+        ssize_t n = 0;
+        int fd;
+        if (e->d_name[0] == '.') continue;
+        memset(&addr, 0, sizeof addr);
+        addr.sun_family = AF_UNIX;
+        if (snprintf(addr.sun_path, sizeof addr.sun_path, "%s/%s", dir, e->d_name) >= (int)sizeof addr.sun_path) continue;
+        fd = socket(AF_UNIX, SOCK_STREAM | SOCK_CLOEXEC, 0);
+        if (fd < 0) break;
+        if (connect(fd, (struct sockaddr *)&addr, sizeof addr) != 0) {
+            if (errno == ECONNREFUSED) unlink(addr.sun_path);
+        } else
+            while (sent < m.len && (n = send(fd, m.p + sent, m.len - sent, MSG_NOSIGNAL)) > 0) sent += (size_t)n;
+        close(fd);
+    }
+    closedir(d);
+    free(m.p);
+}
+
+/* Sends the entry event of a call; the address is the session's resource unless given. */
+static void trace_begin(Trace *t, const char *method, ViSession vi, const char *addr, Parm *p, int n)
+{
+    Sesn *s;
+    t->on = trace_on();
+    if (!t->on) return;
+    t->method = method; t->p = p; t->n = n; t->st = VI_SUCCESS;
+    pthread_mutex_lock(&g_lock);
+    s = addr ? NULL : sesn(vi, S_INSTR);
+    snprintf(t->addr, sizeof t->addr, "%s", addr ? addr : s ? s->r->name : "");
+    pthread_mutex_unlock(&g_lock);
+    t->start = now_ns();
+    trace_event(t, 20, 0);
+    t->t0 = now_ns();
+}
+
+static void trace_end(Trace *t, ViStatus st)
+{
+    if (!t->on) return;
+    t->st = st;
+    trace_event(t, 21, now_ns() - t->t0);
+}
+
+/* The body of an exported function: traces the call of the simulation with the parameters
+   given, and the status it returns. */
+#define TRACED(method, vi, addr, call, ...) \
+    { \
+        ViStatus st_ = VI_SUCCESS; \
+        Parm p_[] = {__VA_ARGS__, {"status", "ViStatus", P_OUT | P_RET, K_I32, &st_, NULL}}; \
+        Trace t_; \
+        trace_begin(&t_, method, vi, addr, p_, (int)(sizeof p_ / sizeof p_[0])); \
+        st_ = call; \
+        trace_end(&t_, st_); \
+        return st_; \
+    }
+#define IN(name, type, kind, val) {name, type, P_IN, kind, val, NULL}
+#define OUT(name, type, kind, val) {name, type, P_OUT, kind, val, NULL}
+#define VI IN("vi", "ViSession", K_U32, &vi)
+
+ViStatus viOpenDefaultRM(ViSession *vi)
+TRACED("viOpenDefaultRM", 0, "", sim_viOpenDefaultRM(vi), OUT("sesn", "ViSession", K_U32, vi))
+
+ViStatus viFindRsrc(ViSession rm, const char *expr, ViSession *list, unsigned int *count, char *desc)
+TRACED("viFindRsrc", rm, "", sim_viFindRsrc(rm, expr, list, count, desc), IN("sesn", "ViSession", K_U32, &rm),
+       IN("expr", "ViString", K_STR, expr), OUT("findList", "ViFindList", K_U32, list),
+       OUT("retCnt", "ViUInt32", K_U32, count), OUT("instrDesc", "ViString", K_STR, desc))
+
+ViStatus viFindNext(ViSession list, char *desc)
+TRACED("viFindNext", list, "", sim_viFindNext(list, desc), IN("findList", "ViFindList", K_U32, &list),
+       OUT("instrDesc", "ViString", K_STR, desc))
+
+ViStatus viParseRsrcEx(ViSession rm, const char *name, unsigned short *type, unsigned short *num,
+                       char *rclass, char *expanded, char *alias)
+TRACED("viParseRsrcEx", rm, name, sim_viParseRsrcEx(rm, name, type, num, rclass, expanded, alias),
+       IN("sesn", "ViSession", K_U32, &rm), IN("rsrcName", "ViRsrc", K_STR, name),
+       OUT("intfType", "ViUInt16", K_U16, type), OUT("intfNum", "ViUInt16", K_U16, num),
+       OUT("rsrcClass", "ViString", K_STR, rclass), OUT("expandedUnaliasedName", "ViString", K_STR, expanded),
+       OUT("aliasIfExists", "ViString", K_STR, alias))
+
+ViStatus viParseRsrc(ViSession rm, const char *name, unsigned short *type, unsigned short *num)
+TRACED("viParseRsrc", rm, name, sim_viParseRsrc(rm, name, type, num), IN("sesn", "ViSession", K_U32, &rm),
+       IN("rsrcName", "ViRsrc", K_STR, name), OUT("intfType", "ViUInt16", K_U16, type),
+       OUT("intfNum", "ViUInt16", K_U16, num))
+
+ViStatus viOpen(ViSession rm, const char *name, unsigned int mode, unsigned int timeout, ViSession *vi)
+TRACED("viOpen", rm, name, sim_viOpen(rm, name, mode, timeout, vi), IN("sesn", "ViSession", K_U32, &rm),
+       IN("rsrcName", "ViRsrc", K_STR, name), IN("accessMode", "ViAccessMode", K_U32, &mode),
+       IN("openTimeout", "ViUInt32", K_U32, &timeout), OUT("vi", "ViSession", K_U32, vi))
+
+ViStatus viClose(ViSession vi)
+TRACED("viClose", vi, NULL, sim_viClose(vi), VI)
+
+ViStatus viWrite(ViSession vi, const unsigned char *buf, unsigned int count, unsigned int *ret)
+TRACED("viWrite", vi, NULL, sim_viWrite(vi, buf, count, ret), VI, {"buf", "array_byte", P_IN, K_BUF, buf, &count},
+       IN("count", "ViUInt32", K_U32, &count), OUT("retCount", "ViUInt32", K_U32, ret))
+
+ViStatus viBufWrite(ViSession vi, const unsigned char *buf, unsigned int count, unsigned int *ret)
+TRACED("viBufWrite", vi, NULL, sim_viBufWrite(vi, buf, count, ret), VI, {"buf", "array_byte", P_IN, K_BUF, buf, &count},
+       IN("count", "ViUInt32", K_U32, &count), OUT("retCount", "ViUInt32", K_U32, ret))
+
+ViStatus viRead(ViSession vi, unsigned char *buf, unsigned int count, unsigned int *ret)
+TRACED("viRead", vi, NULL, sim_viRead(vi, buf, count, ret), VI, {"buf", "array_byte", P_OUT, K_BUF, buf, ret},
+       IN("count", "ViUInt32", K_U32, &count), OUT("retCount", "ViUInt32", K_U32, ret))
+
+ViStatus viReadSTB(ViSession vi, unsigned short *stb)
+TRACED("viReadSTB", vi, NULL, sim_viReadSTB(vi, stb), VI, OUT("statusByte", "ViUInt16", K_U16, stb))
+
+ViStatus viClear(ViSession vi)
+TRACED("viClear", vi, NULL, sim_viClear(vi), VI)
+
+ViStatus viFlush(ViSession vi, unsigned short mask)
+TRACED("viFlush", vi, NULL, sim_viFlush(vi, mask), VI, IN("mask", "ViUInt16", K_U16, &mask))
+
+ViStatus viAssertTrigger(ViSession vi, unsigned short protocol)
+TRACED("viAssertTrigger", vi, NULL, sim_viAssertTrigger(vi, protocol), VI, IN("protocol", "ViUInt16", K_U16, &protocol))
+
+ViStatus viGpibControlREN(ViSession vi, unsigned short mode)
+TRACED("viGpibControlREN", vi, NULL, sim_viGpibControlREN(vi, mode), VI, IN("mode", "ViUInt16", K_U16, &mode))
+
+ViStatus viLock(ViSession vi, unsigned int type, unsigned int timeout, const char *key, char *access)
+TRACED("viLock", vi, NULL, sim_viLock(vi, type, timeout, key, access), VI, IN("lockType", "ViAccessMode", K_U32, &type),
+       IN("timeout", "ViUInt32", K_U32, &timeout), IN("requestedKey", "ViKeyId", K_STR, key),
+       OUT("accessKey", "ViKeyId", K_STR, access))
+
+ViStatus viUnlock(ViSession vi)
+TRACED("viUnlock", vi, NULL, sim_viUnlock(vi), VI)
+
+ViStatus viInstallHandler(ViSession vi, unsigned int type, ViHndlr h, void *user)
+TRACED("viInstallHandler", vi, NULL, sim_viInstallHandler(vi, type, h, user), VI,
+       IN("eventType", "ViEventType", K_HEX, &type), IN("handler", "ViHndlr", K_PTR, &h), IN("userHandle", "ViAddr", K_PTR, &user))
+
+ViStatus viUninstallHandler(ViSession vi, unsigned int type, ViHndlr h, void *user)
+TRACED("viUninstallHandler", vi, NULL, sim_viUninstallHandler(vi, type, h, user), VI,
+       IN("eventType", "ViEventType", K_HEX, &type), IN("handler", "ViHndlr", K_PTR, &h), IN("userHandle", "ViAddr", K_PTR, &user))
+
+ViStatus viEnableEvent(ViSession vi, unsigned int type, unsigned short mech, unsigned int ctx)
+TRACED("viEnableEvent", vi, NULL, sim_viEnableEvent(vi, type, mech, ctx), VI, IN("eventType", "ViEventType", K_HEX, &type),
+       IN("mechanism", "ViUInt16", K_U16, &mech), IN("context", "ViEventFilter", K_U32, &ctx))
+
+ViStatus viDisableEvent(ViSession vi, unsigned int type, unsigned short mech)
+TRACED("viDisableEvent", vi, NULL, sim_viDisableEvent(vi, type, mech), VI, IN("eventType", "ViEventType", K_HEX, &type),
+       IN("mechanism", "ViUInt16", K_U16, &mech))
+
+ViStatus viDiscardEvents(ViSession vi, unsigned int type, unsigned short mech)
+TRACED("viDiscardEvents", vi, NULL, sim_viDiscardEvents(vi, type, mech), VI, IN("eventType", "ViEventType", K_HEX, &type),
+       IN("mechanism", "ViUInt16", K_U16, &mech))
+
+ViStatus viGetAttribute(ViSession vi, unsigned int attr, void *value)
+TRACED("viGetAttribute", vi, NULL, sim_viGetAttribute(vi, attr, value), VI, IN("attribute", "ViAttr", K_HEX, &attr),
+       OUT("attrState", "ViAttrState", K_ATTR, value))
+
+ViStatus viSetAttribute(ViSession vi, unsigned int attr, unsigned int value)
+TRACED("viSetAttribute", vi, NULL, sim_viSetAttribute(vi, attr, value), VI, IN("attribute", "ViAttr", K_HEX, &attr),
+       IN("attrState", "ViAttrState", K_U32, &value))
+
+ViStatus viStatusDesc(ViSession vi, ViStatus status, char *desc)
+TRACED("viStatusDesc", vi, NULL, sim_viStatusDesc(vi, status, desc), VI, IN("statusCode", "ViStatus", K_I32, &status),
+       OUT("desc", "ViString", K_STR, desc))
