@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 
 namespace Examples
 {
@@ -15,7 +16,15 @@ namespace Examples
                 Console.WriteLine("usage: Examples.exe NNN [args]   (NNN: a part number, e.g. 017)");
                 return 2;
             }
-            example.GetMethod("Run").Invoke(null, new object[] { args.Skip(1).ToArray() });
+            try
+            {
+                example.GetMethod("Run").Invoke(null, new object[] { args.Skip(1).ToArray() });
+            }
+            catch (TargetInvocationException e)
+            {
+                Console.Error.WriteLine(e.InnerException.Message); // an error the part reports
+                return 1;
+            }
             return 0;
         }
     }

@@ -46,6 +46,7 @@ namespace Agilent.TMToolkit.VSWizards
 			this.m_iviCAppearAsVppTextBox.Location = new Point(36, 220);
 			this.m_iviCAppearAsVppTextBox.Size = new Size(480, 32);
 			this.m_iviCAppearAsVppTextBox.Multiline = true;
+			this.m_iviCAppearAsVppTextBox.WordWrap = false; // Mono wraps it at the default width when its handle is made
 			this.m_iviCAppearAsVppTextBox.ReadOnly = true;
 			this.m_iviCAppearAsVppTextBox.BorderStyle = BorderStyle.None;
 			this.m_iviCAppearAsVppTextBox.TabStop = false;

@@ -309,6 +309,7 @@ namespace Agilent.TMToolkit.VSWizards
 
 			if (m_wrapperWorker.ExitCode != 0 || !m_wrapperWorker.IsComplete)
 			{
+				m_resultsLabel.Text = String.Format(ResMgr.GetString("WRAP_FAILED_RESULT_X"), typeStr, prefix);
 				SendErrorReportDialog(typeStr);
 			}
 			else

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Threading;
 using Agilent.TMFramework.ComponentModel;
@@ -25,6 +26,13 @@ namespace Examples
         public class FlowItem : SequenceItem
         {
             public FlowItem(string name, FlowControl flow) { ReportingName = name; Locator = name; flow.ReportingName = name; SetRunObject(flow); }
+        }
+
+        // Keeps each End record's fields as they are published.
+        public class EndRecords : ResultsListener
+        {
+            public readonly List<string> Lines = new List<string>();
+            public override void Publish(ResultsRecord record) { if (record.Name == "End") lock (Lines) Lines.Add(record.ToString()); }
         }
 
         // A sequence whose main flow is given by the caller.
@@ -64,10 +72,10 @@ namespace Examples
 
             Root sequence = new Root("Demo", main);
 
-            ResultsTableListener starts = new ResultsTableListener(), ends = new ResultsTableListener();
+            ResultsTableListener starts = new ResultsTableListener();
+            EndRecords ends = new EndRecords();
             starts.CaptureRecordKind = "Start";
-            ends.CaptureRecordKind = "End";
-            DataTable[] tables = { starts.GetDataTable((ResultsTableRecordMatch[])null), ends.GetDataTable((ResultsTableRecordMatch[])null) };
+            DataTable rows = starts.GetDataTable((ResultsTableRecordMatch[])null);
             Results.SetCurrentField("/");
             Results.Listeners.Add(starts);
             Results.Listeners.Add(ends);
@@ -103,17 +111,17 @@ namespace Examples
             }
             Console.WriteLine("outcome " + sequence.Outcome + ", state " + sequence.State + ", loop ran " + loops + " times");
             Console.WriteLine("passing " + sequence.PassingItems + ", failing " + sequence.FailingItems + ", last failing " + sequence.LastFailingLocator + ", runs " + sequence.RunCount);
-            foreach (DataTable rows in tables)
+            Console.WriteLine(rows.Rows.Count + " start records:");
+            foreach (DataRow row in rows.Rows)
             {
-                Console.WriteLine(rows.Rows.Count + " " + (rows == tables[0] ? "start" : "end") + " records:");
-                foreach (DataRow row in rows.Rows)
-                {
-                    string line = "";
-                    foreach (DataColumn c in rows.Columns)
-                        if (c.Ordinal > 1 && Convert.ToString(row[c]).Length > 0) line += c.ColumnName + "=" + row[c] + " ";
-                    Console.WriteLine("  " + line);
-                }
+                string line = "";
+                foreach (DataColumn c in rows.Columns)
+                    if (c.Ordinal > 1 && Convert.ToString(row[c]).Length > 0) line += c.ColumnName + "=" + row[c] + " ";
+                Console.WriteLine("  " + line);
             }
+            Console.WriteLine(ends.Lines.Count + " end records, as published:");
+            foreach (string line in ends.Lines)
+                Console.WriteLine("  " + line);
         }
     }
 }

@@ -17,8 +17,11 @@ namespace Examples
                 Console.WriteLine("LoadDefinition({0}): {1}", Path.GetFileName(file), loaded);
                 Console.WriteLine("Licence: {0}", SequenceHost.ProductInfo);
                 host.RunSequenceRuntime(null);
-                Console.WriteLine("Running: {0}, state {1}, outcome {2}",
-                    host.IsSequenceRuntimeRunning(), host.SequenceRuntimeState, host.SequenceRuntimeOutcome);
+                if (host.Application == null)
+                    Console.WriteLine("Running: {0}; no sequence runtime was created", host.IsSequenceRuntimeRunning());
+                else
+                    Console.WriteLine("Running: {0}, state {1}, outcome {2}",
+                        host.IsSequenceRuntimeRunning(), host.SequenceRuntimeState, host.SequenceRuntimeOutcome);
             }
         }
     }

@@ -7,6 +7,7 @@ using Microsoft.Win32;
 using Ivi.ConfigServer.Interop;
 using Agilent.TMFramework;
 using Agilent.TMFramework.InstrumentDriverInterop.Design;
+using Agilent.TMFramework.InternalUtils;
 using Agilent.TMFramework.InternalUtils.WinForms;
 using Agilent.TMToolkit.VSWizards;
 using Xunit;
@@ -178,6 +179,46 @@ namespace Tests.P026
             m.Invoke(page, new object[] { this, new ProgressUpdateEventArgs("under", -5) });
             Application.DoEvents();
             Assert.Equal(0, Field<ProgressBar>(page, "m_progressBar").Value);
+        }
+
+        // The VXIplug&play wrap status page on a driver whose close function takes a parameter
+        // that its panel lacks.
+        class BrokenDriverWrapPage : WrapStatusTemplatePage
+        {
+            public string H, Fp;
+            protected override string Prefix { get { return "simdmm"; } }
+            protected override SessionDriverType SessionDriverType { get { return SessionDriverType.Vxipnp; } }
+            protected override VxipnpWrapperGenerator NewVxipnpWrapperGenerator(string prefix) { return new VxipnpWrapperGenerator(prefix, H, Fp, "simdmm_32.dll"); }
+            public void Enter() { OnEnteringPageForward(null); }
+        }
+
+        [Fact]
+        public void FailedWrapSaysSoAndSortsTheLogIntoTheTabs()
+        {
+            Directory.CreateDirectory(Root);
+            string h = Path.Combine(Root, "broken.h"), fp = Path.Combine(Root, "broken.fp");
+            File.WriteAllText(h, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "simdmm.h")).Replace("simdmm_close (ViSession vi)", "simdmm_close (ViSession vi, ViInt32 mode)"));
+            Examples.FpFile.Write(fp, "simdmm", "Simulated DMM", Examples.FpFile.SimDmmPanels(true));
+            BrokenDriverWrapPage page = new BrokenDriverWrapPage { H = h, Fp = fp };
+            IntPtr handle = page.Handle;
+            Wizard wizard = new Wizard();
+            wizard.Pages.Add(page);
+            string report = null;
+            Timer t = new Timer { Interval = 100 };
+            t.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f is ErrorReporterForm) { report = ((ErrorReporterForm)f).ErrorReporter.ErrorReport; f.Close(); break; }
+            };
+            t.Start();
+            page.Enter();
+            t.Stop();
+
+            string failed = "The VXIplug&play wrapper for simdmm could not be generated.";
+            Assert.Equal(failed, Field<Label>(page, "m_resultsLabel").Text);
+            Assert.Contains(failed, report);
+            Assert.Contains("Information: Function 'simdmm_init' translated to 'Init'.", Field<TextBox>(page, "m_parseInfoTextBox").Lines);
+            Assert.DoesNotContain(Field<TextBox>(page, "m_compileTextBox").Lines, l => l.StartsWith("Information:"));
         }
 
         // simdmm installed as a VXIplug&play or IVI-C driver (part 009's header and function
