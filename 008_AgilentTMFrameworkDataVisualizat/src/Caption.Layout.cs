@@ -66,6 +66,9 @@ namespace Agilent.TMFramework.DataVisualization
 			int plotW = p.PlotArea.Size.Width;
 			int plotH = p.PlotArea.Size.Height;
 			int x = m_location.X, y = m_location.Y;
+			// An X-axis caption in the middle row sits where the bottom row's does.
+			if (m_captionType == CaptionType.XAxis && position == ContentAlignment.MiddleLeft) position = ContentAlignment.BottomLeft;
+			if (m_captionType == CaptionType.XAxis && position == ContentAlignment.MiddleRight) position = ContentAlignment.BottomRight;
 			if (m_captionType == CaptionType.MainTitle || m_captionType == CaptionType.XAxis)
 			{
 				switch (position)

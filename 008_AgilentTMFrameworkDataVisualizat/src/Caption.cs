@@ -925,9 +925,10 @@ namespace Agilent.TMFramework.DataVisualization
         {
             if (deltaFromBtm)
             {
-                if (this.Position == ContentAlignment.MiddleLeft || this.Position == ContentAlignment.MiddleRight)
+                if ((this.Position == ContentAlignment.MiddleLeft || this.Position == ContentAlignment.MiddleRight) && m_captionType != CaptionType.XAxis)
                 {
-                    // Middle-left and middle-right captions are recentred on the new plot height.
+                    // Middle-left and middle-right captions are recentred on the new plot height;
+                    // an X-axis caption there sits below the plot and moves as a bottom one.
                     this.Location = new Point(this.Location.X, parent.MarginTop + this.Utility.IntHalfUp(parent.PlotArea.Size.Height) - this.Utility.IntHalfUp(this.Size.Height)) ;
                     this.LocationChangedByResize = true;
                 }
@@ -960,7 +961,7 @@ namespace Agilent.TMFramework.DataVisualization
             }
             else// deltaoFromTop
             {
-                if (this.Position == ContentAlignment.MiddleLeft || this.Position == ContentAlignment.MiddleRight)
+                if ((this.Position == ContentAlignment.MiddleLeft || this.Position == ContentAlignment.MiddleRight) && m_captionType != CaptionType.XAxis)
                 {
                     this.Location = new Point(this.Location.X, parent.MarginTop + this.Utility.IntHalfUp(parent.PlotArea.Size.Height) - this.Utility.IntHalfUp(this.Size.Height)) ;
                     this.LocationChangedByResize = true;

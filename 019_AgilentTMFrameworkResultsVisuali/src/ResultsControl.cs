@@ -2244,7 +2244,9 @@ namespace Agilent.TMFramework.ResultsVisualization
             if(! this.DesignMode)
             {
                 // start off un-suspended (let events flow) now that everything is loaded up for any controls being created in designmode
-                this.UpdatesAreSuspended = false;
+                // Posted: under Mono OnLoad can run while the handle is still being created, before
+                // Invoke reaches this thread, and the worker would update the control on its own.
+                BeginInvoke(new MethodInvoker(delegate { this.UpdatesAreSuspended = false; }));
             }
         }
 

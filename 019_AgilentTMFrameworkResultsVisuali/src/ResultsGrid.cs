@@ -1816,7 +1816,12 @@ namespace Agilent.TMFramework.ResultsVisualization
                     column.WidthChanged -= new EventHandler(Column_WidthChanged);
                     column.HeaderTextChanged -= new EventHandler(Column_HeaderTextChanged);
                 }
+                // Mono's grid lays out only the column styles it bound when it was given its
+                // data source, so it is unbound while they change and given the view again.
+                object source = DataSource;
+                DataSource = null;
                 m_activeColumnStyles.RemoveAt(index);
+                DataSource = source;
                 // Removing the selected column clears the selection. Removing a column to its left
                 // leaves the same index pointing at the next column.
                 if (index == m_currentColumn.Index)
@@ -1896,6 +1901,8 @@ namespace Agilent.TMFramework.ResultsVisualization
                 // A location past the end makes this array size negative, which throws and returns
                 // -1.
                 DataGridColumnStyle[] removedData = new DataGridColumnStyle[numberOfColumns - location];
+                object source = DataSource;
+                DataSource = null;
                 for (int i = 0; i < (numberOfColumns - location); i++)
                 {
                     removedData[i] = m_activeColumnStyles[location];
@@ -1904,6 +1911,7 @@ namespace Agilent.TMFramework.ResultsVisualization
 
                 m_activeColumnStyles.Add(newColumn);
                 m_activeColumnStyles.AddRange(removedData);
+                DataSource = source;
 
                 return location;
             }
@@ -2207,7 +2215,12 @@ namespace Agilent.TMFramework.ResultsVisualization
             {
                 Cursor.Current = Cursors.WaitCursor;
                 // Time ascending is always the secondary key. Example: "Freq DESC, Time ASC".
+                // Mono's grid repaints neither its rows nor its edit box for a sorted view, so it is
+                // unbound while the view sorts and given it again.
+                object source = DataSource;
+                DataSource = null;
                 m_dataView.Sort = string.Format("{0} {1}, {2} {3}", columnName, sortDir, c_timeColumn, c_ascending);
+                DataSource = source;
             }
             finally
             {
@@ -3048,7 +3061,8 @@ namespace Agilent.TMFramework.ResultsVisualization
         {
             Point currentMousePoint = new Point(e.X, e.Y);
             AnimateHeader(currentMousePoint);
-            TrackHeaderDragDrop(currentMousePoint);
+            // Mono also sends the moves of its own drag loop, with no button down.
+            if (e.Button == MouseButtons.Left) TrackHeaderDragDrop(currentMousePoint);
             base.OnMouseMove(e);
         }
 
@@ -3061,6 +3075,68 @@ namespace Agilent.TMFramework.ResultsVisualization
                 m_currentColumn.ButtonState = ColumnButtonState.Selected;
             }
             base.OnMouseLeave(e);
+        }
+
+        #endregion
+        #region Track the mouse down events
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            // The press point, the row under it with its Use value, and the header under it are
+            // kept for OnMouseMove, OnMouseUp, OnClick and OnDoubleClick.
+            m_mouseDownPoint = new Point(e.X, e.Y);
+            m_mouseDownDataRowView = null;
+            m_mouseDownTrackDragColumnHeader = null;
+            m_mouseDownTrackResizeColumnHeader = null;
+            DataGrid.HitTestInfo hit = HitTest(e.X, e.Y);
+
+            if (hit.Type == DataGrid.HitTestType.Cell)
+            {
+                m_mouseDownDataRowView = (DataRowView)m_dataView[hit.Row];
+                m_mouseDownUseValue = (bool)m_mouseDownDataRowView[c_useColumn];
+            }
+            else if (hit.Type == DataGrid.HitTestType.ColumnResize)
+            {
+                m_mouseDownTrackResizeColumnHeader = hit;
+            }
+            else if (hit.Type == DataGrid.HitTestType.ColumnHeader)
+            {
+                // A press on another header, or any but a left press, selects that column. A
+                // left press on the selected header pushes its expand or close button, or the
+                // header itself, which sorts on click; the header can also be dragged away.
+                ColumnButtonHitInfo info = HitTestColumnHeader(hit, m_mouseDownPoint);
+                if (hit.Column != m_currentColumn.Index || e.Button != MouseButtons.Left)
+                {
+                    m_currentColumn.Index = hit.Column;
+                }
+                else if (info == ColumnButtonHitInfo.ExpandButton && m_currentColumn.CanExpand && HeaderExpandButtonVisible)
+                {
+                    m_currentColumn.ButtonState = ColumnButtonState.ExpandPushed;
+                }
+                else if (info == ColumnButtonHitInfo.CloseButton && HeaderRemoveButtonVisible && !m_currentColumn.IsUse)
+                {
+                    m_currentColumn.ButtonState = ColumnButtonState.ClosePushed;
+                }
+                else
+                {
+                    m_currentColumn.ButtonState = ColumnButtonState.ButtonPushed;
+                    m_mouseDownTrackDragColumnHeader = hit;
+                }
+            }
+
+            // The base control never shows the menus, because the ContextMenu property keeps the
+            // cell menu to itself. A right press leaves the selected rows, which the cell menu
+            // acts on, alone; Mono's grid would select the pressed cell instead.
+            if (e.Button != MouseButtons.Right)
+            {
+                base.OnMouseDown(e);
+                return;
+            }
+            ContextMenu menu = (hit.Type == DataGrid.HitTestType.ColumnHeader) ? m_columnHeaderContextMenu : m_contextMenu;
+            if (menu != null)
+            {
+                menu.Show(this, m_mouseDownPoint);
+            }
         }
 
         #endregion

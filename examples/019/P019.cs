@@ -1,7 +1,8 @@
 // Example for part 019 (Agilent.TMFramework.ResultsVisualization): opens a window with the results
 // table viewer above the graph viewer (its default graph, the normalized progress report, follows
 // the table), publishes measurements through the Results API of part 018, and prints the size of
-// the table. The argument "quit" closes the window once the table is filled.
+// the table. A click on the selected column's header sorts by it. The argument "quit" closes the
+// window once the table is filled.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -23,6 +24,7 @@ namespace Examples
 			ResultsTableViewer table = new ResultsTableViewer();
 			table.Dock = DockStyle.Top;
 			table.Height = 330;
+			table.HeaderClickSorting = true;
 			ResultsControlViewer graphs = new ResultsControlViewer();
 			graphs.Dock = DockStyle.Fill;
 			graphs.ResultsTableViewer = table;

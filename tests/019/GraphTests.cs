@@ -30,20 +30,27 @@ namespace Tests.P019
         }
 
         [Fact]
-        public void HistogramShowsMeanDeviationAndCpk()
+        public void HistogramInTheViewerShowsMeanDeviationAndCpk()
         {
             ResultsTableViewer viewer;
-            Form form;
-            ResultsHistogram histogram = Graph<ResultsHistogram>(out viewer, out form);
-            using (form)
+            ResultsControlViewer graphs = new ResultsControlViewer();
+            using (Form form = Show(out viewer, graphs))
             {
-                histogram.StatisticsFormat = "F4";
+                // Published before the histogram is picked, so its worker starts as it loads.
                 Publish(4.9, 5.0, 5.0, 5.1, 5.0);
+                WaitForRows(viewer, 5);
+                ResultsHistogram histogram = Field<ArrayList>(graphs, "m_resultControls").OfType<ResultsHistogram>().Single();
+                histogram.StatisticsFormat = "F4";
+                Field<ContextMenu>(graphs, "m_selectGraphToolBarButtonMenu").MenuItems.Cast<MenuItem>()
+                    .Single(item => item.Text == histogram.Caption).PerformClick();
                 Label samples = Field<Label>(histogram, "m_samplesLabel");
                 WaitFor(() => samples.Text == "5");
                 // Sample deviation sqrt(0.02 / 4); Cpk = 0.3 / (3 * 0.070711).
-                Assert.Equal("5.0000", Field<Label>(histogram, "m_meanLabel").Text);
+                Label mean = Field<Label>(histogram, "m_meanLabel");
+                Assert.Equal("5.0000", mean.Text);
                 WaitFor(() => Field<Label>(histogram, "m_standardDeviationLabel").Text == "0.0707");
+                // The rows start at the top of the statistics box, inside it.
+                Assert.InRange(mean.Parent.Top + mean.Top, 0, Field<GroupBox>(histogram, "m_statisticsGroup").Height);
                 Assert.Equal("1.4142", Field<Label>(histogram, "m_processCapabilityIndexLabel").Text);
             }
         }
@@ -81,6 +88,8 @@ namespace Tests.P019
                 Assert.Equal(0.0, plotted[0], 6);
                 Assert.Equal(1.0, plotted[1], 6);
                 Assert.Equal(-0.5, plotted[2], 6);
+                // The scroll bar sits under the plot, below the X-axis caption's spot.
+                Assert.True(Field<HScrollBar>(chart, "m_hScrollBar").Top > chart.PlotArea.Location.Y + chart.PlotArea.Size.Height);
             }
         }
 

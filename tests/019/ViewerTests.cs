@@ -118,7 +118,7 @@ namespace Tests.P019
         }
 
         [Fact]
-        public void ColumnsSortRenameAndRemove()
+        public void ClicksAndMenusUseSortRenameAndRemove()
         {
             ResultsTableViewer viewer;
             using (Form form = Show(out viewer))
@@ -129,7 +129,23 @@ namespace Tests.P019
                 DataView view = Field<DataView>(viewer, "m_dataView");
                 int value = Column(viewer, "Value");
 
-                viewer.CurrentColumnIndex = value;
+                // A click on a row's Use box toggles it.
+                Rectangle use = grid.GetCellBounds(1, Column(viewer, "Use"));
+                Point useBox = new Point(use.X + use.Width / 2, use.Y + use.Height / 2);
+                Click(grid, useBox);
+                Assert.False(grid.IsUseChecked(1));
+                Click(grid, useBox);
+                Assert.True(grid.IsUseChecked(1));
+
+                // The first click on a header selects its column, the next one sorts by it.
+                viewer.HeaderClickSorting = true;
+                Rectangle cell = grid.GetCellBounds(0, value);
+                Point header = new Point(cell.X + cell.Width / 2, cell.Y - 4);
+                Click(grid, header);
+                Assert.Equal(value, grid.CurrentColumnIndex);
+                Click(grid, header);
+                Assert.Equal(new[] { 4.8, 5.0, 5.2 }, new[] { 0, 1, 2 }.Select(r => ((ResultField)view[r]["Value"]).ToDouble()));
+
                 HeaderItem(viewer, "Sort &Descending").PerformClick();
                 Application.DoEvents();
                 Assert.Equal(new[] { 5.2, 5.0, 4.8 }, new[] { 0, 1, 2 }.Select(r => ((ResultField)view[r]["Value"]).ToDouble()));
@@ -154,6 +170,15 @@ namespace Tests.P019
                 Assert.Equal(columns - 1, viewer.ColumnCount);
                 Assert.Equal(-1, Column(viewer, "Value"));
             }
+        }
+
+        // A left click as the grid receives it: press, click, release.
+        static void Click(ResultsGrid grid, Point p)
+        {
+            MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0);
+            Call(grid, "OnMouseDown", e);
+            Call(grid, "OnClick", e);
+            Call(grid, "OnMouseUp", e);
         }
 
         [Fact]
