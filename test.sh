@@ -8,9 +8,11 @@ dotnet build All.sln -nologo -v q -clp:ErrorsOnly || exit 1
 dotnet build tests/Tests.csproj -nologo -v q -clp:ErrorsOnly || exit 1
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net481/xunit.console.exe)
 log=$(mktemp)
-# A temporary folder of this run's own, so that programs traced by a test (the event server's
-# sockets live in the temporary folder) reach only this run's monitor.
+# A temporary folder and a Mono registry of this run's own, so that programs traced by a test (the
+# event server's sockets live in the temporary folder) reach only this run's monitor, and the driver
+# folders that tests register point into this run.
 export TMPDIR=$(mktemp -d)
+export MONO_REGISTRY_PATH=$TMPDIR/registry
 trap 'rm -rf "$TMPDIR"' EXIT
 cd tests/bin
 xvfb-run -a mono "$runner" Tests.dll -noshadow -parallel none "$@" | tee "$log"

@@ -223,10 +223,14 @@ namespace Tests.P026
 
         // simdmm installed as a VXIplug&play or IVI-C driver (part 009's header and function
         // panels), its wrapper generated beforehand as the wizard does inside Visual Studio.
+        // The driver root is read from the registry once a process, so a root that another test
+        // registered first is the one used.
         static void InstallSimDmm(bool iviC)
         {
             string bin = AppDomain.CurrentDomain.BaseDirectory;
-            string root = Path.Combine(Root, iviC ? "ivi" : "vxipnp");
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(iviC ? @"SOFTWARE\IVI" : @"SOFTWARE\VXIPNP_Alliance\VXIPNP\CurrentVersion"))
+                key.SetValue(iviC ? "IVIStandardRootDir" : "VXIPNPPATH", Path.Combine(Root, iviC ? "ivi" : "vxipnp"));
+            string root = iviC ? IviCDriverFinder.IviCDriverBaseDir : Path.GetDirectoryName(VxipnpDriverFinder.VxipnpDriverBaseDir);
             string drv = Path.Combine(root, iviC ? "Drivers/simdmm" : "WinNT/simdmm");
             Directory.CreateDirectory(drv);
             Directory.CreateDirectory(Path.Combine(root, iviC ? "Bin" : "WinNT/Bin"));
@@ -236,8 +240,6 @@ namespace Tests.P026
             string fp = Path.Combine(drv, "simdmm.fp");
             Examples.FpFile.Write(fp, "simdmm", "Simulated DMM", Examples.FpFile.SimDmmPanels(true));
             File.WriteAllText(Path.Combine(root, iviC ? "Bin/simdmm_32.dll" : "WinNT/Bin/simdmm_32.dll"), "");
-            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(iviC ? @"SOFTWARE\IVI" : @"SOFTWARE\VXIPNP_Alliance\VXIPNP\CurrentVersion"))
-                key.SetValue(iviC ? "IVIStandardRootDir" : "VXIPNPPATH", root);
             Version v = Assembly.Load("Agilent.TMFramework.InternalUtils").GetName().Version;
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(string.Format(@"Software\Agilent\TMFramework\v{0}.{1}.{2}", v.Major, v.Minor, v.Build)))
                 key.SetValue("InstallDir", Path.Combine(Root, "tmfw"));
