@@ -357,8 +357,10 @@ namespace Agilent.TMFramework.InternalUtils.WinForms
 
                 // This request is a GET that follows redirects, so ResponseUri is the final
                 // address. The form is posted there rather than to m_destinationUrl itself, and
-                // the server is contacted twice.
-                Uri destinationUrl   = req.GetResponse().ResponseUri;
+                // the server is contacted twice. Closing the response releases its connection.
+                WebResponse response = req.GetResponse();
+                Uri destinationUrl   = response.ResponseUri;
+                response.Close();
 
                 // The 'request.UploadValues' function returns the response text.  However,
                 // the responseText will contain no words if anything field in the 'postItems'

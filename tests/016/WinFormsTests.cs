@@ -99,8 +99,12 @@ namespace Tests.P016
                 reporter.ContactInformation = "Name:   Ann Tester\n";
                 Assert.True(reporter.TestConnectionToDestinationUrl(5000));
                 reporter.SendReport();
+                // a second report from the same process arrives too (no connection left held)
+                reporter.SendReport();
 
-                string text = File.ReadAllText(Assert.Single(Directory.GetFiles(folder)));
+                string[] reports = Directory.GetFiles(folder);
+                Assert.Equal(2, reports.Length);
+                string text = File.ReadAllText(reports[0]);
                 Assert.Contains("subject: Error Report: Test Source\n", text);
                 string problem = text.Substring(text.IndexOf("\nProblem: "));
                 Assert.Contains("Name:   Ann Tester", problem);
