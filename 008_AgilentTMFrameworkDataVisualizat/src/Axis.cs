@@ -483,8 +483,6 @@ namespace Agilent.TMFramework.DataVisualization
                                 m_maxValue = 0.001; 
                                 MajorTick.Spacing = (System.Math.Pow(10, (int)System.Math.Log10(MaxValue)))/ 10; 
                             }
-                            LogMin = System.Math.Log10(MinValue); 
-                            LogMax = System.Math.Log10(MaxValue); 
                         } 
 
                         if (m_setMaxAfterMinNeeded) 
@@ -525,6 +523,11 @@ namespace Agilent.TMFramework.DataVisualization
                             m_savedMaxV = double.MaxValue; 
                             m_setMaxAfterMinNeeded = false; 
                         } 
+                        if (m_coordStyle == CoordStyle.Log)
+                        {
+                            LogMin = System.Math.Log10(MinValue); 
+                            LogMax = System.Math.Log10(MaxValue); 
+                        }
 
                         Parent.Invalidate();
                     } // end of parent != null 
@@ -731,9 +734,6 @@ namespace Agilent.TMFramework.DataVisualization
 
                                 MajorTick.Spacing = (System.Math.Pow(10, (int)System.Math.Log10(MaxValue))) / 10;
                             } 
-
-                            LogMin = System.Math.Log10(MinValue); 
-                            LogMax = System.Math.Log10(MaxValue); 
                         } 
 
                         // max is changed after min
@@ -775,6 +775,11 @@ namespace Agilent.TMFramework.DataVisualization
 
                             m_savedMinV = double.MinValue; 
                             m_setMinAfterMaxNeeded = false; 
+                        }
+                        if (m_coordStyle == CoordStyle.Log)
+                        {
+                            LogMin = System.Math.Log10(MinValue); 
+                            LogMax = System.Math.Log10(MaxValue); 
                         }
                         Parent.Invalidate();
                     } 

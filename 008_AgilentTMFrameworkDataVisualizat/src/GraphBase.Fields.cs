@@ -43,6 +43,8 @@ namespace Agilent.TMFramework.DataVisualization
             m_trcNameTable = new Hashtable();
             m_mkrCmTable = new Hashtable();
             m_defaultMarkers = new MarkerCollection(this);
+            // The extremes start at the values that mean no data, which AutoScale tests for.
+            ResetMinMax();
 
             Graticule = new Graticule();
 

@@ -159,22 +159,59 @@ namespace Tests.P008
             Assert.Equal(7.0, m.Y);
         }
 
-        [Fact]
-        public void LogAxisPlacesDecadesEvenly()
+        // An XY graph with one trace on a log Y axis from min to max.
+        static XYGraph LogGraph(double min, double max)
         {
             XYGraph g = new XYGraph();
             g.Traces.Add(new XYTrace());
-            g.YAxis.MaxValue = 1000;
-            g.YAxis.MinValue = 1;
+            g.YAxis.MaxValue = max;
+            g.YAxis.MinValue = min;
             g.YAxis.CoordStyle = CoordStyle.Log;
-            g.Traces[0].SetData(new double[] { 10, 1, 20, 10, 30, 100, 40, 1000 });
+            return g;
+        }
+
+        static Point[] Plot(XYGraph g, params double[] xy)
+        {
+            g.Traces[0].SetData(xy);
             g.PlotAll();
-            Point[] p = Draw(g, g.Traces[0]);
+            return Draw(g, g.Traces[0]);
+        }
+
+        [Fact]
+        public void LogAxisPlacesDecadesEvenly()
+        {
+            XYGraph g = LogGraph(1, 1000);
+            Point[] p = Plot(g, 10, 1, 20, 10, 30, 100, 40, 1000);
             int third = (Bottom(g) - Top(g)) / 3;
             Assert.InRange(p[0].Y, Bottom(g) - 1, Bottom(g) + 1);
             Assert.InRange(p[1].Y, Bottom(g) - third - 1, Bottom(g) - third + 1);
             Assert.InRange(p[2].Y, Top(g) + third - 1, Top(g) + third + 1);
             Assert.InRange(p[3].Y, Top(g) - 1, Top(g) + 1);
+        }
+
+        [Fact]
+        public void LogGraphScaledAutomaticallyBeforeDataPlotsOverItsRange()
+        {
+            XYGraph g = LogGraph(1, 1000);
+            g.YAxis.AutomaticScaling = true;
+            Point[] p = Plot(g, 10, 10, 20, 10000);
+            Assert.Equal(new[] { 10.0, 10000.0 }, new[] { g.YAxis.MinValue, g.YAxis.MaxValue });
+            Assert.Equal(new[] { Bottom(g), Top(g) }, new[] { p[0].Y, p[1].Y });
+        }
+
+        [Fact]
+        public void LogAxisFollowsALimitSetBeforeTheOtherEnd()
+        {
+            XYGraph g = LogGraph(0, 100);
+            // A minimum above the maximum waits for the new maximum, and the other way round.
+            g.YAxis.MinValue = 200;
+            g.YAxis.MaxValue = 1000;
+            Point[] p = Plot(g, 0, 200, 1, 1000);
+            Assert.Equal(new[] { Bottom(g), Top(g) }, new[] { p[0].Y, p[1].Y });
+            g.YAxis.MaxValue = 50;
+            g.YAxis.MinValue = 10;
+            p = Plot(g, 0, 10, 1, 50);
+            Assert.Equal(new[] { Bottom(g), Top(g) }, new[] { p[0].Y, p[1].Y });
         }
 
         [Fact]
