@@ -684,9 +684,9 @@ namespace Agilent.TMFramework
 
         public override int GetHashCode()
         {
-            // The hash is taken from the array reference, the start time and the spacing, not from
+            // The hash is taken from the length, the start time and the spacing, not from
             // the Y values.
-            return m_yData.GetHashCode() ^ m_startTime.GetHashCode() ^
+            return m_yData.Length.GetHashCode() ^ m_startTime.GetHashCode() ^
                 m_timeBetweenPoints.GetHashCode();
         }
         #endregion Operator overloads for ease of use
