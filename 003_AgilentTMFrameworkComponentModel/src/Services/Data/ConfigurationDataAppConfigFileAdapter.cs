@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Specialized;
 using System.Configuration;
 using System.ComponentModel;
+using System.Globalization;
 using Agilent.TMFramework.ComponentModel.Utility;
 
 namespace Agilent.TMFramework.ComponentModel.Services.Data
@@ -119,14 +120,23 @@ namespace Agilent.TMFramework.ComponentModel.Services.Data
             {
                 obj = GetDictionaryValue((IDictionary)configObj, valueKey);
             }
-            // Converts only when a converter exists and accepts the target type; otherwise the raw
-            // object is returned with its original type.
+            // Converts with the value's converter when it accepts the target type, else with the
+            // target type's converter when it accepts the value; otherwise the raw object is
+            // returned with its original type.
             if (obj != null && obj.GetType() != type)
             {
                 TypeConverter converter = TypeDescriptor.GetConverter(obj);
                 if (converter != null && converter.CanConvertTo(type))
                 {
                     obj = converter.ConvertTo(obj, type);
+                }
+                else if (type != null)
+                {
+                    TypeConverter targetConverter = TypeDescriptor.GetConverter(type);
+                    if (targetConverter != null && targetConverter.CanConvertFrom(obj.GetType()))
+                    {
+                        obj = targetConverter.ConvertFrom(null, CultureInfo.InvariantCulture, obj);
+                    }
                 }
             }
             return obj;
