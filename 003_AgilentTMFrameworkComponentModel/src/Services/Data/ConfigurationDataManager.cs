@@ -162,15 +162,15 @@ namespace Agilent.TMFramework.ComponentModel.Services.Data
 			foreach(ConfigurationDataAdapter adapter in m_adapters)
 			{
                 string adapterName = includeSourceInfo ? adapter.AdapterName : string.Empty;
-                // With source info on, each adapter lists everything and keys get an adapter-name
-                // prefix; filtering then happens only in GetList.
-                string section = includeSourceInfo ? string.Empty : sectionName;
+                // Each adapter filters by section at the source; with source info on, keys get an
+                // adapter-name prefix.
+                string section = sectionName;
 
 				table.Merge(adapter.ListData(section), adapterName);
 			}
 			// GetList applies the section filter as a prefix match on keys. With source info on,
-			// the keys begin with adapter names, so a section name will not match them.
-			return table.GetList(sectionName);
+			// the keys begin with adapter names, so the already filtered list is returned whole.
+			return includeSourceInfo ? table.GetList() : table.GetList(sectionName);
 		}
 		
 		/// <summary>
