@@ -243,12 +243,17 @@ namespace Agilent.TMFramework.ComponentModel.Services.Utility
 			adapterSite.SetComponent(component);
 			// Adding under a name that is already present replaces the existing sites entry for
 			// that name.
+			ISite replacedSite = (ISite) sites[adapterSite.Name];
 			sites[adapterSite.Name] = adapterSite;
 			component.Site = adapterSite;
 			// If the collection is not built yet, it picks this site up from sites when it is
 			// first created.
 			if (components != null)
+			{
+				if (replacedSite != null)
+					components.Remove(replacedSite);
 				components.Add(adapterSite);
+			}
 			OnAdapterAdded(ce);
 		}
 
