@@ -243,8 +243,9 @@ namespace Agilent.TMFramework.ComponentModel.StateMachine
 						case SettingupState.Value:
 							((ITmComponent)context).Assemble();
 							return;   
-						// The switch calls only Setup and skips Assemble, while the stored path
-						// would run both; SetupAbortCheck runs only for TmExecutable contexts.
+						// Only Setup is called here; its move to Settingup runs Assemble first (case
+						// above), as the stored path would. SetupAbortCheck runs only for TmExecutable
+						// contexts.
 						case RunningState.Value:
 							((ITmComponent)context).Setup();
 							if(context is TmExecutable)
