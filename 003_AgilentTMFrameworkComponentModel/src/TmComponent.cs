@@ -939,6 +939,10 @@ namespace Agilent.TMFramework.ComponentModel
                 {
                     CreateChildComponents();
                 }
+                if (Components == null)
+                {
+                    return new ComponentCollection(new IComponent[0]);
+                }
                 return Components.Components;
             }
         }
