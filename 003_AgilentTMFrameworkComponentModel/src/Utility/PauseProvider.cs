@@ -398,6 +398,7 @@ namespace Agilent.TMFramework.ComponentModel.Utility
 				lock (this)
 				{
 					m_requestSemaphore = PausePointKind.None;
+					m_paused = false;
 				}
 
 				//clear the acknowledged thread list.
@@ -481,7 +482,15 @@ namespace Agilent.TMFramework.ComponentModel.Utility
 					m_threadsAcknowledged.Clear();
 					// The parent thread is only aborted when PushRequest marked it, meaning it was
 					// suspended or left running while the others were aborted.
-					m_parentThread.Abort();
+					try
+					{
+						m_parentThread.Abort();
+					}
+					catch (ThreadStateException)
+					{
+						// A suspended thread receives the abort once it is resumed.
+						m_parentThread.Resume();
+					}
 				}
 				else
 					m_waitForParentStop.Set();
@@ -531,7 +540,10 @@ namespace Agilent.TMFramework.ComponentModel.Utility
 						//if the thread is alive, push the thread into the appropriate state.
 						if (m_threadsIPush.Contains(listThread) || (requestType & m_requestSemaphore) == PausePointKind.Abort)
 							//In the case of an Abort, ignore the m_threadsIPush and abort the thread.
-							PushRequest(requestType);
+							if ((requestType & m_requestSemaphore) == PausePointKind.Pause)
+								PushRequestOn(requestType, listThread);
+							else
+								PushRequest(requestType);
 					}
 					else
 						//add the thread to the temporary list to remove from the threadlist.
