@@ -289,6 +289,20 @@ namespace Agilent.TMFramework.ComponentModel.LimitCheckers
 			return null;
 		}
 
+		/// <summary>
+		/// An integer left side against a double or float right side makes both doubles, so the
+		/// fraction is not rounded away by converting the right side to the integer type.
+		/// </summary>
+		private static void PromoteIntegerAgainstFraction(ref IComparable leftSideVariable, ref IComparable rightSideVariable)
+		{
+			if((leftSideVariable is long || leftSideVariable is int || leftSideVariable is short || leftSideVariable is byte) &&
+				(rightSideVariable is double || rightSideVariable is float))
+			{
+				leftSideVariable = Convert.ToDouble(leftSideVariable);
+				rightSideVariable = Convert.ToDouble(rightSideVariable);
+			}
+		}
+
 		protected bool IsLessThan(IComparable leftSideVariable, IComparable rightSideVariable)
 		{
 			// A null on either side makes every ordering test false, so a missing limit fails an
@@ -298,9 +312,10 @@ namespace Agilent.TMFramework.ComponentModel.LimitCheckers
 				return false;
 			}
 			IComparable rhsVariable;
-			// The right side is converted to the left side's type; the left type therefore decides
-			// the comparison, so the int 5 against the double 5.7 becomes 5 against 6. If
-			// conversion fails, CompareTo receives null.
+			// The right side is converted to the left side's type, except that an integer against
+			// a double or float is compared as doubles, so the int 5 against the double 5.7 stays
+			// 5 against 5.7. If conversion fails, CompareTo receives null.
+			PromoteIntegerAgainstFraction(ref leftSideVariable, ref rightSideVariable);
 			if(!leftSideVariable.GetType().Equals(rightSideVariable.GetType()))
 			{
 				rhsVariable = ConvertObject(leftSideVariable.GetType(), rightSideVariable) as IComparable;
@@ -324,6 +339,7 @@ namespace Agilent.TMFramework.ComponentModel.LimitCheckers
 				return false;
 			}
 			IComparable rhsVariable;
+			PromoteIntegerAgainstFraction(ref leftSideVariable, ref rightSideVariable);
 			if(!leftSideVariable.GetType().Equals(rightSideVariable.GetType()))
 			{
 				rhsVariable = ConvertObject(leftSideVariable.GetType(), rightSideVariable) as IComparable;
@@ -344,6 +360,7 @@ namespace Agilent.TMFramework.ComponentModel.LimitCheckers
                 return false;
             }
             IComparable rhsVariable;
+            PromoteIntegerAgainstFraction(ref leftSideVariable, ref rightSideVariable);
             if (!leftSideVariable.GetType().Equals(rightSideVariable.GetType())) {
                 rhsVariable = ConvertObject(leftSideVariable.GetType(), rightSideVariable) as IComparable;
             } else {
@@ -360,6 +377,7 @@ namespace Agilent.TMFramework.ComponentModel.LimitCheckers
                 return false;
             }
             IComparable rhsVariable;
+            PromoteIntegerAgainstFraction(ref leftSideVariable, ref rightSideVariable);
             if (!leftSideVariable.GetType().Equals(rightSideVariable.GetType())) {
                 rhsVariable = ConvertObject(leftSideVariable.GetType(), rightSideVariable) as IComparable;
             } else {
@@ -380,6 +398,7 @@ namespace Agilent.TMFramework.ComponentModel.LimitCheckers
                 return false;
             }
             IComparable rhsVariable;
+            PromoteIntegerAgainstFraction(ref leftSideVariable, ref rightSideVariable);
             if (!leftSideVariable.GetType().Equals(rightSideVariable.GetType())) {
                 rhsVariable = ConvertObject(leftSideVariable.GetType(), rightSideVariable) as IComparable;
             } else {
@@ -954,14 +973,14 @@ namespace Agilent.TMFramework.ComponentModel.LimitCheckers
                 // This is the simple case.  Primitives are so easy!
                 m_isArray = measuredValue is System.Array;
                 // The inner array test always succeeds here; only the first-element conversion can
-                // reject. GetValue(0) throws on multi-dimensional or empty arrays.
+                // reject. GetValue throws on empty arrays.
                 if (m_isArray) {
                     if (!(measuredValue is System.Array)) {
                         throw new ArgumentException(SR.GetString("ExpectedArrayType", new object[]{m_compareType.FullName}), "Result");
                     }
                     // A null CompareType makes ConvertObject return null, so every value is
                     // rejected and the message build then throws on FullName.
-                    if (ConvertObject(m_compareType, ((System.Array)measuredValue).GetValue(0)) == null) {
+                    if (ConvertObject(m_compareType, ((System.Array)measuredValue).GetValue(new long[((System.Array)measuredValue).Rank])) == null) {
                         throw new ArgumentException(SR.GetString("ExpectedArrayType", new object[]{m_compareType.FullName}), "Result");
                     }
                 } else if (ConvertObject(m_compareType, measuredValue) == null) {
