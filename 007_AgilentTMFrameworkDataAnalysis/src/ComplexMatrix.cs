@@ -1073,9 +1073,14 @@ namespace Agilent.TMFramework.DataAnalysis
 		/// <returns>A 32-bit signed integer that is the hash code for the current instance.</returns>
 		public override int GetHashCode()
 		{
-			// The hash depends on the array's identity rather than its contents, so two matrices
-			// that are Equal but built from separate arrays usually hash differently.
-			return m_array.GetHashCode() ^ m_numRows.GetHashCode() ^ m_numColumns.GetHashCode();
+			// The hash is taken from the contents, so matrices that are Equal hash alike.
+			int hash = m_numRows.GetHashCode() ^ m_numColumns.GetHashCode();
+			for (int i = 0; i < m_numRows; ++i)
+			{
+				for (int j = 0; j < m_numColumns; ++j)
+					hash = unchecked(hash * 31 + m_array[i, j].GetHashCode());
+			}
+			return hash;
 		}
 
 		#endregion // Equals

@@ -736,7 +736,15 @@ namespace Agilent.TMFramework.DataAnalysis
 
 		public override int GetHashCode()
 		{
-			return m_array.GetHashCode() ^ m_numRows.GetHashCode() ^ m_numColumns.GetHashCode();
+			int hash = m_numRows.GetHashCode() ^ m_numColumns.GetHashCode();
+			for(int i = 0; i < m_numRows; i++)
+			{
+				for(int j = 0; j < m_numColumns; j++)
+				{
+					hash = unchecked(hash * 31 + m_array[i, j].GetHashCode());
+				}
+			}
+			return hash;
 		}
 		#endregion
 		/// <summary>
