@@ -934,7 +934,7 @@ namespace Agilent.TMFramework.DataVisualization
                                 } 
                                 else if (Parent.XMax != 0) 
                                 {
-                                    deltaX = Parent.XMax * 20 / 100; 
+                                    deltaX = Math.Abs(Parent.XMax) * 20 / 100; 
                                     MajorTick.Spacing = deltaX; 
                                 } 
                                 else 
@@ -963,7 +963,7 @@ namespace Agilent.TMFramework.DataVisualization
                                 } 
                                 else if (Parent.YMax != 0) 
                                 {
-                                    deltaY = Parent.YMax * 20 / 100; 
+                                    deltaY = Math.Abs(Parent.YMax) * 20 / 100; 
                                     MajorTick.Spacing = deltaY; 
                                 } 
                                 else 
