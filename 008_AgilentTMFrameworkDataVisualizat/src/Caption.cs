@@ -543,7 +543,7 @@ namespace Agilent.TMFramework.DataVisualization
             }
             set
             {
-                m_locationChangedByResize = true ;
+                m_locationChangedByResize = value ;
             }
         }
        
