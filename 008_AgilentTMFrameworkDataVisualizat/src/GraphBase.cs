@@ -1472,10 +1472,11 @@ namespace Agilent.TMFramework.DataVisualization
                     Cursor = Cursors.Default;
                 }
 
-                // The far corner is kept at least as far as the press point. If it falls outside
+                // The far corner is the farthest the cursor has gone, and at least the press
+                // point, so a shrinking box still repaints its old edges. If it falls outside
                 // the plot, it is pulled in to the X max and Y min pixels.
-                m_mouseMoveXPixMax = Math.Max(m_mouseMoveXPixMax, m_mouseDownXPix);
-                m_mouseMoveYPixMax = Math.Max(m_mouseMoveYPixMax, m_mouseDownYPix);
+                m_mouseMoveXPixMax = Math.Max(m_mouseMoveXPixMax, Math.Max(m_mouseMoveXPix, m_mouseDownXPix));
+                m_mouseMoveYPixMax = Math.Max(m_mouseMoveYPixMax, Math.Max(m_mouseMoveYPix, m_mouseDownYPix));
 
                 if (IsInPlotArea(m_mouseMoveXPixMax, m_mouseMoveYPixMax) == false)
                 {
@@ -2813,7 +2814,7 @@ namespace Agilent.TMFramework.DataVisualization
             Pen pen = new Pen(Border.Color, Border.Thickness);
             try
             {
-                g.DrawRectangle(pen, new Rectangle(base.Location, base.Size));
+                g.DrawRectangle(pen, new Rectangle(Point.Empty, new Size(base.Size.Width - 1, base.Size.Height - 1)));
             }
             finally
             {
@@ -3395,12 +3396,11 @@ namespace Agilent.TMFramework.DataVisualization
                     else // PointIndex = PtsCnt-1)
                     {
                         // At the last point, the index wraps around to 0. For example, with
-                        // PointCount 10 and index 9, the index becomes 10, the quotient is 10/9 =
-                        // 1, and 10 - 10 = 0. A trace with exactly one point would make this
-                        // divide by zero.
+                        // PointCount 10 and index 9, the index becomes 10, the quotient is 10/10 =
+                        // 1, and 10 - 10 = 0.
                         int cntIndex = TrackableMarker.PointIndex;
                         cntIndex++;
-                        int intQuotient = cntIndex / (TrackableMarker.ParentTrace.PointCount - 1);
+                        int intQuotient = cntIndex / TrackableMarker.ParentTrace.PointCount;
                         cntIndex -= TrackableMarker.ParentTrace.PointCount * (intQuotient);
 
                         TrackableMarker.PointIndex = cntIndex;
@@ -3654,9 +3654,9 @@ namespace Agilent.TMFramework.DataVisualization
                     this.YAxis.ZoomFactor = 1.0 + zoomFactorDelta;
                 }
             }
-            // Only the X frame is pushed here, even when Y was zoomed, so the two stacks can
-            // differ in depth after wheel zooming.
-            PushXMinMaxValue(this);
+            // Both X and Y frames are pushed here, so the two stacks keep the same depth after
+            // wheel zooming.
+            PushXYMinMaxValue(this);
             // If the scaler reports truncation, the zoom just applied is undone at once and the
             // flag is cleared.
             CheckValueTruncatedForceUndoZoom();
@@ -3730,8 +3730,7 @@ namespace Agilent.TMFramework.DataVisualization
         /// <param name="parent"></param>
         internal void PushXMinMaxValue(GraphBase parent)
         {
-            // This pushes only onto the X stack, so after wheel zooming the X stack is one frame
-            // deeper than the Y stack.
+            // This pushes only onto the X stack.
             parent.XMinMaxStack.Push(parent.XAxis.TickLabels.TicksPerLabel);
             parent.XMinMaxStack.Push(parent.XAxis.MajorTickSpacing);
             parent.XMinMaxStack.Push(parent.XAxis.MinValue);
