@@ -559,7 +559,7 @@ namespace Agilent.TMFramework.DataVisualization
 							// left and grown by twice the shape's line thickness on each side.
 							left = ParentTrace.ScaledPointArray[m_pointIndex].X - 8;
 							top = ParentTrace.ScaledPointArray[m_pointIndex].Y - 8;
-							new System.Drawing.Rectangle(new Point(left - (int)(Shape.LineThickness * 2), top - (int)(Shape.LineThickness * 2)), new Size(17 + (int)(Shape.LineThickness*2), 13 + (int)(Shape.LineThickness*2)));
+							m_curRect = new System.Drawing.Rectangle(new Point(left - (int)(Shape.LineThickness * 2), top - (int)(Shape.LineThickness * 2)), new Size(17 + (int)(Shape.LineThickness*2), 13 + (int)(Shape.LineThickness*2)));
 
 							// left and top are then moved to the previous point, so srect below
 							// covers the area the marker is leaving; the current area is repainted
