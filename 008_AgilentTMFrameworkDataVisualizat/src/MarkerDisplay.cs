@@ -100,10 +100,11 @@ namespace Agilent.TMFramework.DataVisualization
                         }
                         else
                         {
-                            // Showing restores the height saved when the panel was hidden; the
-                            // panel's own Size is not restored here.
+                            // Showing restores the height saved when the panel was hidden,
+                            // including the panel's own Size.
                             Parent.MarginTop += SizeHeightSaved;
                             Parent.Size = (new Size(((Control)Parent).Size.Width, ((Control)Parent).Size.Height + SizeHeightSaved));
+                            Size = new Size(Size.Width, SizeHeightSaved);
                         }
                         Parent.Invalidate();
                     }
