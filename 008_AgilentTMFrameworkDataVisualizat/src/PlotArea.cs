@@ -317,6 +317,8 @@ namespace Agilent.TMFramework.DataVisualization
 					bgBrush.Dispose();
 				if(slicePen != null)
 					slicePen.Dispose();
+				if(drawPen != null)
+					drawPen.Dispose();
 			}
 		}
 		#endregion
