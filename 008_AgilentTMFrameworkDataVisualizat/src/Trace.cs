@@ -315,7 +315,7 @@ namespace Agilent.TMFramework.DataVisualization
 			// the trace's data.
 			if(referencedTrace.PointCount == 0)
 			{
-				if(YDataD != null)
+				if(YDataD != null && DataSetType != DataSetType.Float)
 					return YDataD;
 				else if(YDataF != null)
 				{
@@ -328,12 +328,18 @@ namespace Agilent.TMFramework.DataVisualization
 				}
 
 			}
-			// If this trace is empty, the negated reference is returned only for float data. For
-			// double data the reference's own array is returned with its signs unchanged.
+			// If this trace is empty, a negated copy of the reference's Y data is returned.
 			if(this.PointCount == 0)
 			{
-				if(referencedTrace.YDataD != null)
-					return referencedTrace.YDataD;
+				if(referencedTrace.YDataD != null && referencedTrace.DataSetType != DataSetType.Float)
+				{
+					yValue = new double[referencedTrace.PointCount];
+					for (int i=0; i<referencedTrace.PointCount; i++)
+					{
+						yValue[i] = -referencedTrace.YDataD[i];
+					}
+					return yValue;
+				}
 				else if(referencedTrace.YDataF != null)
 				{
 					yValue = new double[referencedTrace.PointCount];
@@ -403,11 +409,10 @@ namespace Agilent.TMFramework.DataVisualization
 				return null;
 
 			// These rules mirror GetDeltaYArray. An empty reference returns this trace's X array
-			// itself, and an empty self returns the reference's X array, negated only when it
-			// holds float data.
+			// itself, and an empty self returns a negated copy of the reference's X array.
 			if(referencedTrace.PointCount == 0)
 			{
-				if(XDataD != null)
+				if(XDataD != null && DataSetType != DataSetType.Float)
 					return XDataD;
 				else if(XDataF != null)
 				{
@@ -421,8 +426,15 @@ namespace Agilent.TMFramework.DataVisualization
 			}
 			if(this.PointCount == 0)
 			{
-				if(referencedTrace.XDataD != null)
-					return referencedTrace.XDataD;
+				if(referencedTrace.XDataD != null && referencedTrace.DataSetType != DataSetType.Float)
+				{
+					xValue = new double[referencedTrace.PointCount];
+					for (int i=0; i<referencedTrace.PointCount; i++)
+					{
+						xValue[i] = -referencedTrace.XDataD[i];
+					}
+					return xValue;
+				}
 				else if(referencedTrace.XDataF != null)
 				{
 					xValue = new double[referencedTrace.PointCount];
