@@ -638,20 +638,20 @@ namespace Agilent.TMFramework.DataVisualization
             String stringValue;
             stringValue = "";
             // The upper bound is inclusive, so 0.001 falls in this band. For example, 0.0005 *
-            // 1000000 gives "500m".
+            // 1000 gives "0.5m".
             if ((dValue <= 0.001) && (dValue > 0.000001))
             {
-                dValue = dValue * 1000000;
+                dValue = dValue * 1000;
                 stringValue = (dValue.ToString() + "m");
             }
             else if ((dValue <= 0.000001) && (dValue > 0.000000001))
             {
-                dValue = dValue * 1000000000;
+                dValue = dValue * 1000000;
                 stringValue = (dValue.ToString() + "u");
             }
             else if ((dValue <= 0.000000001) && (dValue > 0.000000000001))
             {
-                dValue = dValue * 1000000000000;
+                dValue = dValue * 1000000000;
                 stringValue = (dValue.ToString() + "n");
             }
             else
