@@ -169,6 +169,7 @@ namespace Agilent.TMFramework.DataVisualization
 			
 
 			pen.Alignment = System.Drawing.Drawing2D.PenAlignment.Center;
+			m_lastLabelX = int.MinValue;
 
 			// start at the first major tick at or before the minimum value, aligned to the y axis intercept
 			if (parent.YAxis != null)
@@ -215,8 +216,8 @@ namespace Agilent.TMFramework.DataVisualization
 						// A true return means labels would overlap and TicksPerLabelV has been
 						// raised. In design mode or when not anchored top-left the loop stops and
 						// the outer method redraws; when anchored top-left the same tick is
-						// retried with i-- until no break is returned, which relies on
-						// TicksPerLabelV reaching minTickCntPerLabel.
+						// retried with i-- while each break has raised TicksPerLabelV.
+						int ticksPerLabelBefore = this.TickLabels.TicksPerLabelV;
 						if(this.DrawTickLabelsReturnBreak(g, brush, graticulePen, xUnit, xUp, tickCount, valueText, labelText,  i, widTotal, maxLabelCount, minTickCntPerLabel, textSize, xLabels, yLabels))
 						{
 							if(parent.IsDesignMode)
@@ -224,7 +225,7 @@ namespace Agilent.TMFramework.DataVisualization
 								IsLoopBreakByTicksPerLabelSet = true;
 								break;
 							}
-							else if(parent.Anchor == (AnchorStyles.Top|AnchorStyles.Left))
+							else if(parent.Anchor == (AnchorStyles.Top|AnchorStyles.Left) && this.TickLabels.TicksPerLabelV != ticksPerLabelBefore)
 							{
 								i--;
 								continue;
@@ -263,11 +264,6 @@ namespace Agilent.TMFramework.DataVisualization
 						}
 				
 					}
-
-					// Records where this label started so the next label can be checked for
-					// overlap against it plus minimum spacing.
-					m_lastLabelX = xUp - (int)(textSize.Width / 2);
-					this.PreviousLabelSize = new SizeF(textSize.Width, textSize.Height);
 
 					xUnit = xUnit + this.MajorTick.Spacing;
 
@@ -582,6 +578,11 @@ namespace Agilent.TMFramework.DataVisualization
 					
 					
 						widTotal += textSize.Width + m_labelMinSpacing;
+
+						// Records where this label started so the next label can be checked for
+						// overlap against it plus minimum spacing.
+						m_lastLabelX = xLabels;
+						this.PreviousLabelSize = new SizeF(textSize.Width, textSize.Height);
 					}
 				}
 			}
