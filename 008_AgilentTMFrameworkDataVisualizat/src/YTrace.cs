@@ -329,10 +329,10 @@ namespace Agilent.TMFramework.DataVisualization
 				result.XDataD[i] = i;
 				if(i < minPntCnt)
 				{
-					// The double array is preferred over the float array when a trace has both.
-					if(yTrace1.YDataD != null)
+					// The array matching the trace's current data type is used when a trace has both.
+					if(yTrace1.YDataD != null && yTrace1.DataSetType != DataSetType.Float)
 					{
-						if(yTrace2.YDataD != null)
+						if(yTrace2.YDataD != null && yTrace2.DataSetType != DataSetType.Float)
 						{
 							result.YDataD[i] = yTrace1.YDataD[i] + yTrace2.YDataD[i];
 						}
@@ -343,7 +343,7 @@ namespace Agilent.TMFramework.DataVisualization
 					}
 					else if(yTrace1.YDataF != null)
 					{
-						if(yTrace2.YDataD != null)
+						if(yTrace2.YDataD != null && yTrace2.DataSetType != DataSetType.Float)
 						{
 							result.YDataD[i] = yTrace1.YDataF[i] + yTrace2.YDataD[i];
 						}
@@ -358,7 +358,7 @@ namespace Agilent.TMFramework.DataVisualization
 					// For example, with 3 and 5 points, indices 3 and 4 come from the 5-point
 					// trace alone.
 					YTrace longerTrace = (yTrace1.PointCount > yTrace2.PointCount) ? yTrace1 : yTrace2;
-					if(longerTrace.YDataD != null)
+					if(longerTrace.YDataD != null && longerTrace.DataSetType != DataSetType.Float)
 					{
 						result.YDataD[i] = longerTrace.YDataD[i];
 					}
