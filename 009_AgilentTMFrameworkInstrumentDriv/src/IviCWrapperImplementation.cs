@@ -854,7 +854,8 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design
 					{
 						success							= false;
 						func.IncludeInTarget			= false;
-						func.FpPanel.IncludeInTarget	= false;
+						if (null != func.FpPanel)
+							func.FpPanel.IncludeInTarget	= false;
 					}
 					
 					if(success == true)

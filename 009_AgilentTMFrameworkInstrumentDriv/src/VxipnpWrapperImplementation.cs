@@ -2248,7 +2248,8 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design
 							// both the function and its panel, so later steps see it as left out.
 							funcAdded = false;
 							func.IncludeInTarget = false;
-							func.FpPanel.IncludeInTarget = false;
+							if (null != func.FpPanel)
+								func.FpPanel.IncludeInTarget = false;
 						}
 
 						if(funcAdded)

@@ -910,7 +910,8 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design.InternalUtils
 					catch 
 					{
 						fn.IncludeInTarget = false;
-						fn.FpPanel.IncludeInTarget = false;
+						if (null != fn.FpPanel)
+							fn.FpPanel.IncludeInTarget = false;
 						ThrowTransException("NoGen_InternalError_Translate",resultsLog);
 					}
 				}	// end: for (each parm)
