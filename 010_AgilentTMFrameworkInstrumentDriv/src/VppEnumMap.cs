@@ -25,7 +25,7 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design.InternalUtils
 
 		/// <summary>
 		/// Starts with empty arrays and empty help, so Equals and CompareArrays never see null
-		/// arrays from this constructor. Name stays null, so GetHashCode throws until Name is set.
+		/// arrays from this constructor. Name stays null until it is set.
 		/// </summary>
 		public VppEnum()
 		{
@@ -191,9 +191,13 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.Design.InternalUtils
 		// The Map function for values checks both name and values equality
 		public override int GetHashCode()
 		{
-			// Equal enums may have different names, so this hash can break the Equals/GetHashCode
-			// rule in hashed collections.
-			return this.Name.GetHashCode();
+			// Built only from fields that Equals compares, so equal enums hash alike.
+			int hash = this.Labels.Length;
+			if (this.CompressedTypeHelp != null)
+			{
+				hash ^= this.CompressedTypeHelp.GetHashCode();
+			}
+			return hash;
 		}
 
 		private bool CompareArrays(string[] left, string[] right)
