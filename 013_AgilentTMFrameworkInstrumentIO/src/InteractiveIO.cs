@@ -729,8 +729,15 @@ namespace Agilent.TMFramework.InstrumentIO
 					// m_timeout keeps its old value.
 					if (m_vi != 0)
 					{
-						SetTimeout(optionsDlg.Timeout);
-						m_timeout = optionsDlg.Timeout;
+						try
+						{
+							SetTimeout(optionsDlg.Timeout);
+							m_timeout = optionsDlg.Timeout;
+						}
+						catch (InteractiveIoException ex)
+						{
+							this.HandleException(ex);
+						}
 					}
 					else
 					{
