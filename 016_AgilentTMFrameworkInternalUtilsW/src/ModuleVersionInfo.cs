@@ -489,6 +489,8 @@ public class ModuleVersionInfo : System.Windows.Forms.UserControl
 
 	protected override void OnLoad(EventArgs e)
 	{
+		base.OnLoad(e);
+
 		// In the designer no module enumeration happens, so the control renders as an empty list.
 		if (this.Site != null && this.Site.DesignMode)
 		{
