@@ -1738,6 +1738,7 @@ namespace Agilent.TMFramework.InternalUtils.WinForms
                 headerIcon = "";
             }
  
+            bool itemEmpty = reader.IsEmptyElement;
             reader.ReadStartElement();
 
             reader.MoveToContent();
@@ -1751,7 +1752,7 @@ namespace Agilent.TMFramework.InternalUtils.WinForms
 
 			bool nodeEmpty = false;
 
-			while (reader.NodeType != XmlNodeType.EndElement)
+			while (!itemEmpty && reader.NodeType != XmlNodeType.EndElement)
             {
                 if (reader.NodeType == XmlNodeType.Element)
                 {
@@ -1844,7 +1845,10 @@ namespace Agilent.TMFramework.InternalUtils.WinForms
                 }
             }
             // </Header> or </LocalLink> </UrlLink> or other page component
-            reader.ReadEndElement();
+            if (!itemEmpty)
+            {
+                reader.ReadEndElement();
+            }
             // A Label keeps only its text. Any tip, icon or action read for it is dropped.
             if (localName == "Header")
             {
@@ -2396,7 +2400,7 @@ namespace Agilent.TMFramework.InternalUtils.WinForms
 				}
 			
 				ContextType context1 = (ContextType) m_contextPages[m_currentPageName];
-				if (context1 == null)
+				if (context1 == null || context1.Items == null)
 				{
 					return;
 				}
@@ -2543,9 +2547,17 @@ namespace Agilent.TMFramework.InternalUtils.WinForms
         private void UpdateControlPositions(TaskGuideStateItem stateItem)
         {
             int top1 = this.ClientRectangle.Y;
-            if (m_closeButtonVisible)
+            if (m_captionVisible)
             {
                 top1 = m_captionLabel.Bottom;
+            }
+            if (m_closeButtonVisible)
+            {
+                top1 = m_closeTaskGuideButton.Bottom;
+            }
+            if (m_pageNavigatorVisible)
+            {
+                top1 = m_pageNavigatorPanel.Bottom;
             }
             if (m_activeControls == null)
             {
@@ -2554,8 +2566,8 @@ namespace Agilent.TMFramework.InternalUtils.WinForms
             this.SuspendLayout();
             foreach (Control c1 in m_activeControls)
             {
-                // This pass evaluates each control against the one state item that changed only,
-                // not against all registered items.
+                // Only the state item that changed is evaluated here; each link keeps its results
+                // for the other items from earlier calls.
                 bool visible1 = this.ControlVisibility(c1,stateItem);
                 c1.Visible = visible1;
                 if (visible1)
