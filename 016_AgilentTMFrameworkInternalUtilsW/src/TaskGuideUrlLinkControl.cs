@@ -610,12 +610,14 @@ namespace Agilent.TMFramework.InternalUtils.WinForms {
 			// it finishes.
 			if (m_cancelled || m_workerThread == null) return;
 			m_cancelled = true;
+			System.Threading.Thread thread;
 			lock(this)
 			{
-				// Abort raises ThreadAbortException inside PerformWork, which ThreadProc records
-				// as Aborted; IsComplete then stays false.
-				if (m_workerThread != null) m_workerThread.Abort();
+				thread = m_workerThread;
 			}
+			// Abort raises ThreadAbortException inside PerformWork, which ThreadProc records
+			// as Aborted; IsComplete then stays false.
+			if (thread != null) thread.Abort();
 		}
 
 		/// <summary>
