@@ -395,7 +395,6 @@ namespace Agilent.TMFramework.ResultsManagement
 				finally
 				{
 					m_autoOpen = false;	// avoid reopening
-					m_xmlWriter = null;
 				}
 			}
 		}
