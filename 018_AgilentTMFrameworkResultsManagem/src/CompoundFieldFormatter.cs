@@ -396,7 +396,7 @@ namespace Agilent.TMFramework.ResultsManagement
         ResultsRecord record = arg as ResultsRecord;
         if (null != record)
         {
-          return Format(format, record);
+          return (null == format) ? Format(record) : Format(format, record);
         }
       }
       if (arg is ResultFieldList)
@@ -404,7 +404,7 @@ namespace Agilent.TMFramework.ResultsManagement
         ResultFieldList list = arg as ResultFieldList;
         if (null != list)
         {
-          return Format(format, list);
+          return (null == format) ? Format(list) : Format(format, list);
         }
       }
       // Any other value falls back to its own IFormattable handling, with no culture provider.
@@ -592,6 +592,10 @@ namespace Agilent.TMFramework.ResultsManagement
           }
           m_fieldSeparator = value;
           m_fieldNames = null;
+          if (null != m_formatter)
+          {
+            m_formatter.FieldSeparator = value;
+          }
         }
       }
 
@@ -634,13 +638,13 @@ namespace Agilent.TMFramework.ResultsManagement
             corrector.Replace("\\\\", "\uFFFE"); // stash embedded escaped escape char
             corrector.Replace("\\:", ":");        // fix up embdedded escape char+c_formatSeparator
             corrector.Replace("\\,", ",");        // fix up embdedded escape char+c_alignmentSeparator
-            corrector.Replace("\\|,", "|");        // fix up embdedded escape char+c_formatListSeparator
-            corrector.Replace("\\{,", "{");        // fix up embdedded escape char+c_startBrace
-            corrector.Replace("\\},", "}");        // fix up embdedded escape char+c_endBrace
+            corrector.Replace("\\|", "|");        // fix up embdedded escape char+c_formatListSeparator
+            corrector.Replace("\\{", "{");        // fix up embdedded escape char+c_startBrace
+            corrector.Replace("\\}", "}");        // fix up embdedded escape char+c_endBrace
             corrector.Replace("\uFFFE", "\\"); // unstash embedded escaped escape char
-            // Splits the raw name into at most 100 parts, with every character of the separator
+            // Splits the unescaped name into at most 100 parts, with every character of the separator
             // acting as a delimiter.
-            m_fieldNames = m_name.Split(m_fieldSeparator.ToCharArray(),100);
+            m_fieldNames = corrector.ToString().Split(m_fieldSeparator.ToCharArray(),100);
           }
           return m_fieldNames;
         }
