@@ -36,16 +36,18 @@ namespace Agilent.TMFramework.ResultsManagement
         {
             get
             {
-                // The null test happens outside the lock and is not repeated inside it, so two
-                // first callers can each construct a manager, and the one assigned last wins. Work
-                // recorded through the losing instance is then unreachable through this class.
+                // The null test happens outside the lock and is repeated inside it, so only the
+                // first caller to take the lock constructs the shared manager.
                 if (s_resultsManager == null)
                 {
                     // Locking on typeof(Results) shares the lock with any other code that locks on
                     // the same public Type object.
                     lock (typeof(Results))
                     {
-                        s_resultsManager = new ResultsManager(ResultNames.c_defaultRoot, ResultNames.c_defaultSeparator, ResultNames.c_defaultBackup, c_reclaim);
+                        if (s_resultsManager == null)
+                        {
+                            s_resultsManager = new ResultsManager(ResultNames.c_defaultRoot, ResultNames.c_defaultSeparator, ResultNames.c_defaultBackup, c_reclaim);
+                        }
                     }
                 }
 
