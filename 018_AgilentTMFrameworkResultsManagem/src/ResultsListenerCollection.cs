@@ -353,6 +353,7 @@ namespace Agilent.TMFramework.ResultsManagement
                 newListeners.AddRange(m_listeners);
                 newListeners.RemoveAt(index);
                 m_listeners = newListeners;
+                ResetCachedEnumerators();
             }
         }
 
@@ -361,11 +362,13 @@ namespace Agilent.TMFramework.ResultsManagement
         /// </summary>
         public virtual void Clear()
         {
-            ResetCachedEnumerators();
-
             // A new empty list is swapped in rather than clearing in place, so enumerations over
             // the old list can finish.
-            m_listeners = new ArrayList();
+            lock (this)
+            {
+                ResetCachedEnumerators();
+                m_listeners = new ArrayList();
+            }
         }
 
         /// <summary>
@@ -512,6 +515,7 @@ namespace Agilent.TMFramework.ResultsManagement
                 newListeners.AddRange(m_listeners);
                 index = newListeners.Add(listener);
                 m_listeners = newListeners;
+                ResetCachedEnumerators();
             }
 
             return index;
@@ -537,6 +541,7 @@ namespace Agilent.TMFramework.ResultsManagement
                 newListeners.AddRange(m_listeners);
                 newListeners.Insert(index, listener);
                 m_listeners = newListeners;
+                ResetCachedEnumerators();
             }
         }
 
@@ -592,6 +597,7 @@ namespace Agilent.TMFramework.ResultsManagement
                 newListeners.AddRange(m_listeners);
                 newListeners.Remove(listener);
                 m_listeners = newListeners;
+                ResetCachedEnumerators();
             }
         }
 
