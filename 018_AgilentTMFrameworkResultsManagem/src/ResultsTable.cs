@@ -319,7 +319,7 @@ namespace Agilent.TMFramework.ResultsManagement
                 }
 
                 bool skipTrace = false;
-                if (object.ReferenceEquals(field.Name, "Condition"))
+                if (string.Equals(field.Name, "Condition"))
                 {
                     skipTrace = !AddConditionValue(fieldName, row, field.Subfields);
                 }
@@ -526,7 +526,7 @@ namespace Agilent.TMFramework.ResultsManagement
                 }
 
                 bool skipTrace = false;
-                if (object.ReferenceEquals(field.Name, "Condition"))
+                if (string.Equals(field.Name, "Condition"))
                 {
                     // When the field is a well-formed condition, its columns are named after the
                     // condition. The generic column for the field is then skipped.
