@@ -1373,10 +1373,9 @@ namespace Agilent.TMFramework.ResultsManagement
                 {
                     return;
                 }
-                // The lock is taken on the old kind string, and the field is then replaced inside
-                // the lock. A concurrent Publish that locks the new string instance is therefore
-                // not excluded by this lock.
-                lock(m_captureRecordKind)
+                // The lock is taken on the sync root, the same lock Publish takes first, and the
+                // field is then replaced inside the lock.
+                lock(m_syncRoot)
                 {
                     // The kind is stored as the instance returned by ResultNames.Add, because
                     // Publish compares record names to it by reference.
