@@ -96,6 +96,8 @@ namespace Agilent.TMFramework.ResultsManagement
         {
             // Accepts either form. An unknown name is returned unchanged, as is a null name for
             // which Contains would throw.
+            if(name == null)
+                return name;
             if(m_unitsFullNameDictionary.Contains(name))
                 return ((Units)m_unitsFullNameDictionary[name]).Abbreviation;
             if(m_unitsAbbrevationDictionary.Contains(name))
