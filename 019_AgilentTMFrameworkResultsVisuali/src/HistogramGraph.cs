@@ -795,7 +795,7 @@ namespace Agilent.TMFramework.ResultsVisualization
 			// The axes must be rescaled before anything is drawn. The curve, the bars and the
 			// three lines all read the X axis Min/Max or the Y axis MaxValue set here.
 			this.UpdateAxisLabels(m_median, barCounts.Length, barRange, this.MaximumCount);
-			this.DrawNormalCurve(m_median, standardDeviation);
+			this.DrawNormalCurve(m_mean, standardDeviation);
 			this.DrawHistogramBars(barCounts, barRange);
 			this.DrawLowLimit(m_minimumLimit);
 			this.DrawMean(m_mean);
