@@ -1968,7 +1968,11 @@ namespace Agilent.TMFramework.ResultsVisualization
                     SafeOnUpdateResult(workingOnVersion, rowToProcess);
 
                     // flag that we processed this row already for race conditions and update checking
-                    m_lastProcessedRow = rowToProcess;
+                    lock (this)
+                    {
+                        if (workingOnVersion == m_updateVersion)
+                            m_lastProcessedRow = rowToProcess;
+                    }
                 }
                 else
                 {
