@@ -596,11 +596,11 @@ namespace Agilent.TMFramework.ResultsVisualization
                 {
                     // Page ranges are turned into row ranges using the full rows-per-page count.
                     // Example: pages 2..3 with 53 rows per page start at row 53 and stop at row
-                    // 159, or at the last row if that comes first.
+                    // 158, or at the last row if that comes first.
                     m_page = document.PrinterSettings.FromPage;
                     m_row = (m_page - 1) * m_rowsPerPage;
                     
-                    m_lastRow = document.PrinterSettings.ToPage * m_rowsPerPage;
+                    m_lastRow = document.PrinterSettings.ToPage * m_rowsPerPage - 1;
                     if (m_lastRow >= m_owner.RowCount)
                     {
                         m_lastRow = m_owner.RowCount - 1;
@@ -681,8 +681,8 @@ namespace Agilent.TMFramework.ResultsVisualization
                 }
 
                 m_pageRow++;
-                // m_pageRow counts from 0 and rolls over only after it passes m_rowsPerPage.
-                if (m_pageRow > m_rowsPerPage)
+                // m_pageRow counts from 0 and rolls over when it reaches m_rowsPerPage.
+                if (m_pageRow >= m_rowsPerPage)
                 {
                     m_page++;
                     m_pageRow = 0;
@@ -1223,7 +1223,7 @@ namespace Agilent.TMFramework.ResultsVisualization
 
                 // Selection is restored by matching DataRow identity against the new view order.
                 // Rows that already had the target value are reselected too.
-                for (int i = 0; i < rowCount; i++)
+                for (int i = 0; i < RowCount; i++)
                 {
                     DataRow dataRow = (DataRow)m_dataView[i].Row;
                     // ArrayList.Contains is a linear scan, so this pass costs about rows ×
@@ -2671,7 +2671,7 @@ namespace Agilent.TMFramework.ResultsVisualization
             string text = string.Format(ResMgr.ResultTablePrintPageFooter,
                 page, startRow + 1, m_printPages.CurrentRow);
             e.Graphics.DrawString(text, this.Font, ForeBrush, footerBounds, format);
-            e.HasMorePages = m_printPages.CurrentRow < m_printPages.LastRow;
+            e.HasMorePages = m_printPages.CurrentRow <= m_printPages.LastRow;
         }
 
         private void DrawCenterText(
