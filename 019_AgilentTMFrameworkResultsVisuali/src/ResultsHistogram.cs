@@ -222,6 +222,11 @@ namespace Agilent.TMFramework.ResultsVisualization
         {
             if (disposing)
             {
+                // A running second pass is stopped so it does not report to a disposed control.
+                if (m_secondPassStatistics != null)
+                {
+                    m_secondPassStatistics.Abort();
+                }
                 // The timer is created in this container, so disposing the container also stops
                 // and releases the timer.
                 if(components!=null)
@@ -4437,7 +4442,17 @@ namespace Agilent.TMFramework.ResultsVisualization
                 // and blocks the worker until it returns.
                 if (!m_abort && m_statisticsFinishedDelegate != null)
                 {
-                    m_synchronizingObject.Invoke(m_statisticsFinishedDelegate, new object[]{this});
+                    // The control can be closed between the abort check and the call.
+                    try
+                    {
+                        m_synchronizingObject.Invoke(m_statisticsFinishedDelegate, new object[]{this});
+                    }
+                    catch (ObjectDisposedException)
+                    {
+                    }
+                    catch (InvalidOperationException)
+                    {
+                    }
                 }
             }
 
