@@ -1250,7 +1250,7 @@ namespace Agilent.TMFramework.ResultsVisualization
 						limitColumn2 = MaximumColumn;
 
 						// limit columns valid?
-						if (m_cleared && limitColumn1 == null || limitColumn2 == null)
+						if (m_cleared && limitColumn1 == null && limitColumn2 == null)
                         {
                             // m_droppingLimits is reset only by ClearChart, from
                             // LimitLinesVisible. Once it is set here, it stays set until the next
