@@ -385,9 +385,8 @@ namespace Agilent.TMFramework.ResultsVisualization
 			}
 			set
 			{
-				// The check tests the stored field, not the incoming value, so a null value is
-				// stored without an exception.
-				if (m_dateTimeFormat == null)
+				// A null value is rejected with an exception.
+				if (value == null)
 					throw new ArgumentNullException("DateTimeFormat", ResMgr.ArgumentStringCannotBeNull("DateTimeFormat"));
 				m_dateTimeFormat = value;
 			}
@@ -405,7 +404,7 @@ namespace Agilent.TMFramework.ResultsVisualization
 			}
 			set
 			{
-				if (m_numericFormat == null)
+				if (value == null)
 					throw new ArgumentNullException("NumericFormat", ResMgr.ArgumentStringCannotBeNull("NumericFormat"));
 				m_numericFormat = value;
 			}
