@@ -583,7 +583,7 @@ namespace Agilent.TMFramework.ResultsVisualization
                             {
                                 writer.Write(separator);
                             }
-                            writer.Write(value.ToString());
+                            writer.Write(QuoteTextValue(value.ToString(), separator));
                             firstColumn = false;
                         }
                         writer.WriteLine(String.Empty);
@@ -603,6 +603,16 @@ namespace Agilent.TMFramework.ResultsVisualization
             }
 
             return true;
+        }
+
+        private static string QuoteTextValue(string text, string separator)
+        {
+            bool hasSeparator = separator.Length != 0 && text.IndexOf(separator, StringComparison.Ordinal) >= 0;
+            if (hasSeparator || text.IndexOf('"') >= 0 || text.IndexOf('\r') >= 0 || text.IndexOf('\n') >= 0)
+            {
+                return "\"" + text.Replace("\"", "\"\"") + "\"";
+            }
+            return text;
         }
 
         public bool ExportExcelFile(string fileName, bool onlyMarkedAsUse)
