@@ -282,9 +282,10 @@ namespace Agilent.TMFramework.Sequencing
 					}
 					if (exe != null)
 					{
-						// Only items in the Stopping state are resumed here. Any other state is
-						// left as it is.
-						if (exe.State == TmExecutableState.Stopping)
+						// Only items in the Paused or Stopping state are resumed here. Any other
+						// state is left as it is.
+						if (exe.State == TmExecutableState.Paused ||
+							exe.State == TmExecutableState.Stopping)
 						{
 							if (exe is SequenceExecutable)
 							{
@@ -927,8 +928,9 @@ namespace Agilent.TMFramework.Sequencing
 			}
 
 			// need to be able to pause when someone steps child executables during our run
+			// (while Pausing, the generic listener below acknowledges the paused child instead)
 			if (e.State == TmExecutableState.Paused &&
-				State != TmExecutableState.Paused)
+				State != TmExecutableState.Paused && State != TmExecutableState.Pausing)
 			{
 				Pause();
 				return;
