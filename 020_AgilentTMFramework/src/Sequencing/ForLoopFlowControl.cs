@@ -188,11 +188,14 @@ namespace Agilent.TMFramework.Sequencing
 			// The counter restarts from ValueStart on every run, so a second run repeats the full
 			// range instead of carrying on from the last value.
 			m_currentValue = m_valueStart;
-			// The bound is inclusive and compared as doubles, so with the defaults 1, 1, 1 the
+			decimal current = (decimal)m_valueStart;
+			decimal stop = (decimal)m_valueStop;
+			decimal step = (decimal)m_valueStep;
+			// The bound is inclusive and compared as decimals, so with the defaults 1, 1, 1 the
 			// body runs once; start 0, stop 1, step 0.25 gives values 0, 0.25, 0.5, 0.75 and 1. A
 			// step of zero or below never moves toward the stop, so only StopNow can end such a
 			// loop.
-			while (m_currentValue <= m_valueStop)
+			while (current <= stop)
 			{
 				// Each iteration gets its own reporting name, so iteration results stay apart; for
 				// example, a current value of 2.5 gives "Iteration[2.5]".
@@ -205,9 +208,10 @@ namespace Agilent.TMFramework.Sequencing
 				// the iteration that stopped the loop.
 				if( StopNow( this.Outcome, this.State ) )  break;
 							
-				// Repeated double addition can drift, so a stop value that should be reached
-				// exactly after many fractional steps may be missed by one iteration.
-				m_currentValue += m_valueStep;
+				// The counter is summed as a decimal, so fractional steps reach the stop value
+				// exactly instead of drifting past it.
+				current += step;
+				m_currentValue = (double)current;
 			}
 			// If the loop still reports a skip while its last iteration passed, take the iteration's outcome:
 			if( this.Outcome == Outcome.Skip && m_itemFlowControl.Outcome == Outcome.Pass)
