@@ -434,9 +434,10 @@ namespace Agilent.TMFramework.ComponentModel
 				// there is a source ProblemLocation beginning to be added
 				foreach (Problem problem in sourceList)
 				{
-					sourceLocation.Problem = problem;
-					sourceLocation.Next = problem.ProblemLocation;
-					problem.ProblemLocation = sourceLocation;
+					ProblemLocation location = new ProblemLocation(sourceLocation.Id, sourceLocation.Kind);
+					location.Problem = problem;
+					location.Next = problem.ProblemLocation;
+					problem.ProblemLocation = location;
 				}
 			}
 
