@@ -219,7 +219,16 @@ namespace Agilent.TMFramework.ComponentModel
             if (this.m_undoStack.Count == 0)
                 return;
             UndoAction action = (UndoAction)this.m_undoStack.Pop();
-            this.Undo(action);
+            bool allowReg = this.m_allowUndoActionRegistration;
+            try
+            {
+                this.m_allowUndoActionRegistration = false;
+                this.Undo(action);
+            }
+            finally
+            {
+                this.m_allowUndoActionRegistration = allowReg;
+            }
             RaiseUndoStackChangeEvent(UndoStackOperation.Undo, action);
         }
 
@@ -313,7 +322,16 @@ namespace Agilent.TMFramework.ComponentModel
             if (this.m_redoStack.Count == 0)
                 return;
             UndoAction action = (UndoAction)this.m_redoStack.Pop();
-            this.Redo(action);
+            bool allowReg = this.m_allowUndoActionRegistration;
+            try
+            {
+                this.m_allowUndoActionRegistration = false;
+                this.Redo(action);
+            }
+            finally
+            {
+                this.m_allowUndoActionRegistration = allowReg;
+            }
             RaiseUndoStackChangeEvent(UndoStackOperation.Redo, action);
         }
         #endregion
