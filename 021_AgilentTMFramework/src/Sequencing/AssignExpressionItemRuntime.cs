@@ -42,7 +42,7 @@ namespace Agilent.TMFramework.Sequencing
 			set
 			{
 				// An empty expression clears the handler, so UserRun skips evaluation and Result
-				// keeps its last value.
+				// keeps the value copied in from its binding.
 				if (value == null || value.Length == 0)
 				{
 					m_expressionHandler = null;
@@ -65,7 +65,7 @@ namespace Agilent.TMFramework.Sequencing
 
 			if ( MethodBinding != null )
 			{
-				// Properties are pushed in once at assemble, not before each run as the base item
+				// Properties are pushed in at assemble and again before each run, as the base item
 				// does.
 				MethodBinding.CopyInPropertyValues();
 			}
@@ -101,6 +101,11 @@ namespace Agilent.TMFramework.Sequencing
 
 		protected override void UserRun()
 		{
+			if ( MethodBinding != null )
+			{
+				MethodBinding.CopyInPropertyValues();
+			}
+
 			if ( m_expressionHandler != null )
 			{
 				if (m_identifierAccessors != null)
