@@ -874,11 +874,10 @@ namespace Agilent.TMFramework.Sequencing.Design
 			int iNewRows		= (int)m_rowsNumericUpDown.Value;
 			int iNewColumns		= (int)m_columnsNumericUpDown.Value;
 			Array arrayOld		= m_arraySource as Array;
-			// arrayOld is dereferenced here, so the null checks further down never protect these
-			// lines.
-			int iOldRows		= arrayOld.GetUpperBound(0) - arrayOld.GetLowerBound(0) + 1;		// Will be +1 since it's an index, but we need a dimension length.
+			// arrayOld may be null, so its lengths are read only when it is set.
+			int iOldRows		= (arrayOld != null) ? arrayOld.GetUpperBound(0) - arrayOld.GetLowerBound(0) + 1 : 0;		// Will be +1 since it's an index, but we need a dimension length.
 			int iOldColumns		= 0;
-			if (arrayOld.Rank > 1)
+			if (arrayOld != null && arrayOld.Rank > 1)
 				iOldColumns	= arrayOld.GetUpperBound(1) - arrayOld.GetLowerBound(1) + 1;		// Will be +1 since it's an index, but we need a dimension length.
 			Array tempArray		= null;
 
@@ -1122,7 +1121,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 						{
 							string s = lines[i].Trim(delim);
 							// result will be enter into the appropriate array cell
-							object result = converter.ConvertFromInvariantString(s);
+							object result = converter.ConvertFromString(s);
 							array.SetValue(result, i + array.GetLowerBound(0));
 
 						}
@@ -1136,7 +1135,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 							{
 								string s = columns[j];
 								s = s.Trim(delim);
-								object result = converter.ConvertFromInvariantString(s);
+								object result = converter.ConvertFromString(s);
 								array.SetValue(result, i + rowBase, j + columnBase);
 							}
 						}
@@ -1151,7 +1150,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 			{
 				MessageBox.Show(e.Message, "Copy Error",
 					MessageBoxButtons.OK, MessageBoxIcon.Error);
-				m_arraySource = oldArraySource;
+				ArraySource = oldArraySource;
 				return;
 			}
 		}
@@ -1176,7 +1175,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 				{
 					// Rows end with "\r\n", which matches the '\r' split and '\n' trimming used by
 					// paste, so a copied array can be pasted back.
-					buffer.Append(array.GetValue(row).ToString());
+					buffer.Append(array.GetValue(row));
 					buffer.Append("\r\n");
 				}
 			}
