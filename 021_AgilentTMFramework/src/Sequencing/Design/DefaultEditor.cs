@@ -123,6 +123,7 @@ namespace Agilent.TMFramework.Sequencing.Design
                 if (value == null)
                 {
                     m_propertyGrid.Visible = false;
+                    m_propertyGrid.SelectedObject = null;
                 }
                 else if (value.GetType().FullName == typeof(NamedItemList).FullName)
                 {
