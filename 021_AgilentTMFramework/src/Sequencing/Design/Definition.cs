@@ -444,9 +444,9 @@ namespace Agilent.TMFramework.Sequencing.Design
         /// <include file='doc\Definition.cs.inc' path='docs/doc[@for="Definition.m_definitionChanged"]/*'/>
         protected virtual void RaiseDefinitionChangeEvent()
         {
-            // A change to this object's own property is reported as ChildChange with itself as the
-            // payload, the same code a parent passes upward, so listeners can treat both alike.
-            RaiseDefinitionChangeEvent(ChangeCode.ChildChange, this);
+            // A change to this object's own property is reported as PropertyChange with itself as
+            // the payload; a parent passes it upward as ChildChange.
+            RaiseDefinitionChangeEvent(ChangeCode.PropertyChange, this);
         }
 
         /// <include file='doc\Definition.cs.inc' path='docs/doc[@for="Definition.m_definitionChanged"]/*'/>
