@@ -189,7 +189,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 
 		/// <summary>
 		/// Each step is recorded at index 0, so undoing them in reverse puts the items back in
-		/// their original order. Events and unsubscription only happen when AllowUndo is true.
+		/// their original order. Events only happen when AllowUndo is true.
 		/// </summary>
 		protected override void OnClear()
 		{
@@ -203,6 +203,16 @@ namespace Agilent.TMFramework.Sequencing.Design
 					{
 						UnregisterForChildChanges ((Definition) obj);
 						RaiseDefinitionChangeEvent (ChangeCode.ChildRemove, (Definition) obj);
+					}
+				}
+			}
+			else
+			{
+				foreach (object obj in List)
+				{
+					if (obj is Definition)
+					{
+						UnregisterForChildChanges ((Definition) obj);
 					}
 				}
 			}
