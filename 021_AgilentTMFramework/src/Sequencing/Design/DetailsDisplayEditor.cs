@@ -95,9 +95,11 @@ namespace Agilent.TMFramework.Sequencing.Design
 					throw new ArgumentException("SelectedObject must be of type 'SequenceItemDefinition'");
 				}
 				m_item = value as SequenceItemDefinition;
-				// An item without a type id is given the try/catch runtime type. This changes the
+				// A try/catch item without a type id is given the try/catch runtime type. This changes the
 				// selected definition itself, not only the display.
-				if (m_item.TypeId == null || m_item.TypeId.Length == 0)
+				if ((m_item.TypeId == null || m_item.TypeId.Length == 0) &&
+					m_item.ContentKind != null &&
+					m_item.ContentKind.HostObjectTypeId == typeof(TryCatchFlowControl).FullName)
 				{
 					m_item.TypeId = typeof(TryCatchItemRuntime).FullName;
 				}
