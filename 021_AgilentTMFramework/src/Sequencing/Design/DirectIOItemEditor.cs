@@ -471,7 +471,14 @@ namespace Agilent.TMFramework.Sequencing.Design
 		{
 			// The command is written again on leaving even if unchanged. The response type is only
 			// resolved here, from the variable name, and stored only when it differs.
-			m_command.SetValue(this.CommandTextBox.Text);
+			try
+			{
+				m_command.SetValue(this.CommandTextBox.Text);
+			}
+			catch (Exception ex)
+			{
+				SetError(CommandTextBox, ex);
+			}
 
 			// update response type id
 			if (SaveResponseCheckBox.Checked && 
