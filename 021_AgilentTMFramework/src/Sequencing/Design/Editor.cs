@@ -1115,6 +1115,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 			{
 				if (SelectedObject == null ||
 					!(SelectedObject is Definition) ||
+					((Definition)SelectedObject).Comment == null ||
 					((Definition)SelectedObject).Comment.Length == 0)
 				{
 					m_commentTextBox.ReadOnly = true;
