@@ -54,9 +54,9 @@ namespace Agilent.TMFramework.Sequencing.Design
 				{
 					try 
 					{
-						// This path reaches the end of the method and returns null even when
-						// SetValue succeeds.
+						// When SetValue succeeds, the element is returned.
 						elem.SetValue(SequenceSerializer.ParsePrimitive((string)value));
+						return elem;
 					} 
 					catch (Exception nestedException) 
 					{
