@@ -704,7 +704,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 						}
 						break;
 					case TextKind.Reference:
-						ValidateReference(Text);
+						ValidateReference(Text.Substring(1));
 						break;
 					case TextKind.NullValue:
 						break;
