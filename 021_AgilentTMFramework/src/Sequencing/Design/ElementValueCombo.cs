@@ -288,7 +288,8 @@ namespace Agilent.TMFramework.Sequencing.Design
 				// if the new text represents a different type reference
 				if (m_allowTypeChanges && ElementValue.IsReference(text))
 				{
-					Type newType = m_elementValue.Builder.FindReferenceType(m_elementValue, text);
+					SequenceDefinitionBuilder builder = GetBuilder();
+					Type newType = builder != null ? builder.FindReferenceType(m_elementValue, text) : null;
 					if (newType != null && newType.FullName != m_elementValue.TypeId)
 					{
 						// The flag stops DefinitionChangedEventHandler from resetting the value
