@@ -50,7 +50,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 						// The file is loaded before anything is changed. If the load fails, the
 						// file name, the cached definition and the undo history all stay as they
 						// were, and the error is rethrown as a SerializationException.
-						SequenceDefinition def = LoadDefinition(value);
+						SequenceDefinition def = ((value == null) || (value.Length == 0)) ? null : LoadDefinition(value);
 
 						if (AllowUndo)
 						{
