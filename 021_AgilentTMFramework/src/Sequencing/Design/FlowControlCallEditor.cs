@@ -335,14 +335,9 @@ namespace Agilent.TMFramework.Sequencing.Design
 
         private void RefreshProperties ()
             {
-            if (m_flowItem.Properties == null)
-                {
-                return;
-                }
-
             // Allow the containing form's edit mode control whether or not properties are enabled
             m_propertyGrid.SelectedObject = m_flowItem.Properties;
-            // An empty parameter list is shown greyed and disabled whatever ReadOnly says.
+            // A missing or empty parameter list is shown greyed and disabled whatever ReadOnly says.
             if (m_flowItem.Properties != null && m_flowItem.Properties.Count > 0)
                 {
                 m_propertyGrid.ViewBackColor = SystemColors.Window;
