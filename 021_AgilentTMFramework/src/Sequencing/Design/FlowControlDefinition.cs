@@ -313,7 +313,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 
 			// Each list is written under the same key, ItemList; DeserializeData reads them back
 			// in the same order.
-			for (int i = 0; i < m_itemLists.Length; i++)
+			for (int i = 0; m_itemLists != null && i < m_itemLists.Length; i++)
 			{
 				serializer.AddValue(s_itemListName, m_itemLists[i], false);
 			}
@@ -355,11 +355,11 @@ namespace Agilent.TMFramework.Sequencing.Design
 				m_reportingName = serializer.GetString(s_reportingName);
 			}
 
-			// The array starts with one slot and grows by one per extra list read, so it is never
-			// longer than the number of lists found. With none found it holds a single null entry.
-			int maxLength = 1;
+			// The array starts empty and grows by one per list read, so it is never
+			// longer than the number of lists found. With none found it is empty.
+			int maxLength = 0;
 			int count = 0;
-			m_itemLists = new NamedItemList[1];
+			m_itemLists = new NamedItemList[0];
 			while (serializer.Contains(s_itemListName))
 			{
 				NamedItemList itemList = (NamedItemList)serializer.GetValue(s_itemListName, typeof(NamedItemList));
@@ -414,7 +414,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 
 			// Problems from each list are merged under ItemLists with that list's index, so a
 			// problem can be traced to its list.
-			for (int i = 0; i < m_itemLists.Length; i++)
+			for (int i = 0; m_itemLists != null && i < m_itemLists.Length; i++)
 			{		
 				NamedItemList itemList = m_itemLists[i];
 				ProblemList.Merge(ref problemList, itemList.Validate(), s_itemListsName, i);
