@@ -255,7 +255,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 			foreach(PropertyDefinition sequenceProperty in seq.Properties)
 			{
 				if ( sequenceProperty.Access == Access.Public
-					&& ( sequenceProperty.Name.StartsWith(flowcontrol.Name) && sequenceProperty.Name[flowcontrol.Name.Length] =='.'))
+					&& ( sequenceProperty.Name.StartsWith(flowcontrol.Name) && sequenceProperty.Name.Length > flowcontrol.Name.Length && sequenceProperty.Name[flowcontrol.Name.Length] =='.'))
 				{
 					string propertyNameInSubsequence = sequenceProperty.Name.Remove(0, flowcontrol.Name.Length+1);
 
@@ -284,7 +284,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 				foreach(PropertyDefinition sequenceProperty in seq.Properties)
 				{
 					if ( sequenceProperty.Access == Access.Public
-						&& ( sequenceProperty.Name.StartsWith(flowcontrol.Name) && sequenceProperty.Name[flowcontrol.Name.Length] =='.'))
+						&& ( sequenceProperty.Name.StartsWith(flowcontrol.Name) && sequenceProperty.Name.Length > flowcontrol.Name.Length && sequenceProperty.Name[flowcontrol.Name.Length] =='.'))
 					{
 						string propertyNameInSubsequence = sequenceProperty.Name.Remove(0, flowcontrol.Name.Length+1);
 
