@@ -1389,10 +1389,10 @@ namespace Agilent.TMFramework.Sequencing.Design
 			// Leaving the field writes digits only if the value differs from the stored one. It
 			// skips the default 0 when no override exists, so focusing the field alone does not
 			// add an override.
-			if (m_reportDigits != null && (short)m_reportDigits.GetValue() == nValue)
+			if (m_reportDigits != null && m_reportDigits.Kind != TextKind.NullValue && (short)m_reportDigits.GetValue() == nValue)
 				return;
 
-			if (m_reportDigits == null && nValue == 0)
+			if ((m_reportDigits == null || m_reportDigits.Kind == TextKind.NullValue) && nValue == 0)
 				return;
 
 			m_digitsNumericUpDown_ValueChanged(sender, e);
