@@ -380,10 +380,12 @@ namespace Agilent.TMFramework.Sequencing.Design
 			base.DeserializeData(serializer);
 
 			m_defaultValue = (ElementValue)serializer.GetValue(s_defaultValueName, typeof(ElementValue));
-			// The stored default value is read back without a null check, so a file entry that
-			// yields null throws here; SerializeData always writes this entry, even when it is
-			// null.
-			m_defaultValue.Parent = this;
+			// The stored default value may be null; SerializeData always writes this entry, even
+			// when it is null.
+			if (m_defaultValue != null)
+			{
+				m_defaultValue.Parent = this;
+			}
 
 			if (serializer.Contains(s_accessName))
 			{
