@@ -122,11 +122,11 @@ namespace Agilent.TMFramework.Sequencing.Design
                 if (m_viewFilter.EndsWith(".") ||
                     property.Name[m_viewFilter.Length] == '.')
                 {
-                    // Removes the filter plus one more character. For filter "Dut" and name
+                    // Removes the filter and the '.' after it. For filter "Dut" and name
                     // "Dut.Volts" this gives "Volts". When the filter already ends with '.', as in
-                    // "Dut.", the extra character removed is the first letter of the rest, so
-                    // "Dut.Volts" gives "olts".
-                    return property.Name.Remove(0, m_viewFilter.Length + 1);
+                    // "Dut.", only the filter is removed, so
+                    // "Dut.Volts" also gives "Volts".
+                    return property.Name.Remove(0, m_viewFilter.EndsWith(".") ? m_viewFilter.Length : m_viewFilter.Length + 1);
                 }
             }
             return string.Empty;
