@@ -367,7 +367,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 			seqDef.Header.Keywords = keywords;
 			seqDef.Header.DocumentURL = docUrl;
 
-			Property.Add("App", typeof(SequenceApplication).FullName, null, Access.Private);
+			seqDef.Builder.Property.Add("App", typeof(SequenceApplication).FullName, null, Access.Private);
 
 			return seqDef;
 		}
