@@ -236,7 +236,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 			{
 				// Inline flow controls are reached through CopyRelatedDefinitions of the flow
 				// control that owns them, so they are not copied directly.
-				if (flowControl.Use != FlowControlUse.Inline)
+				if (flowControl.Use != FlowControlUse.Inline && flowControl.Use != FlowControlUse.Initialize)
 				{
 					CopyFlowControl (flowControl);
 				}
