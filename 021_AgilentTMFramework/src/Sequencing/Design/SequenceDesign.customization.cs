@@ -704,7 +704,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 					namedValue.TypeId = pInfo.ParameterType.FullName;
 					// DBNull and Missing both mean no default was declared; only a real default is
 					// copied.
-					if (pInfo.DefaultValue != System.DBNull.Value && pInfo.DefaultValue.GetType() != typeof(Missing))
+					if (pInfo.DefaultValue != System.DBNull.Value && !(pInfo.DefaultValue is Missing))
 					{
 						try
 						{
