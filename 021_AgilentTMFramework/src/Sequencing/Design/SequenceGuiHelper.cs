@@ -1619,9 +1619,10 @@ namespace Agilent.TMFramework.Sequencing.Design
                 PropertyDefinition property = (PropertyDefinition)node.SeqItem;
                 int propertyIndex = Host.Definition.Properties.IndexOf(property);
                 // The property is removed before the new index is calculated. The index then steps
-                // over other-scope properties in the shortened list. For example, with [a, S.x, b]
-                // moving a down: after removal the list is [S.x, b], the index goes 0 → 1,
-                // skipping S.x, and a is reinserted to give [S.x, b, a].
+                // over other-scope properties in the shortened list; moving down, it starts one
+                // before and a is reinserted after the same-scope property found. For example, with
+                // [a, S.x, b] moving a down: after removal the list is [S.x, b], the index goes
+                // -1 → 0 → 1, skipping S.x, and a is reinserted after b to give [S.x, b, a].
                 Host.Definition.Properties.RemoveAt(propertyIndex); //Temporarily remove
                 string propertyScope = string.Empty;
                 if (!IsPropertySameScope(property, string.Empty))
@@ -1630,6 +1631,7 @@ namespace Agilent.TMFramework.Sequencing.Design
                 }
                 int increment = 1;
                 if (!moveDown) increment = -1;
+                if (moveDown) propertyIndex--;
 
                 // The index is always changed at least once. The loop stops at the first
                 // same-scope property, or when it reaches the end of the list.
@@ -1639,6 +1641,7 @@ namespace Agilent.TMFramework.Sequencing.Design
                 } while (propertyIndex < Host.Definition.Properties.Count
                     && !IsPropertySameScope(Host.Definition.Properties[propertyIndex], propertyScope));
 
+                if (moveDown && propertyIndex < Host.Definition.Properties.Count) propertyIndex++;
                 Host.Definition.Properties.Insert(propertyIndex, property);
                 return;
             }
