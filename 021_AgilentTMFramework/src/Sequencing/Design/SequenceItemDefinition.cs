@@ -31,7 +31,7 @@ namespace Agilent.TMFramework.Sequencing.Design
         private MethodCallDefinition m_methodCall;
         private NamedValueList m_properties;
         /// <summary>
-        /// Starts empty rather than null, which SerializeData relies on when it reads the Length.
+        /// Starts empty rather than null; SerializeData writes it only when it is neither null nor empty.
         /// </summary>
         private string m_reportingName = string.Empty;
         private bool m_breakEnabled = false;
@@ -559,7 +559,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 
             // Only non-default values are written: a reporting name when not empty, Break only
             // when true, Enabled only when false.
-            if (m_reportingName.Length > 0)
+            if (m_reportingName != null && m_reportingName.Length > 0)
             {
                 serializer.AddValue(s_reportingNameName, m_reportingName, false);
             }
