@@ -750,10 +750,14 @@ namespace Agilent.TMFramework.Sequencing.Design
 			TypeDropDownItem item = m_typeComboBox.SelectedItem as TypeDropDownItem;
 			if (item == null) 
 			{
-				// Clearing the type also clears the method call and empties the method list.
+				// Clearing the type empties the method list; outside loading it also clears the
+				// method call.
 				m_interfaceTypeId = String.Empty;
 				m_objectAlternate = null;
-				m_seqItem.MethodCall = null;
+				if (!m_loadingItem) 
+				{
+					m_seqItem.MethodCall = null;
+				}
 				FillMethodComboBoxDropDown();
 				return;
 			}
@@ -774,7 +778,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 
 		private void m_objectValue_DefinitionChanged(object sender, DefinitionChangeEventArgs data)
 		{
-			if (Host == null || Host.Definition == null) 
+			if (Host == null || Host.Definition == null || m_seqItem == null) 
 			{
 				return;
 			}
