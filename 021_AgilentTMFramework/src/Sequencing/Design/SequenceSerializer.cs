@@ -289,7 +289,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 
         public void AddValue(string name, object value, bool asAttribute)
         {
-            AddValue(name, value, asAttribute, value.GetType());
+            AddValue(name, value, asAttribute, value == null ? typeof(object) : value.GetType());
         }
 
         public void AddValue(string name, object value, bool asAttribute, Type type)
@@ -560,11 +560,11 @@ namespace Agilent.TMFramework.Sequencing.Design
             {
                 m_xmlReader.MoveToElement();
             }
-            else if (m_xmlReader.NodeType == XmlNodeType.EndElement && m_xmlReader.Name == name) 
+            else if (m_xmlReader.NodeType == XmlNodeType.EndElement && m_xmlReader.Name == nameToRead) 
             {
                 AdvanceToNextElement();
             }
-            else if (isEmptyElement && m_xmlReader.Name == name && !(returnValue is Definition)) 
+            else if (isEmptyElement && m_xmlReader.Name == nameToRead && !(returnValue is Definition)) 
             {
                 AdvanceToNextElement();
             }
@@ -923,7 +923,7 @@ namespace Agilent.TMFramework.Sequencing.Design
             if ( m.Success )
             {
                 // this is a real number
-                double dv = Convert.ToDouble(m.Groups["search"].Value);
+                double dv = Convert.ToDouble(m.Groups["search"].Value, System.Globalization.CultureInfo.InvariantCulture);
                 if (dv >= System.Single.MinValue && dv <= System.Single.MaxValue)
                     return (float)dv;
                 return dv;
