@@ -299,7 +299,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 				
 				// close the dialog
 				CloseForm();
-
+				return;
 			}
 			// check for timeout
 			if(m_progressBar.Value + m_progressBar.Step < m_progressBar.Maximum)
