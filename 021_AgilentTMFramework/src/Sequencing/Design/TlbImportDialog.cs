@@ -401,6 +401,17 @@ namespace Agilent.TMFramework.Sequencing.Design
 		}
 
 
+		/// <summary>
+		/// Reads a redirected stream to its end on a separate thread.
+		/// </summary>
+		private class StreamDrain
+		{
+			private StreamReader m_reader;
+			public string Text = string.Empty;
+			public StreamDrain(StreamReader reader) { m_reader = reader; }
+			public void Run() { Text = m_reader.ReadToEnd(); }
+		}
+
 		private void m_destinationBrowse_Click(object sender, System.EventArgs e)
 		{
 			string newDllName = Path.GetFileNameWithoutExtension(m_dllSourceTextBox.Text);
@@ -499,15 +510,19 @@ namespace Agilent.TMFramework.Sequencing.Design
 					process.StartInfo.FileName = m_tlbImpFileName;
 					process.Start();
 
+					// Read error and output streams while tlbimp runs so neither pipe fills.
+					StreamDrain errorDrain = new StreamDrain(process.StandardError);
+					Thread errorThread = new Thread(new ThreadStart(errorDrain.Run));
+					errorThread.Start();
+					string output = process.StandardOutput.ReadToEnd();
+					errorThread.Join();
+					string errorOutput = errorDrain.Text;
+
 					// Polling keeps the UI thread busy until tlbimp exits.
 					while(!process.HasExited)
 					{
 						Thread.Sleep(5);
 					}
-
-					// Read error and output streams
-					string errorOutput = process.StandardError.ReadToEnd();
-					string output = process.StandardOutput.ReadToEnd();
 
 					// On a nonzero exit only the error stream is shown, and the temp file is
 					// cleaned up in the finally block.
