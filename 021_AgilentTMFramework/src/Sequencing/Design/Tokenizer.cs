@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 namespace Agilent.TMFramework.Sequencing.Design
@@ -389,9 +390,8 @@ namespace Agilent.TMFramework.Sequencing.Design
 
 			try
 			{
-				// Parsing uses the current culture, so a culture with a comma decimal separator
-				// can reject "1.5" and yield an Error token.
-				aToken.Value = double.Parse(aToken.Text);
+				// Parsing uses the invariant culture, so "1.5" reads the same under every culture.
+				aToken.Value = double.Parse(aToken.Text, CultureInfo.InvariantCulture);
 			}
 			catch (Exception thisException)
 			{
@@ -450,9 +450,8 @@ namespace Agilent.TMFramework.Sequencing.Design
 
 			try
 			{
-				// The body is passed as a format string, so braces in it throw a FormatException
-				// and give an Error token. Escape sequences are not unescaped.
-				aToken.Value = String.Format(thisMatch.Groups[1].Value);
+				// The body is taken as is, so braces are kept. Escape sequences are not unescaped.
+				aToken.Value = thisMatch.Groups[1].Value;
 			}
 			catch (Exception thisException)
 			{
