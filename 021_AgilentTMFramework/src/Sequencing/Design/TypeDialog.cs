@@ -622,7 +622,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 				}
 				else
 				{
-					startNode = getParentSibling(m_treeView.SelectedNode.Parent);
+					startNode = getParentSibling(m_treeView.SelectedNode);
 				}
 			}
 
