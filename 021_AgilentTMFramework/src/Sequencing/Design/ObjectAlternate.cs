@@ -499,7 +499,7 @@ namespace Agilent.TMFramework.Sequencing.Design
 		{
 			if (fullName.IndexOf(']') > 0)
 			{
-				fullName = fullName.Substring(0, fullName.IndexOf(']')+1);
+				fullName = fullName.Substring(0, fullName.LastIndexOf(']')+1);
 			}
 			else if (fullName.IndexOf(',') > 0)
 			{
@@ -507,8 +507,9 @@ namespace Agilent.TMFramework.Sequencing.Design
 				// case the comma follows the type name
 				fullName = fullName.Substring(0, fullName.IndexOf(','));
 			}
-			// Return the type only, not the full namespace
-			return fullName.Substring(fullName.LastIndexOf(".")+1);
+			// Return the type only, not the full namespace, nor that of type arguments
+			int genericStart = fullName.IndexOf('[');
+			return fullName.Substring((genericStart < 0 ? fullName.LastIndexOf(".") : fullName.LastIndexOf('.', genericStart))+1);
 		}
 		#endregion
 	}

@@ -102,11 +102,12 @@ namespace Agilent.TMFramework.Sequencing.Design
 		{
 			// First remove namespace/version info so all you have is names (a little bit more complicated because this needs to work for
 			// simple types or generic types).
-			if (TypeId.IndexOf(']') > 0) TypeId = TypeId.Substring(0, TypeId.IndexOf(']')+1);
+			if (TypeId.IndexOf(']') > 0) TypeId = TypeId.Substring(0, TypeId.LastIndexOf(']')+1);
 			else if (TypeId.IndexOf(',') > 0) TypeId = TypeId.Substring(0, TypeId.IndexOf(','));
 
-			// Then return just the last part of the type name.
-			return TypeId.Substring(TypeId.LastIndexOf(".")+1);
+			// Then return just the last part of the type name, not of its type arguments.
+			int genericStart = TypeId.IndexOf('[');
+			return TypeId.Substring((genericStart < 0 ? TypeId.LastIndexOf(".") : TypeId.LastIndexOf('.', genericStart))+1);
 		}
 	}
 }

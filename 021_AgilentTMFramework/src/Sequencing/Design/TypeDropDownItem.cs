@@ -32,7 +32,7 @@ namespace Agilent.TMFramework.Sequencing.Design
             if (typeId.IndexOf(']') > 0)
             {
                 // strip off assembly information
-                typeId = typeId.Substring(0, typeId.IndexOf(']') + 1);
+                typeId = typeId.Substring(0, typeId.LastIndexOf(']') + 1);
             }
             else if (typeId.IndexOf(',') > 0)
             {
@@ -42,7 +42,10 @@ namespace Agilent.TMFramework.Sequencing.Design
 
             // remove namespace information to
             // leave only type information
-            m_shortName = typeId.Substring(typeId.LastIndexOf('.') + 1);
+            int genericStart = typeId.IndexOf('[');
+            m_shortName = genericStart < 0
+                ? typeId.Substring(typeId.LastIndexOf('.') + 1)
+                : typeId.Substring(typeId.LastIndexOf('.', genericStart) + 1);
         }
         #endregion
 
