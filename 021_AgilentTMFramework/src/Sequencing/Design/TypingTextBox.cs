@@ -218,11 +218,10 @@ namespace Agilent.TMFramework.Sequencing.Design
                                 }
                                 else // backspace on local name
                                 {
-                                    // The local name is read without the deleted character. For
-                                    // "@Ab|" the name is "Ab", and after dropping its last
-                                    // character the list selects the first entry starting with
-                                    // "A".
-                                    string text = this.LocalName(spot - 1, ' ');
+                                    // The local name is read up to the deleted character, and the
+                                    // padding ' ' is dropped. For "@Ab|" the name is "A", and the
+                                    // list selects the first entry starting with "A".
+                                    string text = this.LocalName(spot, ' ');
                                     if (text.Length > 0)
                                     {
                                         text = text.Substring(0, text.Length - 1);
@@ -318,10 +317,9 @@ namespace Agilent.TMFramework.Sequencing.Design
                 if (!this.SingleReference)
                 {
                     InsertText(".");
-                    // After the '.' is inserted, SelectionStart is already past it. This extra +1
-                    // therefore points one character beyond the caret, where a child name would be
-                    // inserted.
-                    refStart = this.SelectionStart + 1;
+                    // After the '.' is inserted, SelectionStart is already past it, so the child
+                    // name is inserted at the caret.
+                    refStart = this.SelectionStart;
                 }
                 m_referenceStart = refStart;
                 State = TypingState.SelectingChild;
@@ -669,10 +667,9 @@ namespace Agilent.TMFramework.Sequencing.Design
                 }
                 else
                 {
-                    // With no alternates the dialog is dropped without being shown, and the box
-                    // goes back to plain text.
-                    m_alternatesDialog = null;
-                    State = TypingState.Text;
+                    // With no alternates the dialog is closed and dropped, and the box goes back
+                    // to plain text.
+                    CloseAlternates();
                 }
             }
             else
