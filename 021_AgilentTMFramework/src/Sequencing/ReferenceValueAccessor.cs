@@ -220,9 +220,9 @@ namespace Agilent.TMFramework.Sequencing
         {
             get
             {
-                // With no member owner, this is a direct sequence property, so its type id comes
+                // With no member chain, this is a direct sequence property, so its type id comes
                 // from the runtime property.
-                if (m_memberOwner == null && m_runtimeRoot != null && m_runtimeRoot.Properties != null)
+                if (m_memberInfos == null && m_runtimeRoot != null && m_runtimeRoot.Properties != null)
                 {
                     SequenceProperty sequenceProperty = (SequenceProperty)m_runtimeRoot.Properties[m_referenceName];
                     if (sequenceProperty != null)
