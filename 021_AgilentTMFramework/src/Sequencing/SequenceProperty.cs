@@ -57,7 +57,7 @@ namespace Agilent.TMFramework.Sequencing
 			if (m_propertyValue == null)
                 return null;
 
-            if ((desiredType == null) || m_propertyValue.GetType().Equals(desiredType))
+            if ((desiredType == null) || desiredType.IsAssignableFrom(m_propertyValue.GetType()))
 			{
 				// Either didn't require desired type or no need to convert
 				return m_propertyValue;
