@@ -136,6 +136,8 @@ namespace Agilent.TMFramework.Sequencing
 				return;
 			}
 
+			m_needReassembly = false;
+
 			// A locator still equal to the default type name has not been set by the host, so it
 			// gets a results root path.
 			if (this.Locator == this.GetType().Name)
