@@ -178,7 +178,7 @@ namespace Agilent.TMFramework.Sequencing
 
 			if (index < 0)
 			{
-				index = 0;
+				index = Math.Min(0, m_alternates.Items.Count - 1);
 			}
 
 			m_alternates.SelectedIndex = index;
