@@ -1310,6 +1310,7 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
 		private void InitializeConfigDependentFields()
 		{
 			m_rootNode.Nodes.Clear();
+			m_nonVisaAddressesNode = null;
 			m_visaInterfaceNodes = new Hashtable(15);
 			m_hardwareAssetNodes = new Hashtable(30);
 			m_newHardwareAssetNodes = new Hashtable(30);
@@ -2537,8 +2538,9 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
 			if(e.KeyCode == Keys.Delete)
 			{
 				TreeNode node = tView.SelectedNode;
-				// Shift+Delete skips the DeletingNode confirmation step.
-				bool confirm = !e.Shift;
+				// Shift+Delete skips the DeletingNode confirmation step unless
+				// ConfirmOnShiftDelete is set.
+				bool confirm = !e.Shift || m_confirmOnShiftDelete;
 				DeleteTreeNode(node, confirm);
 			}
 		}
