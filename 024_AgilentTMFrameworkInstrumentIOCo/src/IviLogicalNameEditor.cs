@@ -344,21 +344,29 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
 
 		bool NameExists(string name)
 		{
-			// Returns true only if every lookup succeeds; any exception from either indexer is
-			// read as "name not in use". With matching on, the session must also exist under the
-			// same name.
+			// Returns true if the logical name lookup succeeds; an exception from an indexer is
+			// read as "name not in use". With matching on, a session of the same name also
+			// counts as the name being in use.
 			bool exists = true;
 			try
 			{
 				IviLogicalName ln = m_configStore.LogicalNames[name];
-				if (m_matchLogicalNameAndSession)
-				{
-					IviSession ivisess = m_configStore.Sessions[name];
-				}
 			}
 			catch
 			{
 				exists = false;
+			}
+			if (! exists && m_matchLogicalNameAndSession)
+			{
+				exists = true;
+				try
+				{
+					IviSession ivisess = m_configStore.Sessions[name];
+				}
+				catch
+				{
+					exists = false;
+				}
 			}
 			return exists;
 		}
