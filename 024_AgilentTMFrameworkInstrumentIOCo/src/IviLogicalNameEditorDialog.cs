@@ -48,8 +48,8 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
 			m_configStore = configStore;
 			m_iviLogicalName = logicalName;
 
-			// Read once here and never reassigned, so IviSession reports the session held when the
-			// dialog was built.
+			// Read here and refreshed when OK applies the edit, so IviSession reports the session
+			// currently held by the logical name.
 			m_iviSession = ((Ivi.ConfigServer.Interop.IIviLogicalName)m_iviLogicalName).Session;
 			// Must follow InitializeComponent, which creates the editor panel.
 			m_iviLogicalNameEditor.Setup(m_configStore, m_iviLogicalName, false);
@@ -199,6 +199,7 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
 			// Accept the changes
 			// IviLogicalNames cannot be edited individually, so ignore the returned logical name.
 			IviLogicalName newLogicalName = m_iviLogicalNameEditor.Accept();
+			m_iviSession = ((Ivi.ConfigServer.Interop.IIviLogicalName)m_iviLogicalName).Session;
 
 			this.DialogResult = System.Windows.Forms.DialogResult.OK;
 		}
