@@ -51,7 +51,7 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
 
             m_configStore = configStore;
             m_iviLogicalName = logicalName;
-            // The session is read once here; the IviSession property returns this value.
+            // The session is read here; the IviSession property returns this value until an edit is accepted.
             m_iviSession = ((IIviLogicalName)m_iviLogicalName).Session;
 
             // The editor only exists after InitializeComponent, so Setup must follow it.
@@ -230,6 +230,8 @@ namespace Agilent.TMFramework.InstrumentIO.Configuration
             IviLogicalName acceptedLogicalName = null;
             IviSession acceptedSession = null;
             m_vxipnpLogicalNameSessionEditor.Accept(ref acceptedLogicalName, ref acceptedSession);
+            m_iviLogicalName = acceptedLogicalName;
+            m_iviSession = acceptedSession;
             // Set here, as the OK button carries none; a valid click closes with OK.
             this.DialogResult = DialogResult.OK;
         }
