@@ -1262,7 +1262,8 @@ namespace Agilent.TMToolkit.VSWizards
 		private bool SupportManagedCpp()
 		{
 			// Managed C++ support depends on the host Visual Studio version.
-			bool ok = DteUtils.IsVisualStudioVersion71OrGreater(DTE.Version);
+			DTE dte = DTE;
+			bool ok = dte != null && DteUtils.IsVisualStudioVersion71OrGreater(dte.Version);
 
 			return ok;
 		}
