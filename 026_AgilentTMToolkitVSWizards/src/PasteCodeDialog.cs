@@ -194,7 +194,7 @@ namespace Agilent.TMToolkit.VSWizards
 			if(obj == null)
 				return;
 
-			TextSelection selection = (TextSelection)obj;
+			TextSelection selection = obj as TextSelection;
 
 			if(selection == null)
 				return;
