@@ -808,8 +808,9 @@ namespace Agilent.TMToolkit.Apps
 		}
 
 		/// <summary>
-		/// Yes saves and then closes, No closes without saving, and Cancel keeps the form open. Any
-		/// exception raised while prompting is ignored, and the close goes ahead.
+		/// Yes saves and then closes, unless the save was cancelled or failed; No closes without
+		/// saving, and Cancel keeps the form open. Any exception raised while prompting is ignored,
+		/// and the close goes ahead.
 		/// </summary>
 		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
 		{
@@ -829,6 +830,8 @@ namespace Agilent.TMToolkit.Apps
 					if (dlgResult == DialogResult.Yes)
 					{
 						this.Save();
+						if (m_instrumentExplorer.IsModified)
+							e.Cancel = true;
 					}
 					else if (dlgResult == DialogResult.Cancel)
 					{
