@@ -416,8 +416,8 @@ namespace Agilent.TMFramework.DevApps
 
 		private void IoMonitorClosing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			// Only changed, non-blank traces prompt. Cancel keeps the form open and writes no
-			// config. Every other path stops the control and then saves the config.
+			// Only changed, non-blank traces prompt. Cancel or a failed save keeps the form open
+			// and writes no config. Every other path stops the control and then saves the config.
 			e.Cancel = false;
 			// Confirm user wants to close
 			if ( m_ioMonitorControl.ListViewChanged == true && !m_ioMonitorControl.MainListViewBlank)
@@ -437,8 +437,13 @@ namespace Agilent.TMFramework.DevApps
 					// Passing true always shows the file dialog here, even when a save file was
 					// already chosen.
 					SaveListViewToFile (true);
-					m_ioMonitorControl.ExitMenuItemClicked ();
-					SaveConfigToXmlFile ();
+					if (m_saveFailed)
+						e.Cancel = true;
+					else
+					{
+						m_ioMonitorControl.ExitMenuItemClicked ();
+						SaveConfigToXmlFile ();
+					}
 				}
 				else
 					e.Cancel = true;
@@ -1077,6 +1082,7 @@ namespace Agilent.TMFramework.DevApps
 		private string m_configFileName;
 
 		private bool m_haveSaveFile = false;
+		private bool m_saveFailed = false;
 		private bool m_haveLogFile = false;
 		private bool m_logToFileEnabled = false;
 		
@@ -1179,7 +1185,8 @@ namespace Agilent.TMFramework.DevApps
 				if (result == DialogResult.Yes)
 				{
 					SaveListViewToFile (true);
-					m_ioMonitorControl.ClearDisplayMenuItemClicked ();
+					if (!m_saveFailed)
+						m_ioMonitorControl.ClearDisplayMenuItemClicked ();
 				}
 			
 				else if (result == DialogResult.No)
@@ -1244,6 +1251,7 @@ namespace Agilent.TMFramework.DevApps
 		private void SaveListViewToFile( bool saveAs )
 		{
 			bool okToSave = false;
+			m_saveFailed = false;
 			// The dialog appears the first time and on Save As. After that, Save writes straight
 			// to the last chosen path. Cancelling saves nothing and leaves m_haveSaveFile
 			// unchanged.
@@ -1281,6 +1289,8 @@ namespace Agilent.TMFramework.DevApps
 				catch (System.Exception ex)
 				{
 					Trace.WriteLine (ex.Message);
+					m_saveFailed = true;
+					MessageBox.Show (this, ex.Message, m_rm.GetString ("IOMonitorTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 			}
 		}
