@@ -26,20 +26,9 @@ namespace Agilent.TMFramework.DevApps
             // m_traceEnabledFlags is only allocated by the parameterized constructor.
             get
             {
-                // With exactly four list items, item i maps to flag i. Otherwise slot 0 is forced
-                // false and item i maps to flag i+1. For example, three items fill flags 1..3.
-                // m_traceEnabledFlags must have at least Items.Count + 1 entries in that case.
-                if (m_IoLayersToTraceCheckedListBox.Items.Count == 4)
-                {
-                    for (int i = 0; i < m_IoLayersToTraceCheckedListBox.Items.Count; i++)
-                        m_traceEnabledFlags[i] = m_IoLayersToTraceCheckedListBox.GetItemCheckState(i) == CheckState.Checked;
-                }
-                else
-                {    
-                    m_traceEnabledFlags[0] = false;
-                    for (int i = 0; i < m_IoLayersToTraceCheckedListBox.Items.Count; i++)
-                        m_traceEnabledFlags[i+1] = m_IoLayersToTraceCheckedListBox.GetItemCheckState(i) == CheckState.Checked;
-                }
+                // Item i maps to flag i, as InitializeCheckedList showed it.
+                for (int i = 0; i < m_IoLayersToTraceCheckedListBox.Items.Count; i++)
+                    m_traceEnabledFlags[i] = m_IoLayersToTraceCheckedListBox.GetItemCheckState(i) == CheckState.Checked;
                 // This returns the internal array itself, so callers and later getter calls share
                 // and overwrite the same instance.
                 return m_traceEnabledFlags;
