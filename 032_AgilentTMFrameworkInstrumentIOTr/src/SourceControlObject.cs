@@ -27,19 +27,24 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 
 		public void EnableEvent(bool enable)
 		{
-			this.m_sourceEnabled = enable;
-
 			if (enable)
 			{
-				// A zero timeout tries once and does not wait; the result is ignored, so the flag
-				// can read enabled while another process holds the mutex.
-				this.m_sourceControl.WaitOne(0, false);
+				// A zero timeout tries once and does not wait; the flag reads enabled only when
+				// the mutex was acquired.
+				if (!this.m_sourceEnabled)
+				{
+					this.m_sourceEnabled = this.m_sourceControl.WaitOne(0, false);
+				}
 			}
 			else
 			{
 				// ReleaseMutex throws ApplicationException unless this thread owns the mutex, so
 				// disable must run on the thread that enabled it.
-				this.m_sourceControl.ReleaseMutex();
+				if (this.m_sourceEnabled)
+				{
+					this.m_sourceControl.ReleaseMutex();
+				}
+				this.m_sourceEnabled = false;
 			}
 		}
 
