@@ -307,12 +307,16 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 				if (vsp.m_hasBinHexData)
 				{
 					writer.WriteStartElement("Element");
-					writer.WriteAttributeString("BinHexValue", vsp.BinHexValue);
+					writer.WriteAttributeString("BinHexValue", (vsp.IsInParam && vsp.IsOutParam) ? vsp.GetBinHexData(inOrOut) : vsp.BinHexValue);
 					writer.WriteEndElement();
 				}
 				else
 				{
 					string[] aStr = vsp.ArrayData;
+					if (m_merged && vsp.IsOutParam && !vsp.IsInParam)
+					{
+						aStr = vsp.GetArrayData(1);
+					}
 					if (aStr != null && aStr.Length > 0 )
 					{
 						foreach (string i in aStr)
@@ -328,8 +332,9 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 			{
 				writer.WriteStartElement("Element");
 				string pvs = vsp.ParamValueString(inOrOut);
-				// In a merged call a return value writes the parsed m_retVal, an in parameter
-				// writes its entry value, and an out-only parameter writes its exit value.
+				// In a merged call a return value writes the parsed m_retVal, an in-only parameter
+				// writes its entry value, an in/out parameter writes the requested side, and an
+				// out-only parameter writes its exit value.
 				if (m_merged)
 				{
 					if (vsp.IsOutParam && vsp.HasReturnValue)
@@ -338,7 +343,7 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 					}
 					else if (vsp.IsInParam)
 					{
-						pvs = vsp.ParamValueString(0);
+						pvs = vsp.ParamValueString(vsp.IsOutParam ? inOrOut : 0);
 					}
 					else
 					{
