@@ -206,11 +206,11 @@ public class PropertySpecDescriptor : PropertyDescriptor
 	#region Methods
 	public override bool CanResetValue(object component)
 	{
-		// A reset is offered only when a default exists and the current value equals it.
+		// A reset is offered only when a default exists and the current value differs from it.
 		if (item.DefaultValue==null)
 			return false;
 
-		return ( Object.Equals(this.GetValue(component), item.DefaultValue) );
+		return ( !Object.Equals(this.GetValue(component), item.DefaultValue) );
 	}
 
 	public override object GetValue( object component )
