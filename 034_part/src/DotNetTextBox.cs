@@ -308,10 +308,10 @@ public class DotNetTextBox : RichTextBox
 	{
 		if (TextOnly)
 		{
-			string[] strings = Lines;
+			string[] strings = base.Lines;
 			if (strings != null && strings.Length > 0)
 			{
-				// current accumulates line lengths plus the index as separators; Tab jumps past
+				// current accumulates line lengths plus one separator per line break; Tab jumps past
 				// the first boundary beyond the caret, and from the last line wraps to 0 and hands
 				// the Tab to the parent.
 				int current = 0;
@@ -319,7 +319,7 @@ public class DotNetTextBox : RichTextBox
 				{
 					if (strings[count] != null)
 					{
-						current += (strings[count].Length + count);
+						current += (strings[count].Length + (count > 0 ? 1 : 0));
 					}
 
 					if (this.SelectionStart < current)
