@@ -131,6 +131,23 @@ namespace Tests.P004
         }
 
         [Fact]
+        public void IntegerMeasurementKeepsTheFractionOfItsLimit()
+        {
+            TwoSidedLimitChecker c = new TwoSidedLimitChecker();
+            c.ComparisonType = TwoSidedComparisonType.MinMaxInclusive;
+            c.LowerLimit = 4.5;
+            c.UpperLimit = 5.7;
+            c.Check(6);
+            Assert.Equal(Outcome.Failed, c.Outcome);
+
+            SingleSidedLimitChecker s = new SingleSidedLimitChecker();
+            s.ComparisonType = SingleSidedComparisonType.GreaterThan;
+            s.Limit = 5.7;
+            s.Check(6);
+            Assert.Equal(Outcome.Passed, s.Outcome);
+        }
+
+        [Fact]
         public void PublishOnlyRecordsWithoutLimitsAndLevelNonePublishesNothing()
         {
             using (Table t = new Table())

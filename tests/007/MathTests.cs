@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Agilent.TMFramework;
 using Agilent.TMFramework.DataAnalysis;
 using Xunit;
@@ -145,6 +146,15 @@ namespace Tests.P007
             Assert.Equal(new Complex(-1, -1), negated[0, 0]);
             Assert.True(a != null);
             Assert.False(a != a.Clone() as ComplexMatrix);
+        }
+
+        [Fact]
+        public void EqualMatricesFindEachOtherAsKeys()
+        {
+            HashSet<Matrix> real = new HashSet<Matrix> { new Matrix(new double[,] { { 1, 2 }, { 3, 4 } }) };
+            Assert.True(real.Contains(new Matrix(new double[,] { { 1, 2 }, { 3, 4 } })));
+            HashSet<ComplexMatrix> complex = new HashSet<ComplexMatrix> { new ComplexMatrix(new Complex[,] { { new Complex(1, 1), 2 } }) };
+            Assert.True(complex.Contains(new ComplexMatrix(new Complex[,] { { new Complex(1, 1), 2 } })));
         }
     }
 }

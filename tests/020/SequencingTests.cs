@@ -26,6 +26,19 @@ namespace Tests.P020
         public FlowItem(string name, FlowControl flow) { ReportingName = name; Locator = name; SetRunObject(flow); }
     }
 
+    // An item whose run object is an executable that works, checking for pauses, until Done.
+    class Worker : TmExecutable
+    {
+        public volatile int Steps;
+        public volatile bool Done;
+        protected override void UserRun() { while (!Done) { PauseService.Check(this); Steps++; Thread.Sleep(5); } }
+    }
+
+    class WorkItem : SequenceItem
+    {
+        public WorkItem(string name, Worker work) { ReportingName = name; Locator = name; SetRunObject(work); }
+    }
+
     // A root sequence with the given main flow.
     class Root : Sequence
     {
@@ -149,6 +162,17 @@ namespace Tests.P020
         }
 
         [Fact]
+        public void ForLoopReachesAStopThatDoubleStepsOvershoot()
+        {
+            ForLoopFlowControl loop = new ForLoopFlowControl();
+            List<double> values = new List<double>();
+            loop.ValueStart = 0; loop.ValueStop = 0.3; loop.ValueStep = 0.1;
+            loop.AddSequenceItem("Items", new Step("Body", () => { values.Add(loop.CurrentValue); return Outcome.Pass; }));
+            Serial(new FlowItem("Loop", loop)).Run();
+            Assert.Equal(new[] { 0, 0.1, 0.2, 0.3 }, values);
+        }
+
+        [Fact]
         public void ForLoopKeepsAnEarlierFailedIteration()
         {
             PolicyOverride recovery = new PolicyOverride("Error Recovery");
@@ -228,6 +252,26 @@ namespace Tests.P020
             seq.Resume();
             Assert.True(runner.Join(5000));
             Assert.Equal(new[] { "A", "B", "C" }, Step.Ran);
+        }
+
+        [Fact]
+        public void ResumeContinuesTheItemPausedWithItsFlow()
+        {
+            Worker work = new Worker();
+            SerialFlowControl main = new SerialFlowControl();
+            main.AddSequenceItem("Items", new WorkItem("Work", work));
+            Root seq = new Root(main);
+            Thread runner = new Thread(seq.Run);
+            runner.IsBackground = true;
+            runner.Start();
+            WaitFor(() => work.Steps > 2);
+            main.Pause();
+            WaitFor(() => seq.State == TmExecutableState.Paused && work.State == TmExecutableState.Paused);
+            int atPause = work.Steps;
+            seq.Resume();
+            WaitFor(() => work.Steps > atPause + 2);
+            work.Done = true;
+            Assert.True(runner.Join(5000));
         }
 
         [Fact]
