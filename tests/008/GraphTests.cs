@@ -215,6 +215,75 @@ namespace Tests.P008
         }
 
         [Fact]
+        public void AutoScaleOfConstantNegativeDataKeepsTheMinimumBelowTheMaximum()
+        {
+            YGraph g = new YGraph();
+            g.Traces.Add(new YTrace());
+            g.YAxis.AutomaticScaling = true;
+            g.PlotDefaultTrace(new double[] { -5, -5, -5 });
+            Assert.Equal(new[] { -6.0, -4.0 }, new[] { g.YAxis.MinValue, g.YAxis.MaxValue });
+        }
+
+        [Fact]
+        public void RightArrowAtTheLastPointOfATwoPointTraceWrapsTheMarkerToTheFirst()
+        {
+            YGraph g = new YGraph();
+            YTrace t = new YTrace();
+            g.Traces.Add(t);
+            Marker m = new Marker();
+            t.Markers.Add(m);
+            g.PlotDefaultTrace(new double[] { 5, 6 });
+            m.PointIndex = 1;
+            g.TrackableMarker = m;
+            typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(g, new object[] { new KeyEventArgs(Keys.Right) });
+            Assert.Equal(0, m.PointIndex);
+            Assert.Equal(5.0, m.Y);
+        }
+
+        [Fact]
+        public void OverlayAddsTheFloatDataThatReplacedATracesDoubleData()
+        {
+            YTrace a = new YTrace();
+            a.SetData(new double[] { 1, 2 });
+            a.SetData(new float[] { 10, 20, 30 });
+            YTrace b = new YTrace();
+            b.SetData(new float[] { 1, 1, 1 });
+            YTrace sum = new YTrace();
+            sum.SetDataFromOverlay(a, b);
+            Assert.Equal(new[] { 11.0, 21.0, 31.0 }, sum.YDataD);
+        }
+
+        [Fact]
+        public void BorderIsDrawnAtTheImageEdgesWhereverTheGraphSits()
+        {
+            YGraph g = new YGraph();
+            g.Location = new Point(50, 40);
+            g.Size = new Size(320, 240);
+            g.Traces.Add(new YTrace());
+            g.PlotDefaultTrace(new float[] { 1, 3, 2 });
+            using (Bitmap image = (Bitmap)g.CreateImage())
+            {
+                Assert.Equal(Color.Silver.ToArgb(), image.GetPixel(0, 120).ToArgb());
+                Assert.Equal(Color.Silver.ToArgb(), image.GetPixel(319, 120).ToArgb());
+                Assert.Equal(Color.Silver.ToArgb(), image.GetPixel(160, 239).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void AGraphTooNarrowForItsTickLabelsStillPaints()
+        {
+            YGraph g = new YGraph();
+            g.Size = new Size(100, 240);
+            g.Traces.Add(new YTrace());
+            g.PlotDefaultTrace(new double[] { 1, 3, 2 });
+            System.Threading.Thread paint = new System.Threading.Thread(delegate() { g.CreateImage().Dispose(); });
+            paint.IsBackground = true;
+            paint.Start();
+            Assert.True(paint.Join(10000));
+        }
+
+        [Fact]
         public void SaveImageWritesTheGraphInTheChosenFormat()
         {
             YGraph g = new YGraph();
