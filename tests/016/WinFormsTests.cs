@@ -208,6 +208,43 @@ namespace Tests.P016
             }
         }
 
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void SelfClosingContextOpensAsAnEmptyPage(bool validating)
+        {
+            using (Form form = new Form())
+            {
+                TaskGuideControl guide = new TaskGuideControl();
+                form.Controls.Add(guide);
+                form.Show();
+                guide.AddPages(new MemoryStream(Encoding.UTF8.GetBytes(Guide.Replace("</TaskGuide>", "<Context contextName=\"Empty\" /></TaskGuide>"))), validating);
+                guide.CurrentPage = "Start";
+                guide.CurrentPage = "Empty";
+                Assert.Equal("Empty", guide.CurrentPage);
+                Assert.Null(Find(guide, "Getting started"));
+            }
+        }
+
+        [Fact]
+        public void StateChangeKeepsItemsBelowTheCaption()
+        {
+            using (Form form = new Form())
+            {
+                TaskGuideControl guide = new TaskGuideControl();
+                form.Controls.Add(guide);
+                form.Show();
+                guide.CloseButtonVisible = false;
+                guide.AddPages(new MemoryStream(Encoding.UTF8.GetBytes(Guide)), false);
+                guide.CurrentPage = "Start";
+                TaskGuideStateItem level = new TaskGuideStateItem("level", 0);
+                guide.AddStateItem(level);
+                int top = Find(guide, "Getting started").Top;
+                level.Value = 2;
+                Assert.Equal(top, Find(guide, "Getting started").Top);
+            }
+        }
+
         [Fact]
         public void BadDefinitionsAreRejected()
         {
