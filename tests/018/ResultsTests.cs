@@ -135,6 +135,28 @@ namespace Tests.P018
         }
 
         [Fact]
+        public void StoreKeepsRecordsPublishedAfterReset()
+        {
+            string file = Temp(".xml");
+            BackstoreListener store = new BackstoreListener(file);
+            Results.SetCurrentField("/");
+            Results.Listeners.Add(store);
+            try
+            {
+                store.Reset();
+                Results.OpenMeasurementRecord("M", 1.5, SiPrefix.none, "V", 2);
+                Results.Publish();
+            }
+            finally
+            {
+                Results.Listeners.Remove(store);
+                store.Close();
+            }
+            Assert.Contains("<Measurement", File.ReadAllText(file));
+            File.Delete(file);
+        }
+
+        [Fact]
         public void PathsResolveRelativeAndBackupBeyondRootFails()
         {
             Results.SetCurrentField("/A/B");

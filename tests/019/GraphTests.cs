@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Agilent.TMFramework.DataVisualization;
+using Agilent.TMFramework.ResultsManagement;
 using Agilent.TMFramework.ResultsVisualization;
 using Xunit;
 using static Tests.P019.ViewerTests;
@@ -68,6 +69,30 @@ namespace Tests.P019
                 WaitFor(() => Plotted(values).Length == 3);
                 Assert.Equal(new[] { 4.8, 5.25, 5.0 }, Plotted(values));
                 Assert.Equal(new[] { 5.3, 5.3, 5.3 }, Plotted(Field<StripChartTrace>(chart, "m_stripChartTraceMaximum")));
+            }
+        }
+
+        [Fact]
+        public void LimitChartDrawsALowerLimitWithoutAnUpperOne()
+        {
+            ResultsTableViewer viewer;
+            Form form;
+            ResultsLimitChart chart = Graph<ResultsLimitChart>(out viewer, out form);
+            using (form)
+            {
+                chart.MinimumLimitColumnName = "Limits.Threshold";
+                ResultsRecordId test = Results.OpenStartTestRecord("Rails");
+                Results.Publish();
+                foreach (double v in new[] { 5.0, 5.2 })
+                {
+                    Results.OpenMeasurementRecord("Rail", v, SiPrefix.none, "V", 4);
+                    Results.AddLimitsCheck(4.7, ResultsThresholdComparison.GreaterThanOrEqual, ResultsJudgment.Pass);
+                    Results.Publish();
+                }
+                Results.OpenEndTestRecord(test, ResultsExecutionStatus.Complete, ResultsJudgment.Pass);
+                Results.Publish();
+                WaitFor(() => Plotted(Field<StripChartTrace>(chart, "m_stripChartTraceValues")).Length == 2);
+                Assert.Equal(new[] { 4.7, 4.7 }, Plotted(Field<StripChartTrace>(chart, "m_stripChartTraceMinimum")));
             }
         }
 
