@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.Reflection;
 using System.IO;
@@ -228,6 +229,42 @@ namespace Tests.P021
             Assert.Equal(3.0, Convert.ToDouble(upper.GetValue()));
             def.UndoActionManager.Redo();
             Assert.Equal(5.0, Convert.ToDouble(upper.GetValue()));
+        }
+
+        [Fact]
+        public void DefaultEditorClearsItsSelection()
+        {
+            using (DefaultEditor editor = new DefaultEditor())
+            {
+                editor.SelectedObject = NewDefinition().Builder.Property.Find("Value");
+                editor.SelectedObject = null;
+                Assert.Null(editor.SelectedObject);
+            }
+        }
+
+        // The property grid's converter for a value of type object: "4" is no text the type
+        // itself reads, so it is taken as a literal, and the grid is handed back the value.
+        [Fact]
+        public void GridConverterTakesALiteralForAnObjectValue()
+        {
+            SequenceDefinition def = NewDefinition();
+            def.Builder.Property.Add("Any", typeof(object).FullName, null, Access.Public);
+            PropertyDefinition any = def.Builder.Property.Find("Any");
+            PropertyDescriptor defaultValue = TypeDescriptor.GetProperties(any)["DefaultValue"];
+            object converted = new ElementConverter(typeof(ElementValue)).ConvertFrom(new GridContext(any, defaultValue), null, "4");
+            Assert.Same(any.DefaultValue, converted);
+            Assert.Equal((byte)4, any.DefaultValue.GetValue());
+        }
+
+        class GridContext : ITypeDescriptorContext
+        {
+            public GridContext(object instance, PropertyDescriptor property) { Instance = instance; PropertyDescriptor = property; }
+            public object Instance { get; private set; }
+            public PropertyDescriptor PropertyDescriptor { get; private set; }
+            public IContainer Container { get { return null; } }
+            public void OnComponentChanged() { }
+            public bool OnComponentChanging() { return true; }
+            public object GetService(Type serviceType) { return null; }
         }
     }
 }
