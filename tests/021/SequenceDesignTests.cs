@@ -266,5 +266,26 @@ namespace Tests.P021
             public bool OnComponentChanging() { return true; }
             public object GetService(Type serviceType) { return null; }
         }
+
+        // Clearing the file of an external sequence, as its editor or an undo does, leaves it unset.
+        [Fact]
+        public void ExternalSequenceFileNameCanBeCleared()
+        {
+            ExternalSequenceDefinition external = new ExternalSequenceDefinition();
+            external.FileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Measure.tsd");
+            Assert.Equal("Measure", external.ExternalDefinition.Name);
+            external.FileName = string.Empty;
+            Assert.Null(external.ExternalDefinition);
+        }
+
+        public static string Label(string text = null) { return text; }
+
+        // A step can call a method whose optional parameter defaults to null.
+        [Fact]
+        public void CallOfAMethodWithANullDefaultIsCreated()
+        {
+            MethodCallDefinition call = NewDefinition().Builder.SequenceItem.CreateMethodCallDefinition(GetType().FullName, GetType().GetMethod("Label"), typeof(string));
+            Assert.Equal("text", call.Parameters[1].Name);
+        }
     }
 }
