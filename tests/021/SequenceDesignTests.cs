@@ -218,6 +218,37 @@ namespace Tests.P021
             Assert.Equal("Pass,Pass,Fail", Judgments());
         }
 
+        // An edit made after the definition was given to the runtime is assembled by the run.
+        [Fact]
+        public void RunAssemblesADefinitionEditedAfterItWasSet()
+        {
+            SequenceDefinition def = NewDefinition();
+            AddSquareRoot(def);
+            SequenceRuntime runtime = new SequenceRuntime();
+            runtime.Definition = def;
+            AddLimitCheck(def, "Main", "Items", 1.0, 3.0);
+            Licensed(runtime.Run);
+            Assert.Equal(Outcome.Pass, runtime.Outcome);
+            Assert.Equal("Pass", Judgments());
+        }
+
+        [Fact]
+        public void AssignedStringLiteralKeepsItsBraces()
+        {
+            SequenceDefinition def = NewDefinition();
+            def.Builder.Property.Add("Label", typeof(string).FullName, "", Access.Public);
+            SequenceItemDefinitionBuilder b = def.Builder.SequenceItem;
+            SequenceItemDefinition assign = b.CreateDerivedSequenceItem(typeof(AssignExpressionItemDefinition), "Name", string.Empty, null,
+                b.BuildDefaultOverrides(typeof(AssignExpressionItemRuntime).FullName));
+            b.AddSequenceItem("Main", "Items", assign);
+            ((NamedValue)assign.Properties.Find("Result")).SetReference(def, "Label", ReferenceDirection.Out);
+            ((NamedValue)assign.Properties.Find("Expression")).SetValue("\"Run {1}\"");
+            SequenceRuntime runtime = new SequenceRuntime();
+            runtime.Definition = def;
+            Licensed(runtime.Run);
+            Assert.Equal("Run {1}", def.Builder.Property.Find("Label").CurrentValue.GetValue());
+        }
+
         [Fact]
         public void UndoAndRedoOfAnEditRestoreTheValue()
         {
