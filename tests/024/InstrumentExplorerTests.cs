@@ -105,6 +105,14 @@ namespace Tests.P024
         }
 
         [Fact]
+        public void ReloadedNonVisaAddressesStayInTheTree()
+        {
+            m_explorer.LoadConfigStore(m_path);
+            m_explorer.LoadConfigStore(m_path);
+            Assert.Same(Root, Asset("COM7 custom port").Parent.Parent);
+        }
+
+        [Fact]
         public void StoreErrorsBecomeIviConfigStoreExceptions()
         {
             Assert.Throws<IviConfigStoreException>(() => m_explorer.LoadConfigStore(Path.Combine(m_dir, "missing.xml")));

@@ -230,6 +230,22 @@ namespace Tests.P029
         }
 
         [Fact]
+        public void ExitWhoseSaveFailsKeepsTheWindow()
+        {
+            Start();
+            WithDialogs(() => Call("DiscoverInstruments"), Answer(DialogResult.OK));
+            // the store's folder is gone by the time it is saved
+            typeof(InstrumentExplorer).GetField("m_configStorePath", BindingFlags.NonPublic | BindingFlags.Instance)
+                .SetValue(Explorer, Path.Combine(m_dir, "gone", "master.xml"));
+
+            List<string> dialogs = WithDialogs(() => Call("ExitMenuItemClick", null, EventArgs.Empty),
+                Answer(DialogResult.Yes), Answer(DialogResult.OK));
+            Assert.Equal(2, dialogs.Count);
+            Assert.True(m_form.Visible);
+            Assert.True(Explorer.IsModified);
+        }
+
+        [Fact]
         public void DeletingANodeAsksForConfirmation()
         {
             Start();

@@ -174,6 +174,42 @@ namespace Tests.P032
 			}
 		}
 
+		// A call whose out-only buffer is a list of values: the values come with the exit event.
+		const string OutArrayTrace = @"<?xml version=""1.0""?>
+<TraceSessionDump><TraceApp>IOMonitor</TraceApp><Date>today</Date><TraceList>
+<Method_Enter TraceSource=""Agilent VISA"" MethodName=""viMoveIn32"" Timestamp=""10:00:00.100"" AppName=""app.exe"" ThreadID=""1"" ProcessID=""9"" Address=""VXI0::24::INSTR"" ParamCount=""2"">
+  <Parameter Name=""vi"" RetVal=""False"" InParam=""True"" OutParam=""False"" ParamType=""ViSession""><Element Value=""5""/></Parameter>
+  <Parameter Name=""buf32"" RetVal=""False"" InParam=""False"" OutParam=""True"" ParamType=""array_int32""></Parameter>
+</Method_Enter>
+<Method_Exit TraceSource=""Agilent VISA"" MethodName=""viMoveIn32"" Timestamp=""10:00:00.100"" AppName=""app.exe"" ThreadID=""1"" ProcessID=""9"" Address=""VXI0::24::INSTR"" ParamCount=""2"" ElapsedNS=""1000000"" HRESULT=""0"">
+  <Parameter Name=""buf32"" RetVal=""False"" InParam=""False"" OutParam=""True"" ParamType=""array_int32""><Element Value=""7""/><Element Value=""8""/></Parameter>
+</Method_Exit>
+</TraceList></TraceSessionDump>";
+
+		[Fact]
+		public void SavingKeepsTheValuesOfAnOutOnlyBuffer()
+		{
+			string file = Path.Combine(m_dir, "trace.xml"), saved = Path.Combine(m_dir, "saved.xml");
+			File.WriteAllText(file, OutArrayTrace);
+			using (Monitor m = new Monitor())
+			{
+				m.Control.LoadFromFile(file);
+				m.Control.SaveToFile(saved);
+			}
+			Assert.Contains("<Element Value=\"7\" />", File.ReadAllText(saved));
+		}
+
+		[Fact]
+		public void SavingToAFolderThatIsNotThereFails()
+		{
+			File.WriteAllText(Path.Combine(m_dir, "trace.xml"), Trace);
+			using (Monitor m = new Monitor())
+			{
+				m.Control.LoadFromFile(Path.Combine(m_dir, "trace.xml"));
+				Assert.ThrowsAny<IOException>(() => m.Control.SaveToFile(Path.Combine(m_dir, "missing", "saved.xml")));
+			}
+		}
+
 		[Fact]
 		public void TheLogStopsGrowingAtItsSizeLimitAndLoadsBack()
 		{
