@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.Reflection;
 using System.IO;
@@ -217,6 +218,37 @@ namespace Tests.P021
             Assert.Equal("Pass,Pass,Fail", Judgments());
         }
 
+        // An edit made after the definition was given to the runtime is assembled by the run.
+        [Fact]
+        public void RunAssemblesADefinitionEditedAfterItWasSet()
+        {
+            SequenceDefinition def = NewDefinition();
+            AddSquareRoot(def);
+            SequenceRuntime runtime = new SequenceRuntime();
+            runtime.Definition = def;
+            AddLimitCheck(def, "Main", "Items", 1.0, 3.0);
+            Licensed(runtime.Run);
+            Assert.Equal(Outcome.Pass, runtime.Outcome);
+            Assert.Equal("Pass", Judgments());
+        }
+
+        [Fact]
+        public void AssignedStringLiteralKeepsItsBraces()
+        {
+            SequenceDefinition def = NewDefinition();
+            def.Builder.Property.Add("Label", typeof(string).FullName, "", Access.Public);
+            SequenceItemDefinitionBuilder b = def.Builder.SequenceItem;
+            SequenceItemDefinition assign = b.CreateDerivedSequenceItem(typeof(AssignExpressionItemDefinition), "Name", string.Empty, null,
+                b.BuildDefaultOverrides(typeof(AssignExpressionItemRuntime).FullName));
+            b.AddSequenceItem("Main", "Items", assign);
+            ((NamedValue)assign.Properties.Find("Result")).SetReference(def, "Label", ReferenceDirection.Out);
+            ((NamedValue)assign.Properties.Find("Expression")).SetValue("\"Run {1}\"");
+            SequenceRuntime runtime = new SequenceRuntime();
+            runtime.Definition = def;
+            Licensed(runtime.Run);
+            Assert.Equal("Run {1}", def.Builder.Property.Find("Label").CurrentValue.GetValue());
+        }
+
         [Fact]
         public void UndoAndRedoOfAnEditRestoreTheValue()
         {
@@ -228,6 +260,63 @@ namespace Tests.P021
             Assert.Equal(3.0, Convert.ToDouble(upper.GetValue()));
             def.UndoActionManager.Redo();
             Assert.Equal(5.0, Convert.ToDouble(upper.GetValue()));
+        }
+
+        [Fact]
+        public void DefaultEditorClearsItsSelection()
+        {
+            using (DefaultEditor editor = new DefaultEditor())
+            {
+                editor.SelectedObject = NewDefinition().Builder.Property.Find("Value");
+                editor.SelectedObject = null;
+                Assert.Null(editor.SelectedObject);
+            }
+        }
+
+        // The property grid's converter for a value of type object: "4" is no text the type
+        // itself reads, so it is taken as a literal, and the grid is handed back the value.
+        [Fact]
+        public void GridConverterTakesALiteralForAnObjectValue()
+        {
+            SequenceDefinition def = NewDefinition();
+            def.Builder.Property.Add("Any", typeof(object).FullName, null, Access.Public);
+            PropertyDefinition any = def.Builder.Property.Find("Any");
+            PropertyDescriptor defaultValue = TypeDescriptor.GetProperties(any)["DefaultValue"];
+            object converted = new ElementConverter(typeof(ElementValue)).ConvertFrom(new GridContext(any, defaultValue), null, "4");
+            Assert.Same(any.DefaultValue, converted);
+            Assert.Equal((byte)4, any.DefaultValue.GetValue());
+        }
+
+        class GridContext : ITypeDescriptorContext
+        {
+            public GridContext(object instance, PropertyDescriptor property) { Instance = instance; PropertyDescriptor = property; }
+            public object Instance { get; private set; }
+            public PropertyDescriptor PropertyDescriptor { get; private set; }
+            public IContainer Container { get { return null; } }
+            public void OnComponentChanged() { }
+            public bool OnComponentChanging() { return true; }
+            public object GetService(Type serviceType) { return null; }
+        }
+
+        // Clearing the file of an external sequence, as its editor or an undo does, leaves it unset.
+        [Fact]
+        public void ExternalSequenceFileNameCanBeCleared()
+        {
+            ExternalSequenceDefinition external = new ExternalSequenceDefinition();
+            external.FileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Measure.tsd");
+            Assert.Equal("Measure", external.ExternalDefinition.Name);
+            external.FileName = string.Empty;
+            Assert.Null(external.ExternalDefinition);
+        }
+
+        public static string Label(string text = null) { return text; }
+
+        // A step can call a method whose optional parameter defaults to null.
+        [Fact]
+        public void CallOfAMethodWithANullDefaultIsCreated()
+        {
+            MethodCallDefinition call = NewDefinition().Builder.SequenceItem.CreateMethodCallDefinition(GetType().FullName, GetType().GetMethod("Label"), typeof(string));
+            Assert.Equal("text", call.Parameters[1].Name);
         }
     }
 }
