@@ -280,16 +280,16 @@ public partial class DotNetFindControl : System.Windows.Forms.UserControl
 		if ( e.KeyCode == Keys.Enter )
 		{
 			// find
-			Module.jf = 1;
+			Module.findStartedWithEnter = 1;
 			this.StartFind();
 		}
 		else
 		{
 			// Only the first key after an Enter search resets a full progress bar to zero; later
 			// keys leave the bar alone.
-			if ( Module.jf != 0 )
+			if ( Module.findStartedWithEnter != 0 )
 			{
-				Module.jf = 0;
+				Module.findStartedWithEnter = 0;
 				
 				if ( m_progressBar.Value == m_progressBar.Maximum )
 				{

@@ -5,7 +5,7 @@
 internal static partial class Module
 {
 	// Set to 1 after a search started with Enter (see DotNetFindControl.TextBox_KeyUp).
-	public static int jf;
+	public static int findStartedWithEnter;
 
 	public static void __crt_dll_initialize()
 	{
