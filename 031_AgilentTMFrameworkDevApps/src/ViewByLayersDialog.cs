@@ -31,12 +31,9 @@ namespace Agilent.TMFramework.DevApps
 			m_rm = new ResourceManager("Agilent.TMFramework.DevApps.TextStrings", typeof(ViewByLayersDialog).Assembly);
 		}
 
-		public ViewByLayersDialog(IOMonitor parent)
+		public ViewByLayersDialog(IOMonitor parent) : this()
 		{
 			m_mainForm = parent;
-			InitializeComponent();
-			m_viewEnabledFlags = new bool[m_viewByLayersCheckedListBox.Items.Count];
-			m_rm = new ResourceManager("Agilent.TMFramework.DevApps.TextStrings", typeof(ViewByLayersDialog).Assembly);
 		}
 		public ViewByLayersDialog(string[] viewLayerNames, bool[] viewEnabledFlags, string[] traceLayerNames,
 			bool[] traceEnabledFlags, IOMonitor mainform, ResourceManager rm)
