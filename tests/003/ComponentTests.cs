@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Reflection;
 using Agilent.TMFramework.ComponentModel;
 using Agilent.TMFramework.ComponentModel.Exceptions;
 using Agilent.TMFramework.ComponentModel.Services.Data;
+using Agilent.TMFramework.ComponentModel.StateMachine;
 using Xunit;
 
 namespace Tests.P003
@@ -87,6 +89,15 @@ namespace Tests.P003
 			adapter.Value = false;
 			Assert.Throws<InvalidStateTransitionException>(() => c.Cleanup());
 			Assert.Equal(TmComponentState.UnAssembled, c.State);
+		}
+
+		[Fact]
+		public void SettingAPathsFunctionsReplacesThem()
+		{
+			TransitionPath path = new TransitionPath(700, new string[] { "Assemble", "Setup" }, typeof(ITmComponent));
+			MethodInfo[] setup = { typeof(ITmComponent).GetMethod("Setup") };
+			path.TransitionPaths = setup;
+			Assert.Equal(setup, path.TransitionPaths);
 		}
 
 		[Fact]

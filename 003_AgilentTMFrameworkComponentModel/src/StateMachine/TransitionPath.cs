@@ -121,7 +121,8 @@ namespace Agilent.TMFramework.ComponentModel.StateMachine
 			}
 			set
 			{
-				// The setter appends to the existing functions rather than replacing them.
+				// The setter replaces the existing functions.
+				m_transitionFunctions.Clear();
 				m_transitionFunctions.AddRange(value);
 			}
 		}
