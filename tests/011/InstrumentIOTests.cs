@@ -294,6 +294,29 @@ namespace Tests.P011
         }
 
         [Fact]
+        public void PreambleIsReadTheSameUnderACommaDecimalCulture()
+        {
+            System.Globalization.CultureInfo saved = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                byte[] raw = { 128, 130, 126, 128 };
+                foreach (Agilent.TMFramework.IWaveformData data in new Agilent.TMFramework.IWaveformData[] {
+                    new Agilent5460XWaveformData(raw, Preamble), new Agilent5461XWaveformData(raw, Preamble),
+                    new Agilent5462XWaveformData(raw, Preamble), new Agilent5464XWaveformData(raw, Preamble),
+                    new Agilent548XXWaveformData(raw, Preamble) })
+                {
+                    Assert.Equal(-0.002, data.StartTime, 12);
+                    Assert.Equal(new double[] { 1, 2, 0, 1 }, data.YData);
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = saved;
+            }
+        }
+
+        [Fact]
         public void ShortPreambleOrSinglePointIsRefused()
         {
             Assert.Throws<ArgumentException>(() => new Agilent5460XWaveformData(new byte[] { 1, 2 }, "0,0,2"));

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 
 namespace Agilent.TMFramework.InstrumentIO.InstrumentSupport 
@@ -42,12 +43,12 @@ namespace Agilent.TMFramework.InstrumentIO.InstrumentSupport
 			}
 
 			// Parse the preamble to set the xOrigin, xIncrement, yOrigin, yIncrement, xRef, and yRef.
-			double xinc = Convert.ToDouble(splitStr[4]);
-			double xorg = Convert.ToDouble(splitStr[5]);
-			double xref = Convert.ToDouble(splitStr[6]);
-			double yinc = Convert.ToDouble(splitStr[7]);
-			double yorg = Convert.ToDouble(splitStr[8]);
-			double yref = Convert.ToDouble(splitStr[9]);
+			double xinc = Convert.ToDouble(splitStr[4], CultureInfo.InvariantCulture);
+			double xorg = Convert.ToDouble(splitStr[5], CultureInfo.InvariantCulture);
+			double xref = Convert.ToDouble(splitStr[6], CultureInfo.InvariantCulture);
+			double yinc = Convert.ToDouble(splitStr[7], CultureInfo.InvariantCulture);
+			double yorg = Convert.ToDouble(splitStr[8], CultureInfo.InvariantCulture);
+			double yref = Convert.ToDouble(splitStr[9], CultureInfo.InvariantCulture);
 
 			ConstructorHelper(rawData, xinc, xorg, xref, yinc, yorg, yref);
 		}
@@ -76,12 +77,12 @@ namespace Agilent.TMFramework.InstrumentIO.InstrumentSupport
 			}
 
 			// Parse the preamble to set the xOrigin, xIncrement, yOrigin, yIncrement, xRef, and yRef.
-			double xinc = Convert.ToDouble(splitStr[4]);
-			double xorg = Convert.ToDouble(splitStr[5]);
-			double xref = Convert.ToDouble(splitStr[6]);
-			double yinc = Convert.ToDouble(splitStr[7]);
-			double yorg = Convert.ToDouble(splitStr[8]);
-			double yref = Convert.ToDouble(splitStr[9]);
+			double xinc = Convert.ToDouble(splitStr[4], CultureInfo.InvariantCulture);
+			double xorg = Convert.ToDouble(splitStr[5], CultureInfo.InvariantCulture);
+			double xref = Convert.ToDouble(splitStr[6], CultureInfo.InvariantCulture);
+			double yinc = Convert.ToDouble(splitStr[7], CultureInfo.InvariantCulture);
+			double yorg = Convert.ToDouble(splitStr[8], CultureInfo.InvariantCulture);
+			double yref = Convert.ToDouble(splitStr[9], CultureInfo.InvariantCulture);
 
 			// Parse the rawData.  The raw data is a series of numbers in a string seperated spaces.  
 			string[] tempYData = rawData.Split(' ');
