@@ -210,15 +210,15 @@ namespace Agilent.TMFramework.DataVisualization {
 
 		
 		/// <summary>
-		/// Unlike Shape, the colour is assigned before the auto flag is set. The Yellow check in
-		/// the setter is what keeps this assignment from being recorded as a user choice.
+		/// As in Shape, the auto flag is set before the colour is assigned, so the Color setter
+		/// does not record this assignment as a user choice.
 		/// </summary>
 		internal void SetInitColor(int i){
 			//Set color coding.
 			
 			if (ColorSetByAuto == false && ColorSetByUser == false && Color == Color.Yellow) {
-				Color = m_utility.ColorByIndex(i);
 				ColorSetByAuto = true;
+				Color = m_utility.ColorByIndex(i);
 			}
 			// A colour that differs from the index colour is treated as user-chosen, so later
 			// coding leaves it alone.

@@ -284,6 +284,18 @@ namespace Tests.P008
         }
 
         [Fact]
+        public void AutomaticBarColourIsNotSavedAsTheUsersChoice()
+        {
+            FillBar bar = new FillBar();
+            typeof(FillBar).GetMethod("SetInitColor", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(bar, new object[] { 11 });
+            Assert.NotEqual(Color.Yellow, bar.Color);
+            System.ComponentModel.Design.Serialization.InstanceDescriptor saved = (System.ComponentModel.Design.Serialization.InstanceDescriptor)
+                System.ComponentModel.TypeDescriptor.GetConverter(bar).ConvertTo(bar, typeof(System.ComponentModel.Design.Serialization.InstanceDescriptor));
+            Assert.Equal(false, new System.Collections.ArrayList(saved.Arguments)[6]);
+        }
+
+        [Fact]
         public void SaveImageWritesTheGraphInTheChosenFormat()
         {
             YGraph g = new YGraph();
