@@ -109,12 +109,11 @@ namespace Agilent.TMFramework.DataVisualization
 					return;
 				}
 				this.m_color = value; 
+				// The per-axis colours follow Color, with or without a parent attached.
+				this.XColor = value;
+				this.YColor = value;
 				if (this.Parent != null)
 				{
-					// The per-axis colours follow Color only when a parent is attached. Without
-					// one, only m_color changes.
-					this.XColor = value;
-					this.YColor = value;
 					this.Parent.Invalidate(this.Parent.PlotArea.Bound);
 				}
 			}

@@ -296,6 +296,24 @@ namespace Tests.P008
         }
 
         [Fact]
+        public void GraticuleColourSetBeforeItIsAttachedIsDrawn()
+        {
+            YGraph g = new YGraph();
+            g.Traces.Add(new YTrace());
+            g.PlotDefaultTrace(new float[] { 1, 3, 2 });
+            Graticule grid = new Graticule();
+            grid.GridStyle = GridStyle.Both;
+            grid.Color = Color.Magenta;
+            g.Graticule = grid;
+            int drawn = 0;
+            using (Bitmap image = (Bitmap)g.CreateImage())
+                for (int x = 0; x < image.Width; x++)
+                    for (int y = 0; y < image.Height; y++)
+                        if (image.GetPixel(x, y).ToArgb() == Color.Magenta.ToArgb()) drawn++;
+            Assert.True(drawn > 100);
+        }
+
+        [Fact]
         public void SaveImageWritesTheGraphInTheChosenFormat()
         {
             YGraph g = new YGraph();
