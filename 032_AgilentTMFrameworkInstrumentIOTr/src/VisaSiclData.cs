@@ -1419,14 +1419,14 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 
 						//Parameter includes an Out Value
 						XmlNode nextNode = childNode.NextSibling;
-						// The OutValue branch reloads childNode, the InValue node, rather than
-						// nextNode, before returning.
+						// The OutValue is read as the exit side of the parameter and merged in,
+						// as a live exit event would be, so the in value stays.
 						if (nextNode != null && nextNode.HasChildNodes && 
 							 nextNode.Name.ToLower().CompareTo("outvalue") == 0 )
 						{
-							string xml = childNode.OuterXml;
-							doc.LoadXml(xml);
-							GetParamValues(doc.GetElementsByTagName("Element"));
+							XmlElement outElm = (XmlElement)elm.CloneNode(false);
+							outElm.InnerXml = nextNode.InnerXml;
+							Merge(new VisaSiclParam(pos, outElm, eventType));
 							return;
 						}
 					}
@@ -1656,22 +1656,22 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 					m_hasArrayData = true;
 					if (exitParm.m_hasBinHexData)
 					{
-						m_outBinHexData = exitParm.m_binHexData;
+						m_outBinHexData = exitParm.m_outBinHexData;
 						m_hasBinHexData = true;
 					}
 					else
 					{
-						m_outArrayValues = exitParm.m_arrayValues;
+						m_outArrayValues = exitParm.m_inOutArrayValues[1];
 						m_inOutArrayValues[1] = m_outArrayValues;		
 					}
 				}
 				else
 				{
 					// A scalar out value clears the buffer map, because there is no buffer to
-					// show. The exit value string comes from the exit parameter's in slot, which
-					// GetParamValues filled with the same value.
+					// show. The exit value string comes from the exit parameter's out slot, so a
+					// loaded in/out parameter merged with itself keeps its out value.
 					m_outParamValueString = exitParm.m_paramValueString;
-					m_inOutValueString[1] = exitParm.m_inOutValueString[0];
+					m_inOutValueString[1] = exitParm.m_inOutValueString[1];
 					m_arrayCountMap = 0;
 				}
 				m_isOutParam = exitParm.m_isOutParam;

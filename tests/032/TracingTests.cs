@@ -199,6 +199,33 @@ namespace Tests.P032
 			Assert.Contains("<Element Value=\"7\" />", File.ReadAllText(saved));
 		}
 
+		// A saved call whose in/out parameters hold both sides.
+		const string InOutTrace = @"<?xml version=""1.0""?>
+<TraceSessionDump><TraceApp>IOMonitor</TraceApp><Date>today</Date><TraceList>
+<Method_Complete TraceSource=""Agilent VISA"" MethodName=""viBufIO"" Timestamp=""10:00:00.100"" AppName=""app.exe"" ThreadID=""1"" ProcessID=""9"" Address=""GPIB0::22::INSTR"" ParamCount=""2"" ElapsedNS=""1000000"">
+  <Parameter Name=""count"" RetVal=""False"" InParam=""True"" OutParam=""True"" ParamType=""ViUInt32""><InValue><Element Value=""5""/></InValue><OutValue><Element Value=""7""/></OutValue></Parameter>
+  <Parameter Name=""buf"" RetVal=""False"" InParam=""True"" OutParam=""True"" ParamType=""array_byte""><InValue><Element BinHexValue=""41""/></InValue><OutValue><Element BinHexValue=""42""/></OutValue></Parameter>
+</Method_Complete>
+</TraceList></TraceSessionDump>";
+
+		[Fact]
+		public void ALoadedInOutParameterKeepsItsInAndOutValues()
+		{
+			string file = Path.Combine(m_dir, "trace.xml");
+			File.WriteAllText(file, InOutTrace);
+			using (Monitor m = new Monitor())
+			{
+				m.Control.LoadFromFile(file);
+				m.Rows.Items[0].Focused = true;
+				m.Rows.Items[0].Selected = true;
+				Assert.Equal("count|inout: ViUInt32|5/7", Monitor.Texts(m.Parameters.Items[0]));
+				m.Parameters.Items[1].Focused = true;
+				m.Parameters.Items[1].Selected = true;
+				Assert.StartsWith("00000000| 41 ", Monitor.Texts(((ListView)Monitor.Field(m.Control, "m_inBufferListView")).Items[0]));
+				Assert.StartsWith("00000000| 42 ", Monitor.Texts(((ListView)Monitor.Field(m.Control, "m_outBufferListView")).Items[0]));
+			}
+		}
+
 		[Fact]
 		public void SavingToAFolderThatIsNotThereFails()
 		{
