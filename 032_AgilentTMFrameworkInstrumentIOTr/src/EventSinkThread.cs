@@ -137,8 +137,8 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
                         {
                             bool enabledLayerBits = m_ioMonitorControl.m_enabledLayerInfo.GlobalTraceEnable;
                             m_ioMonitorControl.m_shareMem.GloballyEnableTrace(m_ioMonitorControl.m_enabledLayerInfo.GlobalTraceEnable, true);
-                            m_startEvent.Reset();
                         }
+                        m_startEvent.Reset();
                         break;
 
                     case EventType.StopEvent:
@@ -146,8 +146,8 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
                         {
                             bool enabledLayerBits = m_ioMonitorControl.m_enabledLayerInfo.GlobalTraceEnable;
                             m_ioMonitorControl.m_shareMem.GloballyDisableTrace();
-                            m_stopEvent.Reset();
                         }
+                        m_stopEvent.Reset();
                         break;
 
                     // Exit disconnects, turns tracing off, then signals threadExitingEvent so the

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Agilent.TMFramework.InstrumentIO.Tracing;
@@ -87,6 +89,36 @@ namespace Tests.P032
 				sicl.Send(20, TracedLibrary.Method("Method_Enter", "sicl:x:tulip_docmd", 300), cmd);
 				Assert.Single(m.Rows.Items);
 				Assert.Contains("|SICL|sicl:x:tulip_docmd|", Monitor.Texts(m.Rows.Items[0]));
+			}
+		}
+
+		// An event manager as one with no event server behind it: every call fails.
+		sealed class NoServer : IIviEventManager
+		{
+			public void GetEventSourceLocations(ref string[] hostNames, ref int[] processIds, ref string[] subsystemNames,
+				ref string[] roleNames, ref string[] userStatus, ref int[] sourceIds) { throw new COMException(); }
+			public void GetEventSourceInfo(int sourceId, ref IviEventEntry[] events, ref IviEventServerLatencyEnum[] latencies,
+				ref bool[] enableControlFlags, ref bool[] readableFlags) { throw new COMException(); }
+		}
+
+		[Fact]
+		public void StopWithoutAnEventServerIsTakenOnce()
+		{
+			FieldInfo manager = typeof(EventServer).GetField("m_IEM", BindingFlags.NonPublic | BindingFlags.Static);
+			manager.SetValue(null, new NoServer());
+			try
+			{
+				using (Monitor m = new Monitor())
+				{
+					Assert.True(m.NotConnected);
+					m.Control.StopButtonClicked();
+					ManualResetEvent stop = (ManualResetEvent)Monitor.Field(m.Control, "m_stopEvent");
+					Assert.True(Monitor.PumpUntil(() => !stop.WaitOne(0), 5000), "the stop signal is never taken");
+				}
+			}
+			finally
+			{
+				manager.SetValue(null, null);
 			}
 		}
 
