@@ -244,7 +244,7 @@ namespace Agilent.TMFramework.InternalUtils.WinForms
 			this.m_finishButton.AccessibleName = ((string)(resources.GetObject("m_finishButton.AccessibleName")));
 			this.m_finishButton.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("m_finishButton.Anchor")));
 			this.m_finishButton.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("m_finishButton.BackgroundImage")));
-			this.m_finishButton.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.m_finishButton.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.m_finishButton.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("m_finishButton.Dock")));
 			this.m_finishButton.Enabled = ((bool)(resources.GetObject("m_finishButton.Enabled")));
 			this.m_finishButton.FlatStyle = ((System.Windows.Forms.FlatStyle)(resources.GetObject("m_finishButton.FlatStyle")));
@@ -655,7 +655,8 @@ namespace Agilent.TMFramework.InternalUtils.WinForms
 		}
 
 		/// <summary>
-		/// The form is hidden first, and it closes with OK only if the last page does not cancel.
+		/// The form is hidden first, and it closes with OK only if the last page does not cancel;
+		/// if it cancels, the form is shown again.
 		/// </summary>
 		protected virtual void OnFinishButtonClick (object sender, EventArgs e)
 		{
@@ -672,7 +673,10 @@ namespace Agilent.TMFramework.InternalUtils.WinForms
 
 			// Wizard can be cancelled at this point
 			if (canceled == true)
+			{
+				Show() ;
 				return ;
+			}
 
 			// Confirm event processing
 			DialogResult = DialogResult.OK ;

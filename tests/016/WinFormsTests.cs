@@ -17,9 +17,10 @@ namespace Tests.P016
         class Page : InteriorPage
         {
             public List<string> Log;
+            public bool CancelLeave;
             protected override void OnEnteringPageForward(WizardPage fromPage) { Log.Add("+" + HeaderText); }
             protected override void OnEnteringPageBackward(WizardPage fromPage) { Log.Add("-" + HeaderText); }
-            protected override void OnLeavingPageForward(ref WizardPage toPage, ref bool cancelLeave) { Log.Add(HeaderText + ">"); }
+            protected override void OnLeavingPageForward(ref WizardPage toPage, ref bool cancelLeave) { Log.Add(HeaderText + ">"); cancelLeave = CancelLeave; }
         }
 
         [Fact]
@@ -49,6 +50,33 @@ namespace Tests.P016
             Assert.Equal(EnvDTE.wizardResult.wizardResultSuccess, result);
             Assert.Equal(new[] { "+A", "A>", "+B", "B>", "+C", "-B", "B>", "+C", "C>" }, log);
             Assert.Equal(new[] { "Test - Step 1 of 3", "Test - Step 2 of 3", "Test - Step 3 of 3", "Test - Step 2 of 3", "Test - Step 3 of 3" }, titles);
+        }
+
+        [Fact]
+        public void FinishCanceledByTheLastPageLeavesTheWizardOpen()
+        {
+            List<string> log = new List<string>();
+            Wizard wizard = new Wizard();
+            wizard.Pages.Add(new Page { HeaderText = "A", Log = log, CancelLeave = true });
+            List<bool> shown = new List<bool>();
+            Button[] presses = { wizard.FinishButton, wizard.WizardCancelButton };
+            int n = 0;
+            Timer t = new Timer { Interval = 100 };
+            t.Tick += delegate
+            {
+                shown.Add(wizard.Visible);
+                presses[n++].PerformClick();
+                if (n == presses.Length) t.Stop();
+            };
+            t.Start();
+            object[] context = new object[0], custom = new object[0];
+            EnvDTE.wizardResult result = EnvDTE.wizardResult.wizardResultFailure;
+            wizard.Execute(null, 0, ref context, ref custom, ref result);
+            t.Stop();
+
+            Assert.Equal(EnvDTE.wizardResult.wizardResultCancel, result);
+            Assert.Equal(new[] { true, true }, shown);
+            Assert.Equal(new[] { "+A", "A>" }, log);
         }
     }
 
