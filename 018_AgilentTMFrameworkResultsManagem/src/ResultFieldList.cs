@@ -143,10 +143,12 @@ namespace Agilent.TMFramework.ResultsManagement
                         FormatString(this, verbose, valueField, text, processedFields);
                     }
                 } else if (valueField.Value is bool) {
+                    processedFields.Add(valueField.Name);
                     // Booleans always use the non-verbose form, so no numeric value in parentheses
                     // is added.
                     FormatEnum(this, false, valueField, text, processedFields);
                 } else if (valueField.Value != null && valueField.Value.GetType().IsEnum) {
+                    processedFields.Add(valueField.Name);
                     FormatEnum(this, verbose, valueField, text, processedFields);
                 } else if (valueField.IsNumeric()) {
                     processedFields.Add(valueField.Name);

@@ -58,6 +58,20 @@ namespace Tests.P018
             }
         }
 
+        [Fact]
+        public void BooleanAndEnumValuesPrintOnce()
+        {
+            using (Capture c = new Capture())
+            {
+                Results.OpenRecord("Flags");
+                Results.AddCondition("Relay", true);
+                Results.AddCondition("Verdict", ResultsJudgment.Pass);
+                Results.Publish();
+                Assert.Equal("{Condition={Value=True; Name=\"Relay\"}; Condition={Value=Pass; Name=\"Verdict\"}}",
+                    Assert.Single(c.Records).ToString(false));
+            }
+        }
+
         static string[] Names(ResultFieldList list)
         {
             List<string> names = new List<string>();
