@@ -100,11 +100,12 @@ namespace Agilent.TMFramework.ResultsManagement
                     // ReadWrite access is needed because SaveSnapshot reads back from the same
                     // stream. OpenOrCreate keeps the existing content when not overwriting.
                     m_stream = File.Open(m_fileName, m_overwrite ? FileMode.Create : FileMode.OpenOrCreate, FileAccess.ReadWrite);
+                    // Seek first, so the writer writes no preamble in the middle of an existing file.
+                    if(m_overwrite == false)
+                        m_stream.Seek(0, SeekOrigin.End);
                     // UTF-8 with a preamble, which is why SaveSnapshot skips the first 3 bytes.
                     // The 1024 is the writer buffer size.
                     m_streamWriter = new StreamWriter(m_stream, Encoding.UTF8, 1024);
-                    if(m_overwrite == false)
-                        m_stream.Seek(0, SeekOrigin.End);
                     m_count = 0;
                     m_lastPosition = 0;
                     m_lastLine = 1;

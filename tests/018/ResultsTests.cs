@@ -171,6 +171,22 @@ namespace Tests.P018
         }
 
         [Fact]
+        public void TraceStoreAppendsToAnExistingFileWithoutASecondPreamble()
+        {
+            string file = Temp(".log");
+            Type type = typeof(Results).Assembly.GetType("Agilent.TMFramework.ResultsManagement.TraceBackStoreListener");
+            foreach (string line in new[] { "first", "second" })
+            {
+                TraceListener trace = (TraceListener)Activator.CreateInstance(type, file);
+                type.GetProperty("Overwrite").SetValue(trace, false);
+                trace.WriteLine(line);
+                trace.Close();
+            }
+            Assert.Equal("first" + Environment.NewLine + "second" + Environment.NewLine, File.ReadAllText(file));
+            File.Delete(file);
+        }
+
+        [Fact]
         public void PathsResolveRelativeAndBackupBeyondRootFails()
         {
             Results.SetCurrentField("/A/B");
