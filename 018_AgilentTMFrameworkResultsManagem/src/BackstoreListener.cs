@@ -1346,9 +1346,11 @@ namespace Agilent.TMFramework.ResultsManagement
 
 				// record metadata
 				string timestamp = m_xmlReader.GetAttribute (c_timestampAttribute);
+				// A missing or unreadable timestamp leaves the time of reading.
+				DateTime published = DateTime.Now;
 				try
 				{
-					XmlConvert.ToDateTime (timestamp);
+					published = XmlConvert.ToDateTime (timestamp);
 				}
 				catch
 				{
@@ -1371,7 +1373,7 @@ namespace Agilent.TMFramework.ResultsManagement
 				}
 
 				// with subfield list created, create the record
-				return ResultsRecord.New (recordName, fields);
+				return ResultsRecord.RawPeformanceNew (ResultNames.Add (recordName), fields, published);
 			}
 
 			#endregion

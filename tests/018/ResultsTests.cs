@@ -120,6 +120,7 @@ namespace Tests.P018
                 Results.Publish();
                 foreach (double v in new[] { 1.5, -2.25 })
                 {
+                    System.Threading.Thread.Sleep(200);
                     Results.OpenMeasurementRecord("M", v, SiPrefix.milli, "V", 2);
                     Results.AddCondition("Temp", 25L, IntegerFormats.None, 0);
                     Results.Publish();
@@ -137,14 +138,18 @@ namespace Tests.P018
             ResultsTableListener replayed = new ResultsTableListener();
             replayed.CaptureRecordKind = "Measurement";
             DataTable table = replayed.GetDataTable((ResultsTableRecordMatch[])null);
-            new BackstoreListener().Replay(file, new ResultsListener[] { replayed });
+            Stopwatch watch = Stopwatch.StartNew();
+            new BackstoreListener().Replay(file, new ResultsListener[] { replayed }, true);
 
+            // the records keep their stored times, and the replay keeps the gaps between them
+            Assert.True(watch.ElapsedMilliseconds >= 350, watch.ElapsedMilliseconds + " ms");
             Assert.Equal(2, table.Rows.Count);
             Assert.Equal(liveTable.Columns.Count, table.Columns.Count);
             for (int i = 0; i < 2; i++)
                 for (int col = 2; col < table.Columns.Count; col++)
                     Assert.Equal(Convert.ToString(liveTable.Rows[i][col]), Convert.ToString(table.Rows[i][col]));
             Assert.Equal("-2.25", Convert.ToString(table.Rows[1]["Value.Value"]));
+            Assert.Equal(liveTable.Rows[1]["Time"], table.Rows[1]["Time"]);
             File.Delete(file);
         }
 
