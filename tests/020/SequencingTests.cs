@@ -275,6 +275,27 @@ namespace Tests.P020
         }
 
         [Fact]
+        public void ClearAfterAnAbortClearsTheMainFlow()
+        {
+            Worker work = new Worker();
+            SerialFlowControl main = new SerialFlowControl();
+            main.AddSequenceItem("Items", new WorkItem("Work", work));
+            main.AutoCleanup = false;
+            Root seq = new Root(main);
+            Thread runner = new Thread(seq.Run);
+            runner.IsBackground = true;
+            runner.Start();
+            WaitFor(() => work.Steps > 2);
+            seq.Abort();
+            work.Done = true;
+            Assert.True(runner.Join(5000));
+            Assert.Equal(TmExecutableState.Stopped, main.State);
+            seq.Clear();
+            Assert.Equal(TmExecutableState.Assembled, main.State);
+            Assert.Equal(Outcome.NotRun, seq.Outcome);
+        }
+
+        [Fact]
         public void StartAndEndRecordsArePublishedWithStatusAndJudgment()
         {
             ResultsTableListener starts = new ResultsTableListener(), ends = new ResultsTableListener();

@@ -356,10 +356,11 @@ namespace Agilent.TMFramework.Sequencing
 		{
 			if( m_mainFlowControl != null)
 			{
-				// The main flow control is cleared only when it is Basic or Completed, so one that
-				// is running or paused is not reset from under itself.
+				// The main flow control is cleared only when it is Basic, Completed or Stopped, so
+				// one that is running or paused is not reset from under itself.
 				if (m_mainFlowControl.State == TmExecutableState.Basic ||
-					m_mainFlowControl.State == TmExecutableState.Completed )
+					m_mainFlowControl.State == TmExecutableState.Completed ||
+					m_mainFlowControl.State == TmExecutableState.Stopped )
 					m_mainFlowControl.Clear();
 			}
 			ClearStatistics();
