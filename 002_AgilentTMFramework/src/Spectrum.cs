@@ -587,9 +587,8 @@ namespace Agilent.TMFramework
 
 			int newLength = spectrum.Length + array.Length;
 		
-			// The frequency range stays that of the input spectrum even though the length grows,
-			// so the spacing of the result becomes smaller.
-			Spectrum concatenated = new Spectrum(newLength, spectrum.StartFrequency, spectrum.StopFrequency, spectrum.m_mapType);
+			// The appended values take the spectrum's spacing and extend the stop frequency.
+			Spectrum concatenated = new Spectrum(newLength, spectrum.StartFrequency, spectrum.StopFrequency + array.Length * spectrum.FrequencyBetweenPoints, spectrum.m_mapType);
 
 			// Copy the data from the first spectrum into the concatenated spectrum.
 			for (int i = 0; i < spectrum.Length; i++)

@@ -72,6 +72,15 @@ namespace Tests.P002
         }
 
         [Fact]
+        public void SpectrumConcatWithAnArrayKeepsItsSpacing()
+        {
+            Spectrum s = new Spectrum(new Complex[3], 0, 200);
+            Spectrum c = Spectrum.Concat(s, new Complex[] { new Complex(1, 0), new Complex(2, 0) });
+            Assert.Equal(100, c.FrequencyBetweenPoints);
+            Assert.Equal(new double[] { 0, 100, 200, 300, 400 }, c.GetXData());
+        }
+
+        [Fact]
         public void LogSpectrumXDataIsLog10OfEachFrequency()
         {
             Spectrum s = new Spectrum(new Complex[3], 10, 1000, MapType.Log);
