@@ -148,6 +148,16 @@ namespace Tests.P004
         }
 
         [Fact]
+        public void FractionalMeasurementIsNotEqualToAnIntegerLimit()
+        {
+            SingleSidedLimitChecker s = new SingleSidedLimitChecker();
+            s.ComparisonType = SingleSidedComparisonType.Equal;
+            s.Limit = 5;
+            s.Check(5.3);
+            Assert.Equal(Outcome.Failed, s.Outcome);
+        }
+
+        [Fact]
         public void PublishOnlyRecordsWithoutLimitsAndLevelNonePublishesNothing()
         {
             using (Table t = new Table())

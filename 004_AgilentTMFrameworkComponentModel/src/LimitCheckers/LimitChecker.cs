@@ -764,8 +764,9 @@ namespace Agilent.TMFramework.ComponentModel.LimitCheckers
 			}
 
 			// Unlike the two-sided method, only exact long and double values get typed records;
-			// int or float fall into the generic branch. Limits are unboxed directly, so a limit
-			// of another boxed type throws InvalidCastException.
+			// int or float fall into the generic branch. A long measurement's limit is unboxed
+			// directly, so a limit of another boxed type throws InvalidCastException; a double
+			// measurement's limit is converted, so an integer limit is recorded too.
 			if (measuredValue is long)
 			{
 				IntegerDecorations temp =  Decorations as IntegerDecorations;
@@ -795,7 +796,7 @@ namespace Agilent.TMFramework.ComponentModel.LimitCheckers
 				Results.OpenMeasurementRecord(name, (double)measuredValue,
 					prefix, units, digits);
                 if (comparison != SingleSidedComparisonType.PublishOnly) {
-                    Results.AddLimitsCheck((double)limit, GetResultsThresholdComparisonFromSingleSidedComparison(comparison),
+                    Results.AddLimitsCheck((double)Convert.ChangeType(limit, typeof(double)), GetResultsThresholdComparisonFromSingleSidedComparison(comparison),
                         GetResultsJudgment(outcome));
                 }
 			}
