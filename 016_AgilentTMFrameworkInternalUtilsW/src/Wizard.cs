@@ -489,7 +489,7 @@ namespace Agilent.TMFramework.InternalUtils.WinForms
                 m_nextButton.Enabled = false;
                 m_finishButton.Enabled = false;
             }
-            else if (m_pages.Count > 1) // let the user click Next to get to the rest of the wizard pages
+            else if (m_currentPageIndex < m_pages.Count - 1) // let the user click Next to get to the rest of the wizard pages
             {
                 m_nextButton.Enabled = true;
                 m_finishButton.Enabled = false;

@@ -78,6 +78,39 @@ namespace Tests.P016
             Assert.Equal(new[] { true, true }, shown);
             Assert.Equal(new[] { "+A", "A>" }, log);
         }
+
+        class LastPageFirst : Wizard
+        {
+            public override int StartingPageIndex { get { return Pages.Count - 1; } }
+        }
+
+        [Fact]
+        public void WizardStartingOnItsLastPageOffersFinishNotNext()
+        {
+            List<string> log = new List<string>();
+            Wizard wizard = new LastPageFirst();
+            foreach (string name in new[] { "A", "B" })
+                wizard.Pages.Add(new Page { HeaderText = name, Log = log });
+            List<bool> enabled = new List<bool>();
+            Button[] presses = { wizard.FinishButton, wizard.WizardCancelButton };
+            int n = 0;
+            Timer t = new Timer { Interval = 100 };
+            t.Tick += delegate
+            {
+                enabled.Add(wizard.NextButton.Enabled);
+                enabled.Add(wizard.FinishButton.Enabled);
+                presses[n++].PerformClick();
+                if (n == presses.Length) t.Stop();
+            };
+            t.Start();
+            object[] context = new object[0], custom = new object[0];
+            EnvDTE.wizardResult result = EnvDTE.wizardResult.wizardResultFailure;
+            wizard.Execute(null, 0, ref context, ref custom, ref result);
+            t.Stop();
+
+            Assert.Equal(new[] { false, true }, enabled);
+            Assert.Equal(EnvDTE.wizardResult.wizardResultSuccess, result);
+        }
     }
 
     public class ErrorReporterTests
