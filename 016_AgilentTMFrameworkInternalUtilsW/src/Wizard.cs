@@ -454,6 +454,7 @@ namespace Agilent.TMFramework.InternalUtils.WinForms
 		/// </summary>
 		protected override void OnLoad (EventArgs e)
 		{
+			base.OnLoad (e) ;
 			// Don't do anything if the control is currently being edited
 			if (Site != null && Site.DesignMode)
 				return ;

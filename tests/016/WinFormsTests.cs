@@ -111,6 +111,24 @@ namespace Tests.P016
             Assert.Equal(new[] { false, true }, enabled);
             Assert.Equal(EnvDTE.wizardResult.wizardResultSuccess, result);
         }
+
+        [Fact]
+        public void LoadHandlersRunWhenTheWizardOpens()
+        {
+            Wizard wizard = new Wizard();
+            wizard.Pages.Add(new Page { HeaderText = "A", Log = new List<string>() });
+            bool loaded = false;
+            wizard.Load += delegate { loaded = true; };
+            Timer t = new Timer { Interval = 100 };
+            t.Tick += delegate { t.Stop(); wizard.WizardCancelButton.PerformClick(); };
+            t.Start();
+            object[] context = new object[0], custom = new object[0];
+            EnvDTE.wizardResult result = EnvDTE.wizardResult.wizardResultFailure;
+            wizard.Execute(null, 0, ref context, ref custom, ref result);
+
+            Assert.True(loaded);
+            Assert.Equal(EnvDTE.wizardResult.wizardResultCancel, result);
+        }
     }
 
     public class ErrorReporterTests
