@@ -318,5 +318,12 @@ namespace Tests.P021
             MethodCallDefinition call = NewDefinition().Builder.SequenceItem.CreateMethodCallDefinition(GetType().FullName, GetType().GetMethod("Label"), typeof(string));
             Assert.Equal("text", call.Parameters[1].Name);
         }
+
+        // An expression of an empty string literal, as an assign step that clears a text uses.
+        [Fact]
+        public void ExpressionReadsAnEmptyString()
+        {
+            Assert.Equal("", new SequenceExpression("\"\"").Evaluate(new object[0]));
+        }
     }
 }

@@ -46,10 +46,10 @@ namespace Agilent.TMFramework.Sequencing.Design
 		private Regex m_RealGroup = new Regex(@"\G([0-9]+[\.][0-9]+|[0-9]+)", RegexOptions.Compiled);
 		private Regex m_ExponentGroup = new Regex(@"\G([eE][0-9]+|[eE][\+\-][0-9]+)", RegexOptions.Compiled);
 		/// <summary>
-		/// Lazy match up to the first quote not preceded by a backslash. The body must be at least
-		/// one character, so "" does not match here.
+		/// Lazy match up to the first quote not preceded by a backslash. An empty body is tried
+		/// first, so "" is an empty string and does not run on to a later quote.
 		/// </summary>
-		private Regex m_StringGroup = new Regex(@"\G""(.*?[^\\\""])""", RegexOptions.Compiled);
+		private Regex m_StringGroup = new Regex(@"\G""(|.*?[^\\\""])""", RegexOptions.Compiled);
 
 		/// <summary>
 		/// Keyword checks use ^...$ on the whole identifier text, so "android" stays an identifier
