@@ -325,5 +325,14 @@ namespace Tests.P021
         {
             Assert.Equal("", new SequenceExpression("\"\"").Evaluate(new object[0]));
         }
+
+        // A DirectIO command with an escaped brace sends the brace as written.
+        [Fact]
+        public void CommandWithAnEscapedBraceSendsTheBrace()
+        {
+            string[] names;
+            string format = FormatParser.ConvertEnhancedFormat("DATA \\{1,2} {volts}", out names);
+            Assert.Equal("DATA {1,2} 5", string.Format(format, 5));
+        }
     }
 }

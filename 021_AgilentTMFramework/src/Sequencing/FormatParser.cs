@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Text.RegularExpressions;
 using Agilent.TMFramework.ComponentModel.Utility;
 
 namespace Agilent.TMFramework.Sequencing
@@ -11,7 +12,8 @@ namespace Agilent.TMFramework.Sequencing
 	{
 		/// <summary>
 		/// Characters recognised when converting. A backslash directly before an opening brace
-		/// stops that brace from starting a format item, and the backslash is kept in the output.
+		/// stops that brace from starting a format item; the output gives that brace, and the first
+		/// closing brace after it, doubled, so String.Format prints them as written.
 		/// </summary>
 		const string s_startBrace = "{";
 		const string s_endBrace = "}";
@@ -55,7 +57,7 @@ namespace Agilent.TMFramework.Sequencing
 				{
 					// Copies the text up to and including the opening brace. The name itself is
 					// then replaced by the argument index.
-					convertedFormat += enhancedFormat.Substring(startIndex, itemIndex - startIndex + 1);
+					convertedFormat += Unescape(enhancedFormat.Substring(startIndex, itemIndex - startIndex + 1));
 					int endIndex = ElementEndIndex(enhancedFormat, itemIndex);
 					if (endIndex > itemIndex)
 					{
@@ -77,7 +79,7 @@ namespace Agilent.TMFramework.Sequencing
 				}
 				else
 				{
-					convertedFormat += enhancedFormat.Substring(startIndex);
+					convertedFormat += Unescape(enhancedFormat.Substring(startIndex));
 					startIndex = enhancedFormat.Length;
 				}
 			}
@@ -109,6 +111,11 @@ namespace Agilent.TMFramework.Sequencing
 			}
 
 			return -1;
+		}
+
+		private static string Unescape(string text)
+		{
+			return Regex.Replace(text, @"\\\{([^{}]*)(\}?)", "{{$1$2$2");
 		}
 
 		private static int ElementEndIndex(string formatString, int itemStartIndex)
