@@ -143,9 +143,9 @@ namespace Agilent.TMFramework.ResultsManagement
                         return;
                     if(m_fileName.Length == 0)
                         return;
+                    // Called inside the lock, as by Write, so a writer cannot open the file twice.
+                    AutoOpen();
                 }
-                // Called outside the lock. AutoOpen calls Open, which takes the lock itself.
-                AutoOpen();
             }
             public override void Close()
 			{
@@ -262,21 +262,21 @@ namespace Agilent.TMFramework.ResultsManagement
 		#region Overridden Public Methods
             public override void Write(string message)
             {
-                // The open happens outside the lock. The writer is then used inside it, so Close
-                // on another thread may set it to null in between.
-                if(!AutoOpen())
-                    return;
+                // The open and the write share the lock, so Close on another thread cannot set the
+                // writer to null in between, and two first writers cannot both open.
                 lock(this)
                 {
+                    if(!AutoOpen())
+                        return;
                     m_streamWriter.Write(message);
                 }
             }
             public override void WriteLine(string message)
             {
-                if(!AutoOpen())
-                    return;
                 lock(this)
                 {
+                    if(!AutoOpen())
+                        return;
                     m_streamWriter.WriteLine(message);
                 }
             }

@@ -192,6 +192,26 @@ namespace Tests.P018
         }
 
         [Fact]
+        public void TraceStoreWriteRacingCloseDoesNotThrow()
+        {
+            string file = Temp(".log");
+            Type type = typeof(Results).Assembly.GetType("Agilent.TMFramework.ResultsManagement.TraceBackStoreListener");
+            TraceListener trace = (TraceListener)Activator.CreateInstance(type, file);
+            trace.WriteLine("first");
+            Exception error = null;
+            System.Threading.Thread writer = new System.Threading.Thread(() => { try { trace.WriteLine("second"); } catch (Exception e) { error = e; } });
+            lock (trace)
+            {
+                writer.Start();
+                for (int i = 0; i < 100 && writer.ThreadState != System.Threading.ThreadState.WaitSleepJoin; i++) System.Threading.Thread.Sleep(10);
+                trace.Close();
+            }
+            writer.Join();
+            Assert.Null(error);
+            File.Delete(file);
+        }
+
+        [Fact]
         public void PathsResolveRelativeAndBackupBeyondRootFails()
         {
             Results.SetCurrentField("/A/B");
