@@ -677,27 +677,30 @@ namespace Agilent.TMFramework.ResultsManagement
 		/// </summary>
 		public void OpenField(string fieldPath)
 		{
-			// try to select the desired field
-			m_currentField.SelectField(fieldPath);
-
-			// handle the case in which the field already has value(s)
-			ResultField field = m_currentField.GetField();
-			ModifiableResultFieldList fields = ModifiableResultFieldList.New();
-			if (field.m_value == null)
+			lock (m_criticalSection)
 			{
-				// set the fields into the existing field - making the fields the value
-				field.SetValue(fields);
-			}
-			else
-			{
-				// save the parent field information
-				string fieldName = field.Name;
-				field = field.ParentField;
+				// try to select the desired field
+				m_currentField.SelectField(fieldPath);
 
-				// select the backup field and create another field there
-				m_currentField.SelectField(Names.Backup);
-				field = field.AddField(fieldName);
-				m_currentField.SelectField(field);
+				// handle the case in which the field already has value(s)
+				ResultField field = m_currentField.GetField();
+				ModifiableResultFieldList fields = ModifiableResultFieldList.New();
+				if (field.m_value == null)
+				{
+					// set the fields into the existing field - making the fields the value
+					field.SetValue(fields);
+				}
+				else
+				{
+					// save the parent field information
+					string fieldName = field.Name;
+					field = field.ParentField;
+
+					// select the backup field and create another field there
+					m_currentField.SelectField(Names.Backup);
+					field = field.AddField(fieldName);
+					m_currentField.SelectField(field);
+				}
 			}
 		}
 		#endregion

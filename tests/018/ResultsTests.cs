@@ -212,6 +212,24 @@ namespace Tests.P018
         }
 
         [Fact]
+        public void OpenFieldWaitsForTheResultsLock()
+        {
+            const System.Reflection.BindingFlags any = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Instance;
+            object manager = typeof(Results).GetProperty("Manager", any).GetValue(null);
+            object criticalSection = manager.GetType().GetField("m_criticalSection", any).GetValue(manager);
+            Results.SetCurrentField("/");
+            System.Threading.Thread opener = new System.Threading.Thread(() => manager.GetType().GetMethod("OpenField").Invoke(manager, new object[] { "/Opened" }));
+            lock (criticalSection)
+            {
+                opener.Start();
+                Assert.False(opener.Join(300));
+            }
+            opener.Join();
+            Assert.Equal("/Opened", Results.CurrentField);
+            Results.Publish("/Opened");
+        }
+
+        [Fact]
         public void PathsResolveRelativeAndBackupBeyondRootFails()
         {
             Results.SetCurrentField("/A/B");
