@@ -1077,7 +1077,7 @@ namespace Agilent.TMFramework.ResultsManagement
 
             // The remaining cases there are no subfields.  So only care about checking for the
             // entry point of this function: Value.
-            if (name == "Value")
+            if (name == "Value" && m_value != null)
             {
                 // Without subfields, the bare value is wrapped in a new field named Value, so
                 // callers can read Value the same way in both shapes. This field is created with
@@ -1121,7 +1121,7 @@ namespace Agilent.TMFramework.ResultsManagement
             bool match = (name == "Value");
             // excluded reverses the single match. For example, Select("Units", true) on a bare
             // value returns the Value entry.
-            if ((match && !excluded) || (!match && excluded))
+            if (m_value != null && ((match && !excluded) || (!match && excluded)))
             {
                 ResultField f = new ResultField("Value", m_value);
                 ModifiableResultFieldList fields = ModifiableResultFieldList.New();
@@ -1154,7 +1154,7 @@ namespace Agilent.TMFramework.ResultsManagement
 
             // Nothing to do... we know there are no fields
             
-            if (StringArrayContains(names, "Value"))
+            if (m_value != null && StringArrayContains(names, "Value"))
             {
                 ResultField f = new ResultField("Value", m_value);
                 ModifiableResultFieldList fields = ModifiableResultFieldList.New();
@@ -1187,7 +1187,7 @@ namespace Agilent.TMFramework.ResultsManagement
 
             // Nothing to do... we know there are no fields
             bool match = StringArrayContains(names, "Value");
-            if ((match && !excluded) || (!match && excluded))
+            if (m_value != null && ((match && !excluded) || (!match && excluded)))
             {
                 ResultField f = new ResultField("Value", m_value);
                 ModifiableResultFieldList fields = ModifiableResultFieldList.New();

@@ -304,6 +304,30 @@ namespace Tests.P018
         }
 
         [Fact]
+        public void SelectOnAFieldWithoutValueIsEmpty()
+        {
+            // The default listener reads every value, which gives an empty field an empty list.
+            ResultsListener standard = Results.Listeners["Default"];
+            Results.Listeners.Remove(standard);
+            try
+            {
+                using (Capture c = new Capture())
+                {
+                    Results.OpenRecord("Sel");
+                    Results.SetCurrentField("Empty");
+                    Results.Publish("/Sel");
+                    ResultField empty = Assert.Single(c.Records)["Empty"];
+                    Assert.Empty(Names(empty.Select("Value")));
+                    Assert.Empty(Names(empty.Select(new[] { "Units" }, true)));
+                }
+            }
+            finally
+            {
+                Results.Listeners.Insert(0, standard);
+            }
+        }
+
+        [Fact]
         public void DefaultListenerTracesInclusiveRange()
         {
             StringWriter w = new StringWriter();
