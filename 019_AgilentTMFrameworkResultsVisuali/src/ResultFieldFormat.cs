@@ -228,11 +228,10 @@ namespace Agilent.TMFramework.ResultsVisualization
                   try
                   {
                       Int64 value = System.Convert.ToInt64(rf.Value);
-                      // For an enum, NumericFormat itself is the composite format. A bare
-                      // specifier with no placeholder therefore produces that literal text, not
-                      // the number. If the conversion or formatting throws, the exception is
-                      // ignored and formatting continues with the tree-based path.
-                      return(StringSafeForDataTable(string.Format(NumericFormat, value)));
+                      // An enum is formatted as its integer value with the same composite format.
+                      // If the conversion or formatting throws, the exception is ignored and
+                      // formatting continues with the tree-based path.
+                      return(StringSafeForDataTable(string.Format(conversionToUse, value)));
                   }
                   catch
                   {

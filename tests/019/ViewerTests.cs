@@ -242,6 +242,15 @@ namespace Tests.P019
             }
         }
 
+        [Fact]
+        public void EnumFieldTakesABareNumericFormat()
+        {
+            ResultField field = (ResultField)typeof(ResultField).GetMethod("New", BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(string) }, null).Invoke(null, new object[] { "Day" });
+            field.Value = DayOfWeek.Friday;
+            ICustomFormatter format = new ResultFieldFormat("", "D3", false, false);
+            Assert.Equal("005", format.Format("Cf", field, null));
+        }
+
         // Runs an action that shows message boxes, closing each one as it opens.
         internal static bool AnswerMessageBoxes(Func<bool> action)
         {
