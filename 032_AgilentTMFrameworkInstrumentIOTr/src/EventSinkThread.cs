@@ -109,10 +109,9 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
                 }
                 else
                 {
-                    // failed to connect with event server, throw an IOMonitorException
+                    // failed to connect with event server: reports not connected and carries on,
+                    // so the loop can still handle exit.
                     m_ioMonitorControl.CallEventNotConnectedHandler(false);
-                    // Throws on the worker thread after notifying, so the wait loop never runs.
-                    throw new IOMonitorException(m_rm.GetString("EventThread_NotConnected"));
                 }
             }
 

@@ -122,6 +122,43 @@ namespace Tests.P032
 			}
 		}
 
+		// An event server that refuses the monitor's sink.
+		sealed class RefusesSinks : IIviEventServer
+		{
+			public void ConnectSink(IIviEventCallback callback, string hostName, int processId, string subsystemName,
+				string roleName, string viewName, ref IviEventEntry[] interestedEvents, ref int cookie) { throw new COMException(); }
+			public void DisconnectSink(int cookie) { }
+			public void ChangeMySourceEventLevel(int cookie, IviEventServerLevelVectorEnum levelVector) { }
+			public void ConnectSource(IIviEventSource source, string hostName, int processId, string subsystemName, string roleName,
+				string viewName, ref IviEventEntry[] events, ref IviEventServerLatencyEnum[] latencies, ref bool[] orders, ref bool[] logs, ref int cookie) { }
+			public void DisconnectSource(int cookie) { }
+			public void SendEvent(int eventCode, string description, int cookie) { }
+			public void SendEventEx(int eventFlags, int eventCode, string description, ref string[] args, int cookie) { }
+		}
+
+		[Fact]
+		public void ASinkRefusedByTheEventServerStillEndsAtExit()
+		{
+			new EventSource();   // the sources keep the real server
+			FieldInfo server = typeof(EventServer).GetField("m_IES", BindingFlags.NonPublic | BindingFlags.Static);
+			object real = server.GetValue(null);
+			server.SetValue(null, new RefusesSinks());
+			try
+			{
+				using (Monitor m = new Monitor())
+				{
+					Assert.True(m.NotConnected);
+					m.Control.ExitMenuItemClicked();
+					ManualResetEvent exiting = (ManualResetEvent)Monitor.Field(m.Control, "m_threadExitingEvent");
+					Assert.True(Monitor.PumpUntil(() => exiting.WaitOne(0), 5000), "the sink thread never ends");
+				}
+			}
+			finally
+			{
+				server.SetValue(null, real);
+			}
+		}
+
 		[Fact]
 		public void AnEmptyCallbackDoesNotBlockTheEventsAfterIt()
 		{
