@@ -23,6 +23,26 @@ namespace Tests.P016
             protected override void OnLeavingPageForward(ref WizardPage toPage, ref bool cancelLeave) { Log.Add(HeaderText + ">"); cancelLeave = CancelLeave; }
         }
 
+        // Presses the buttons one by one from a timer, calling before() ahead of each press, and runs the
+        // wizard the way Visual Studio calls one: through the interface, with no owner window.
+        static EnvDTE.wizardResult Run(Wizard wizard, Action before, params Button[] presses)
+        {
+            int n = 0;
+            Timer t = new Timer { Interval = 100 };
+            t.Tick += delegate
+            {
+                before();
+                presses[n++].PerformClick();
+                if (n == presses.Length) t.Stop();
+            };
+            t.Start();
+            object[] context = new object[0], custom = new object[0];
+            EnvDTE.wizardResult result = EnvDTE.wizardResult.wizardResultFailure;
+            ((EnvDTE.IDTWizard)wizard).Execute(null, IntPtr.Zero, ref context, ref custom, ref result);
+            t.Stop();
+            return result;
+        }
+
         [Fact]
         public void ThreePagesWalkedForwardAndBackFinishWithSuccess()
         {
@@ -32,20 +52,8 @@ namespace Tests.P016
             foreach (string name in new[] { "A", "B", "C" })
                 wizard.Pages.Add(new Page { HeaderText = name, Log = log });
             List<string> titles = new List<string>();
-            Button[] presses = { wizard.NextButton, wizard.NextButton, wizard.BackButton, wizard.NextButton, wizard.FinishButton };
-            int n = 0;
-            Timer t = new Timer { Interval = 100 };
-            t.Tick += delegate
-            {
-                titles.Add(wizard.Text);
-                presses[n++].PerformClick();
-                if (n == presses.Length) t.Stop();
-            };
-            t.Start();
-            object[] context = new object[0], custom = new object[0];
-            EnvDTE.wizardResult result = EnvDTE.wizardResult.wizardResultFailure;
-            // the way Visual Studio calls a wizard: through the interface, with no owner window
-            ((EnvDTE.IDTWizard)wizard).Execute(null, IntPtr.Zero, ref context, ref custom, ref result);
+            EnvDTE.wizardResult result = Run(wizard, () => titles.Add(wizard.Text),
+                wizard.NextButton, wizard.NextButton, wizard.BackButton, wizard.NextButton, wizard.FinishButton);
 
             Assert.Equal(EnvDTE.wizardResult.wizardResultSuccess, result);
             Assert.Equal(new[] { "+A", "A>", "+B", "B>", "+C", "-B", "B>", "+C", "C>" }, log);
@@ -59,20 +67,7 @@ namespace Tests.P016
             Wizard wizard = new Wizard();
             wizard.Pages.Add(new Page { HeaderText = "A", Log = log, CancelLeave = true });
             List<bool> shown = new List<bool>();
-            Button[] presses = { wizard.FinishButton, wizard.WizardCancelButton };
-            int n = 0;
-            Timer t = new Timer { Interval = 100 };
-            t.Tick += delegate
-            {
-                shown.Add(wizard.Visible);
-                presses[n++].PerformClick();
-                if (n == presses.Length) t.Stop();
-            };
-            t.Start();
-            object[] context = new object[0], custom = new object[0];
-            EnvDTE.wizardResult result = EnvDTE.wizardResult.wizardResultFailure;
-            wizard.Execute(null, 0, ref context, ref custom, ref result);
-            t.Stop();
+            EnvDTE.wizardResult result = Run(wizard, () => shown.Add(wizard.Visible), wizard.FinishButton, wizard.WizardCancelButton);
 
             Assert.Equal(EnvDTE.wizardResult.wizardResultCancel, result);
             Assert.Equal(new[] { true, true }, shown);
@@ -92,21 +87,8 @@ namespace Tests.P016
             foreach (string name in new[] { "A", "B" })
                 wizard.Pages.Add(new Page { HeaderText = name, Log = log });
             List<bool> enabled = new List<bool>();
-            Button[] presses = { wizard.FinishButton, wizard.WizardCancelButton };
-            int n = 0;
-            Timer t = new Timer { Interval = 100 };
-            t.Tick += delegate
-            {
-                enabled.Add(wizard.NextButton.Enabled);
-                enabled.Add(wizard.FinishButton.Enabled);
-                presses[n++].PerformClick();
-                if (n == presses.Length) t.Stop();
-            };
-            t.Start();
-            object[] context = new object[0], custom = new object[0];
-            EnvDTE.wizardResult result = EnvDTE.wizardResult.wizardResultFailure;
-            wizard.Execute(null, 0, ref context, ref custom, ref result);
-            t.Stop();
+            EnvDTE.wizardResult result = Run(wizard, () => { enabled.Add(wizard.NextButton.Enabled); enabled.Add(wizard.FinishButton.Enabled); },
+                wizard.FinishButton, wizard.WizardCancelButton);
 
             Assert.Equal(new[] { false, true }, enabled);
             Assert.Equal(EnvDTE.wizardResult.wizardResultSuccess, result);
@@ -119,12 +101,7 @@ namespace Tests.P016
             wizard.Pages.Add(new Page { HeaderText = "A", Log = new List<string>() });
             bool loaded = false;
             wizard.Load += delegate { loaded = true; };
-            Timer t = new Timer { Interval = 100 };
-            t.Tick += delegate { t.Stop(); wizard.WizardCancelButton.PerformClick(); };
-            t.Start();
-            object[] context = new object[0], custom = new object[0];
-            EnvDTE.wizardResult result = EnvDTE.wizardResult.wizardResultFailure;
-            wizard.Execute(null, 0, ref context, ref custom, ref result);
+            EnvDTE.wizardResult result = Run(wizard, () => { }, wizard.WizardCancelButton);
 
             Assert.True(loaded);
             Assert.Equal(EnvDTE.wizardResult.wizardResultCancel, result);
